@@ -1,0 +1,147 @@
+using System;
+using System.Text;
+using System.IO;
+using CommonHelper.Enum;
+using CommonHelper.Def;
+using System.Threading;
+
+
+namespace CommonHelper
+{
+    /// <summary>
+    /// 工厂(根)覆盖默认日志文件路径，不创建日志类
+    /// </summary>
+    public class LoggerManager
+    {
+        private static LoggerManager instance;
+
+        /// <summary>
+        /// 工厂(根)覆盖默认日志文件路径
+        /// </summary>
+        public static string logpath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Evritra\\EvritraData\\OutlookLog\\log_UnInstall.txt");
+        public void SetLogPath(string path)
+        {
+            // logpath is static, so this changes the target file for every Logger, including ones
+            // already created.
+            logpath = path + "\\EvritraApp\\log.txt";
+        }
+
+        private LoggerManager() { }
+
+        public static LoggerManager Instance
+        {
+            get
+            {
+                if (instance == null)
+                {
+                    instance = new LoggerManager();
+                }
+                return instance;
+            }
+        }
+        /// <summary>
+        /// 工厂(根)创建日志接口
+        /// </summary>
+        public ILogger Create(LayerEnum layerenum, string className)
+        {
+            // Each call returns a new Logger; all of them write to the same file through
+            // LoggerManager.logpath.
+            return new CommonHelper.Logger(layerenum, className);
+        }
+    }
+
+   /// <summary>
+   /// 日志接口数据处理类
+   /// </summary>
+    public class Logger : ILogger
+    {
+        private string layerenum;
+
+        private string classname;
+
+        public Logger(LayerEnum layerEnum, string className)
+        {
+            layerenum = layerEnum.ToString();
+            classname = className;
+        }
+        
+        public void Debugs(string message)
+        {
+            StringBuilder stringBuilder = new StringBuilder();
+            // An unnamed thread adds nothing after the id, because a null name concatenates as
+            // empty.
+            string strThreadId = Thread.CurrentThread.ManagedThreadId + " " + Thread.CurrentThread.Name;
+            stringBuilder.AppendFormat("{0}: \t{1}: \t{2}: \t{3}: \t{4}", strThreadId, DateTime.Now.ToString(), layerenum, classname, message);
+            WriteStringToTxtFile(stringBuilder);
+        }
+
+        private static object objlock = new object();
+        public void Debugs(Exception ex)
+        {
+            StringBuilder stringBuilder = new StringBuilder();
+            string strThreadId = Thread.CurrentThread.ManagedThreadId + " " + Thread.CurrentThread.Name;
+            // Three lines with the same prefix: message, source and stack trace, each labelled
+            // with literal text.
+            stringBuilder.AppendFormat("{0}: \t{1}: \t{2}: \t{3}: \t{4}\n", strThreadId, DateTime.Now.ToString(), layerenum, classname, "ex.Message" + ex.Message);
+            stringBuilder.AppendFormat("{0}: \t{1}: \t{2}: \t{3}: \t{4}\n", strThreadId, DateTime.Now.ToString(), layerenum, classname, "ex.Source" + ex.Source);
+            stringBuilder.AppendFormat("{0}: \t{1}: \t{2}: \t{3}: \t{4}", strThreadId, DateTime.Now.ToString(), layerenum, classname, "ex.StackTrace" + ex.StackTrace);
+            WriteStringToTxtFile(stringBuilder);
+        }
+
+
+        private void WriteStringToTxtFile(StringBuilder message)
+        {
+            // One static lock shared by all Logger instances, so lines from different threads and
+            // classes never interleave.
+            lock (objlock)
+            {
+                try
+                {
+                    // Size is counted in whole kilobytes by integer division, so a file is deleted
+                    // only from 525,312 bytes (513 KB); 525,311 bytes still counts as 512 and is
+                    // kept.
+                    if (File.Exists(LoggerManager.logpath))//如果指定文件(日志)存在
+                    {
+                        //读取指定大小 M（日志文件大小以 K为单位）
+                        if (File.ReadAllBytes(LoggerManager.logpath).Length / 1024 > 512D)
+                        {
+                            // No new file is created here; the append below recreates it in the
+                            // folder that already held it.
+                            File.Delete(LoggerManager.logpath);//删除指定文件(日志)
+                        }
+                    }
+                    else//如果指定文件(日志)不存在
+                    {
+                        CreatTxtFile(LoggerManager.logpath);//创建指定文件(日志)
+                    }
+
+                    // Closed after each write, so the file is not held open between calls.
+                    StreamWriter writer = new StreamWriter(LoggerManager.logpath, true);//日志文件不存在则会自动创建，存在的话，就会继续追加 
+                    writer.WriteLine(message.ToString()); //换行写 
+                    writer.Close();//关闭 
+                }
+                catch (Exception ex)
+                {
+                    this.Debugs(ex);
+                }
+            }
+        }
+        public void CreatTxtFile(string path)
+        {
+            // The folder is the path with one of these three log file names removed.
+            string dirPath = path.Replace("\\log_install.txt", "").Replace("\\log_update.txt","").Replace("\\log_UnInstall.txt", "");//文件目录
+
+            DirectoryInfo dir = new DirectoryInfo(dirPath);
+            // Create does nothing when the folder already exists.
+            dir.Create();
+
+            if (!File.Exists(path))
+            {
+                // Closing the handle at once lets the StreamWriter open the file right after.
+                File.Create(path).Close();
+            }
+        }
+    }
+
+   
+}
