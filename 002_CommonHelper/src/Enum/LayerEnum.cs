@@ -14,5 +14,10 @@ namespace CommonHelper.Enum
         DB = 4,
         Test = 5,
         JsonModel = 6,
+        UI = 7,
+        MAIN = 8,
+        LENOVOMAIL = 9,
+        BLL = 10,
+        UnInistall = 11,
     }
 }

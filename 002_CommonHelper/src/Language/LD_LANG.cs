@@ -7,6 +7,7 @@ namespace CommonHelper.Language
     /// </summary>
     public enum LD_LANG
     {
+        None = -1,          // 未选择
         Auto = 0,           // 自动检测
         English,            // 英文
         ChineseSimplified,  // 简体中文

@@ -101,7 +101,7 @@ namespace CommonHelper.Language
 
         /// <summary>
         /// Auto reads the thread UI culture, then the thread culture, and resolves through its
-        /// name; if neither can be read, English is used.
+        /// name; if neither can be read, or it is the invariant culture, English is used.
         /// </summary>
         public static void SetLanguage(LD_LANG lang)
         {
@@ -121,7 +121,8 @@ namespace CommonHelper.Language
                 }
                 catch(Exception)
                 { }
-                if (ci != null)
+                // The invariant culture has no name, which would map back to Auto.
+                if (ci != null && ci.Name != string.Empty)
                 {
                     // Return here because the string overload calls back into this method with a
                     // concrete language.

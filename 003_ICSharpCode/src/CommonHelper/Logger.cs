@@ -35,6 +35,27 @@ namespace CommonHelper
             WriteStringToTxtFile(info);
         }
 
+        // The upload, folder and network-selection channels write to the same log.
+        public void DebugsUpload(string message)
+        {
+            Debugs(message);
+        }
+
+        public void DebugsUploadLittle(string message)
+        {
+            Debugs(message);
+        }
+
+        public void DebugsFolder(string message)
+        {
+            Debugs(message);
+        }
+
+        public void DebugsNetSelect(string message)
+        {
+            Debugs(message);
+        }
+
         private void WriteStringToTxtFile(StringBuilder message)
         {
             // One static lock serialises every Logger instance, since they all share one file
