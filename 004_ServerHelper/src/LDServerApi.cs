@@ -68,6 +68,11 @@ namespace ServerHelper
         public static string HOST_CONTENT = "https://content.example/";
         public static bool IsUseCertification = false;
 
+        /// <summary>
+        /// 代理设置：null 为不用代理，无地址为系统代理，有地址（可带用户名密码）为指定代理。每次请求前交给 WinHttpWrapper
+        /// </summary>
+        public static System.Net.WebProxy WEBPROXY;
+
         public string HostContentUrl { get; private set; }
 
         /// <summary>
@@ -1305,6 +1310,25 @@ namespace ServerHelper
 
 
         /// <summary>
+        /// 把 WEBPROXY 映射到 WinHttpWrapper 的代理设置
+        /// </summary>
+        static void ApplyWebProxy()
+        {
+            System.Net.WebProxy proxy = WEBPROXY;
+            if (proxy == null)
+            {
+                WinHttpWrapper.SetProxyType(ProxyType.ptDirect);
+                WinHttpWrapper.SetProxyServer("");
+                return;
+            }
+            System.Net.NetworkCredential credential = proxy.Credentials as System.Net.NetworkCredential;
+            WinHttpWrapper.SetProxyType(proxy.Address == null ? ProxyType.ptAuto : ProxyType.ptCustom);
+            WinHttpWrapper.SetProxyServer(proxy.Address == null ? "" : proxy.Address.Authority);
+            WinHttpWrapper.SetProxyUser(credential == null ? "" : credential.UserName);
+            WinHttpWrapper.SetProxyPassword(credential == null ? "" : credential.Password);
+        }
+
+        /// <summary>
         /// Adds the language cookie, plus the session cookie once a login has stored one, then
         /// sends. On a completed send it keeps the status, the body and the body parsed as
         /// ErrorInfo. Returns the wrapper's last error, which callers treat as success when it is
@@ -1315,6 +1339,7 @@ namespace ServerHelper
 
             try
             {
+                ApplyWebProxy();
                 pRequest.AddRequestCookies("language", "cn");
                 if (!string.IsNullOrEmpty(m_strCookie))
                 {
@@ -1766,7 +1791,7 @@ namespace ServerHelper
 
 
 
-        public void SendRenameFolder(string fromfolderpath, string tofolderpath, string strPathType, PageCode pagecode)
+        public void SendRenameFolder(string fromfolderpath, string strPathType, string tofolderpath, PageCode pagecode)
         {
             try
             {
@@ -3803,6 +3828,67 @@ namespace ServerHelper
                 Logger.Debugs(ex);
             }
             FireEvent(BeginGetVersionCompleteEvent, new AsyncEventWithDataArgs<ErrorCode>(errorCode, null, false, pagecode, result));
+        }
+
+        /// <summary>
+        /// 情求初始化OutLook获取后台宏下载地址：逐个下载 downLoadPath 中的文件到 applicationpath，每个成功的文件回调 sucessAction
+        /// </summary>
+        public void SendGetUpdataDll(List<string> downLoadPath, Action<ParamBase> sucessAction, PageCode pagecode, string applicationpath)
+        {
+            try
+            {
+                Logger.Debugs("SendGetUpdataDll Begin...");
+                EvritraTask caller = new EvritraTask(this.GetUpdataDll);
+                var param = new Object[4] { downLoadPath, sucessAction, pagecode, applicationpath };
+                caller.BeginInvoke(param, null, null);
+                Logger.Debugs("SendGetUpdataDll End...");
+            }
+            catch (Exception ex)
+            {
+                Logger.Debugs("SendGetUpdataDll Ex...");
+                Logger.Debugs(ex);
+            }
+        }
+
+        private void GetUpdataDll(params Object[] param)
+        {
+            Logger.Debugs("GetUpdataDll Begin...");
+            var errorCode = ErrorCode.Success;
+            var downLoadPath = param[0] as List<string>;
+            var sucessAction = param[1] as Action<ParamBase>;
+            PageCode pagecode = (PageCode)param[2];
+            string applicationpath = param[3] as string;
+            try
+            {
+                foreach (string url in downLoadPath)
+                {
+                    var request = new WinHttpWrapper(url, "GET");
+                    request.SetUserAgent(OutlookPluginVersion + "_" + OutlookVersion + "_" + SystemVersion);
+                    Http_Response resp = new Http_Response();
+                    var dwError = sendRequest(request, ref resp);
+                    if (dwError != 0 || resp.status_code != 200)
+                    {
+                        Logger.Debugs(string.Format("GetUpdataDll error: [{0}]{1}", resp.errorInfo.Code, resp.errorInfo.Message));
+                        errorCode = ErrorCode.FAIL;
+                        continue;
+                    }
+                    string filename = Path.GetFileName(new Uri(url).AbsolutePath);
+                    string filepath = Path.Combine(applicationpath, filename);
+                    File.WriteAllBytes(filepath, request.GetRawResponseData());
+                    if (sucessAction != null)
+                    {
+                        sucessAction(new SucessParam() { AttachmentDisplayName = filename, AttachmentCacheSafePath = filepath, AttachmentSize = request.GetRawResponseDataLength(), DownLoadLink = url });
+                    }
+                }
+                Logger.Debugs("GetUpdataDll End...");
+            }
+            catch (Exception ex)
+            {
+                Logger.Debugs("GetUpdataDll Ex...");
+                errorCode = ErrorCode.FAIL;
+                Logger.Debugs(ex);
+            }
+            FireEvent(BeginGetUpdataDllCompleteEvent, new AsyncEventWithDataArgs<ErrorCode>(errorCode, null, false, pagecode, applicationpath));
         }
 
         private struct Error_Extra_Info

@@ -6,7 +6,9 @@ namespace ServerHelper {
 	public enum ProxyType {
 		ptNone,
 		ptAuto,
-		ptCustom
+		ptCustom,
+		// 直连（不设代理），与 ptNone 同值
+		ptDirect = ptNone
 	}
 
 	/// <summary>

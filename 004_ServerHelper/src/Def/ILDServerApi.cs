@@ -275,6 +275,10 @@ namespace ServerHelper.Def {
         /// <param name="downUrl">版本下载地址(取得用户指定位置的客户端版本使用这里)</param>
         /// <param name="pagecode">页面类型</param>
         void SendGetVersion(string downUrl, PageCode pagecode);
+        /// <summary>
+        /// 情求初始化OutLook获取后台宏下载地址
+        /// </summary>
+        void SendGetUpdataDll(List<string> downLoadPath, Action<ParamBase> sucessAction, PageCode pagecode, string applicationpath);
 
         /// <summary>
         /// 取得文件的散列值
