@@ -1,0 +1,54 @@
+namespace DBHelper.Model
+{
+    /// <summary>
+    /// 高级设置（代理、服务器、认证）
+    /// </summary>
+    public class AdvancedSettingModel
+    {
+        public enum ProxyMethodType
+        {
+            NoUseProxy = 0,
+            UseSystemSetting = 1,
+            ManualSetting = 2,
+            // ThisAddIn.InitLDServerAPIProxy 使用的名称，与设置界面保存的三项同值
+            NoProxy = NoUseProxy,
+            SystemProxy = UseSystemSetting,
+            VPNProxy = ManualSetting,
+        }
+
+        public enum ProxyInternetType
+        {
+            Http = 0,
+        }
+
+        public int ID { get; set; } = 1;
+        public ProxyMethodType ProxyMethod { get; set; } = ProxyMethodType.UseSystemSetting;
+        public ProxyInternetType ProxyInternet { get; set; } = ProxyInternetType.Http;
+        public string ProxyAddress { get; set; } = "";
+        public string ProxyPort { get; set; } = "";
+        public bool ProxyCheckPassword { get; set; }
+        public string ProxyUser { get; set; } = "";
+        public string ProxyPassword { get; set; } = "";
+        /// <summary>默认服务器地址（设置界面“恢复默认”所用的地址）</summary>
+        public string ServerAddress { get; set; } = "https://box.cloudstore.example/";
+        public bool UseCertification { get; set; }
+        public string CertificationAddress { get; set; } = "";
+        public bool UseCompanyUser { get; set; }
+
+        public void CopyTo(AdvancedSettingModel model)
+        {
+            model.ID = ID;
+            model.ProxyMethod = ProxyMethod;
+            model.ProxyInternet = ProxyInternet;
+            model.ProxyAddress = ProxyAddress;
+            model.ProxyPort = ProxyPort;
+            model.ProxyCheckPassword = ProxyCheckPassword;
+            model.ProxyUser = ProxyUser;
+            model.ProxyPassword = ProxyPassword;
+            model.ServerAddress = ServerAddress;
+            model.UseCertification = UseCertification;
+            model.CertificationAddress = CertificationAddress;
+            model.UseCompanyUser = UseCompanyUser;
+        }
+    }
+}
