@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
+using System.Reflection;
 using DBHelper.Model;
 using Mono.Data.Sqlite;
 
@@ -81,12 +82,12 @@ namespace DBHelper
         /// </summary>
         public UserModel LastUser()
         {
-            return Query("SELECT * FROM UserInfo ORDER BY LastLoginTime DESC LIMIT 1", null, ToUser).FirstOrDefault();
+            return Query<UserModel>("SELECT * FROM UserInfo ORDER BY LastLoginTime DESC LIMIT 1").FirstOrDefault();
         }
 
         public List<UserModel> AllUser()
         {
-            return Query("SELECT * FROM UserInfo", null, ToUser);
+            return Query<UserModel>("SELECT * FROM UserInfo");
         }
 
         /// <summary>
@@ -94,59 +95,17 @@ namespace DBHelper
         /// </summary>
         public UserModel IsExistUser(string userName)
         {
-            return Query("SELECT * FROM UserInfo WHERE UserName = @UserName", Values("UserName", userName), ToUser).FirstOrDefault();
+            return Query<UserModel>("SELECT * FROM UserInfo WHERE UserName = @UserName", Values("UserName", userName)).FirstOrDefault();
         }
 
         public void Insert(UserModel model)
         {
-            InsertRow("UserInfo", UserValues(model));
+            InsertRow("UserInfo", Columns(model));
         }
 
         public void Updata(UserModel model)
         {
-            UpdateRow("UserInfo", UserValues(model), "UserName");
-        }
-
-        private static Dictionary<string, object> UserValues(UserModel model)
-        {
-            return new Dictionary<string, object>
-            {
-                { "UserName", model.UserName },
-                { "PassWord", model.PassWord },
-                { "AttachmentType", model.AttachmentType },
-                { "AutoTransfer", model.AutoTransfer },
-                { "FanWei", model.FanWei },
-                { "FileType", model.FileType },
-                { "FileFilter", model.FileFilter },
-                { "MinAttchmentSize", model.MinAttchmentSize },
-                { "MaxAttchmentSize", model.MaxAttchmentSize },
-                { "IsLastLoginStatus", model.IsLastLoginStatus },
-                { "LastLoginTime", model.LastLoginTime.Ticks },
-                { "SendMailTip", model.SendMailTip },
-                { "ShareFile", model.ShareFile },
-                { "ValidTimeInt", model.ValidTimeInt },
-            };
-        }
-
-        private static UserModel ToUser(IDataRecord r)
-        {
-            return new UserModel
-            {
-                UserName = Text(r, "UserName"),
-                PassWord = Text(r, "PassWord"),
-                AttachmentType = Bool(r, "AttachmentType"),
-                AutoTransfer = Bool(r, "AutoTransfer"),
-                FanWei = Bool(r, "FanWei"),
-                FileType = Bool(r, "FileType"),
-                FileFilter = Text(r, "FileFilter"),
-                MinAttchmentSize = Convert.ToDouble(r["MinAttchmentSize"]),
-                MaxAttchmentSize = Convert.ToDouble(r["MaxAttchmentSize"]),
-                IsLastLoginStatus = Bool(r, "IsLastLoginStatus"),
-                LastLoginTime = Time(r, "LastLoginTime"),
-                SendMailTip = Bool(r, "SendMailTip"),
-                ShareFile = Text(r, "ShareFile"),
-                ValidTimeInt = Convert.ToInt32(r["ValidTimeInt"]),
-            };
+            UpdateRow("UserInfo", Columns(model), "UserName");
         }
 
         #endregion
@@ -158,60 +117,22 @@ namespace DBHelper
         /// </summary>
         public AdvancedSettingModel LastAdvancedSetting()
         {
-            return Query("SELECT * FROM AdvancedSetting ORDER BY ID DESC LIMIT 1", null, ToAdvancedSetting).FirstOrDefault() ?? new AdvancedSettingModel();
+            return Query<AdvancedSettingModel>("SELECT * FROM AdvancedSetting ORDER BY ID DESC LIMIT 1").FirstOrDefault() ?? new AdvancedSettingModel();
         }
 
         public bool IsExistAdvancedSetting(int id)
         {
-            return Query("SELECT ID FROM AdvancedSetting WHERE ID = @ID", Values("ID", id), r => true).Count > 0;
+            return Query<AdvancedSettingModel>("SELECT * FROM AdvancedSetting WHERE ID = @ID", Values("ID", id)).Count > 0;
         }
 
         public void InsertAdvancedSetting(AdvancedSettingModel model)
         {
-            InsertRow("AdvancedSetting", AdvancedSettingValues(model));
+            InsertRow("AdvancedSetting", Columns(model));
         }
 
         public void UpdataAdvancedSetting(AdvancedSettingModel model)
         {
-            UpdateRow("AdvancedSetting", AdvancedSettingValues(model), "ID");
-        }
-
-        private static Dictionary<string, object> AdvancedSettingValues(AdvancedSettingModel model)
-        {
-            return new Dictionary<string, object>
-            {
-                { "ID", model.ID },
-                { "ProxyMethod", (int)model.ProxyMethod },
-                { "ProxyInternet", (int)model.ProxyInternet },
-                { "ProxyAddress", model.ProxyAddress },
-                { "ProxyPort", model.ProxyPort },
-                { "ProxyCheckPassword", model.ProxyCheckPassword },
-                { "ProxyUser", model.ProxyUser },
-                { "ProxyPassword", model.ProxyPassword },
-                { "ServerAddress", model.ServerAddress },
-                { "UseCertification", model.UseCertification },
-                { "CertificationAddress", model.CertificationAddress },
-                { "UseCompanyUser", model.UseCompanyUser },
-            };
-        }
-
-        private static AdvancedSettingModel ToAdvancedSetting(IDataRecord r)
-        {
-            return new AdvancedSettingModel
-            {
-                ID = Convert.ToInt32(r["ID"]),
-                ProxyMethod = (AdvancedSettingModel.ProxyMethodType)Convert.ToInt32(r["ProxyMethod"]),
-                ProxyInternet = (AdvancedSettingModel.ProxyInternetType)Convert.ToInt32(r["ProxyInternet"]),
-                ProxyAddress = Text(r, "ProxyAddress"),
-                ProxyPort = Text(r, "ProxyPort"),
-                ProxyCheckPassword = Bool(r, "ProxyCheckPassword"),
-                ProxyUser = Text(r, "ProxyUser"),
-                ProxyPassword = Text(r, "ProxyPassword"),
-                ServerAddress = Text(r, "ServerAddress"),
-                UseCertification = Bool(r, "UseCertification"),
-                CertificationAddress = Text(r, "CertificationAddress"),
-                UseCompanyUser = Bool(r, "UseCompanyUser"),
-            };
+            UpdateRow("AdvancedSetting", Columns(model), "ID");
         }
 
         #endregion
@@ -223,16 +144,12 @@ namespace DBHelper
         /// </summary>
         public RecordMailModel LastRecordMail()
         {
-            return Query("SELECT * FROM RecordMail ORDER BY ID DESC LIMIT 1", null, r => new RecordMailModel
-            {
-                UploadLastMailName = Text(r, "UploadLastMailName"),
-                UploadLastMailTime = Time(r, "UploadLastMailTime"),
-            }).FirstOrDefault();
+            return Query<RecordMailModel>("SELECT * FROM RecordMail ORDER BY ID DESC LIMIT 1").FirstOrDefault();
         }
 
         public void InsertRecordMail(RecordMailModel model)
         {
-            InsertRow("RecordMail", RecordMailValues(model));
+            InsertRow("RecordMail", Columns(model));
         }
 
         /// <summary>
@@ -241,16 +158,7 @@ namespace DBHelper
         public void UpdataRecordMail(RecordMailModel model)
         {
             Execute("UPDATE RecordMail SET UploadLastMailName = @UploadLastMailName, UploadLastMailTime = @UploadLastMailTime WHERE ID = (SELECT MAX(ID) FROM RecordMail)",
-                RecordMailValues(model));
-        }
-
-        private static Dictionary<string, object> RecordMailValues(RecordMailModel model)
-        {
-            return new Dictionary<string, object>
-            {
-                { "UploadLastMailName", model.UploadLastMailName },
-                { "UploadLastMailTime", model.UploadLastMailTime.Ticks },
-            };
+                Columns(model));
         }
 
         #endregion
@@ -262,8 +170,7 @@ namespace DBHelper
         /// </summary>
         public TipModel FindTipModel(string name)
         {
-            return Query("SELECT NextNoTip FROM Tip WHERE Name = @Name", Values("Name", name), r => new TipModel { NextNoTip = Bool(r, "NextNoTip") }).FirstOrDefault()
-                ?? new TipModel();
+            return Query<TipModel>("SELECT * FROM Tip WHERE Name = @Name", Values("Name", name)).FirstOrDefault() ?? new TipModel();
         }
 
         #endregion
@@ -275,44 +182,27 @@ namespace DBHelper
         /// </summary>
         public RecordDraftBoxModel LastRecordDraftBox()
         {
-            return Query("SELECT * FROM RecordDraftBox ORDER BY ID DESC LIMIT 1", null, r => new RecordDraftBoxModel
-            {
-                ID = Convert.ToInt32(r["ID"]),
-                IsTipDraftBox = Bool(r, "IsTipDraftBox"),
-            }).FirstOrDefault();
+            return Query<RecordDraftBoxModel>("SELECT * FROM RecordDraftBox ORDER BY ID DESC LIMIT 1").FirstOrDefault();
         }
 
         public void InsertRecordDraftBox(RecordDraftBoxModel model)
         {
-            InsertRow("RecordDraftBox", RecordDraftBoxValues(model));
+            InsertRow("RecordDraftBox", Columns(model));
         }
 
         public void UpdataRecordDraftBox(RecordDraftBoxModel model)
         {
-            UpdateRow("RecordDraftBox", RecordDraftBoxValues(model), "ID");
-        }
-
-        private static Dictionary<string, object> RecordDraftBoxValues(RecordDraftBoxModel model)
-        {
-            return new Dictionary<string, object> { { "ID", model.ID }, { "IsTipDraftBox", model.IsTipDraftBox } };
+            UpdateRow("RecordDraftBox", Columns(model), "ID");
         }
 
         public List<DraftBoxMailModel> AllDraftBoxMail()
         {
-            return Query("SELECT * FROM DraftBoxMail ORDER BY ID", null, r => new DraftBoxMailModel
-            {
-                MailSubject = Text(r, "MailSubject"),
-                MailCreateTime = Time(r, "MailCreateTime"),
-            });
+            return Query<DraftBoxMailModel>("SELECT * FROM DraftBoxMail ORDER BY ID");
         }
 
         public void InsertDraftBoxMail(DraftBoxMailModel model)
         {
-            InsertRow("DraftBoxMail", new Dictionary<string, object>
-            {
-                { "MailSubject", model.MailSubject },
-                { "MailCreateTime", model.MailCreateTime.Ticks },
-            });
+            InsertRow("DraftBoxMail", Columns(model));
         }
 
         public void DeleteAllDraftBoxMail()
@@ -349,7 +239,7 @@ namespace DBHelper
             }
         }
 
-        private List<T> Query<T>(string sql, Dictionary<string, object> values, Func<IDataRecord, T> read)
+        private List<T> Query<T>(string sql, Dictionary<string, object> values = null) where T : new()
         {
             List<T> list = new List<T>();
             using (SqliteConnection connection = new SqliteConnection(connectionString))
@@ -358,7 +248,7 @@ namespace DBHelper
             {
                 while (reader.Read())
                 {
-                    list.Add(read(reader));
+                    list.Add(FromRow<T>(reader));
                 }
             }
             return list;
@@ -378,19 +268,58 @@ namespace DBHelper
             return command;
         }
 
-        private static string Text(IDataRecord r, string column)
+        /// <summary>
+        /// 模型的属性按同名列保存：bool存0/1，DateTime存Ticks，枚举存整数
+        /// </summary>
+        private static Dictionary<string, object> Columns(object model)
         {
-            return r[column] as string;
+            Dictionary<string, object> values = new Dictionary<string, object>();
+            foreach (PropertyInfo property in model.GetType().GetProperties())
+            {
+                object value = property.GetValue(model, null);
+                if (value is DateTime)
+                {
+                    value = ((DateTime)value).Ticks;
+                }
+                else if (value is Enum)
+                {
+                    value = Convert.ToInt32(value);
+                }
+                values.Add(property.Name, value);
+            }
+            return values;
         }
 
-        private static bool Bool(IDataRecord r, string column)
+        private static T FromRow<T>(IDataRecord record) where T : new()
         {
-            return Convert.ToInt64(r[column]) != 0;
-        }
-
-        private static DateTime Time(IDataRecord r, string column)
-        {
-            return new DateTime(Convert.ToInt64(r[column]));
+            T model = new T();
+            foreach (PropertyInfo property in typeof(T).GetProperties())
+            {
+                object value = record[property.Name];
+                Type type = property.PropertyType;
+                if (value is DBNull)
+                {
+                    value = type.IsValueType ? Activator.CreateInstance(type) : null;
+                }
+                else if (type == typeof(bool))
+                {
+                    value = Convert.ToInt64(value) != 0;
+                }
+                else if (type == typeof(DateTime))
+                {
+                    value = new DateTime(Convert.ToInt64(value));
+                }
+                else if (type.IsEnum)
+                {
+                    value = Enum.ToObject(type, Convert.ToInt32(value));
+                }
+                else
+                {
+                    value = Convert.ChangeType(value, type);
+                }
+                property.SetValue(model, value, null);
+            }
+            return model;
         }
 
         #endregion

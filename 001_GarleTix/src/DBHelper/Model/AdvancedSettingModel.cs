@@ -1,3 +1,5 @@
+using System.Reflection;
+
 namespace DBHelper.Model
 {
     /// <summary>
@@ -35,20 +37,15 @@ namespace DBHelper.Model
         public string CertificationAddress { get; set; } = "";
         public bool UseCompanyUser { get; set; }
 
+        /// <summary>
+        /// 把全部设置复制到model
+        /// </summary>
         public void CopyTo(AdvancedSettingModel model)
         {
-            model.ID = ID;
-            model.ProxyMethod = ProxyMethod;
-            model.ProxyInternet = ProxyInternet;
-            model.ProxyAddress = ProxyAddress;
-            model.ProxyPort = ProxyPort;
-            model.ProxyCheckPassword = ProxyCheckPassword;
-            model.ProxyUser = ProxyUser;
-            model.ProxyPassword = ProxyPassword;
-            model.ServerAddress = ServerAddress;
-            model.UseCertification = UseCertification;
-            model.CertificationAddress = CertificationAddress;
-            model.UseCompanyUser = UseCompanyUser;
+            foreach (PropertyInfo property in typeof(AdvancedSettingModel).GetProperties())
+            {
+                property.SetValue(model, property.GetValue(this, null), null);
+            }
         }
     }
 }
