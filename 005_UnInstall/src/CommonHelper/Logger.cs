@@ -88,6 +88,27 @@ namespace CommonHelper
             WriteStringToTxtFile(stringBuilder);
         }
 
+        // The upload, folder and network-selection channels write to the same log.
+        public void DebugsUpload(string message)
+        {
+            Debugs(message);
+        }
+
+        public void DebugsUploadLittle(string message)
+        {
+            Debugs(message);
+        }
+
+        public void DebugsFolder(string message)
+        {
+            Debugs(message);
+        }
+
+        public void DebugsNetSelect(string message)
+        {
+            Debugs(message);
+        }
+
 
         private void WriteStringToTxtFile(StringBuilder message)
         {
