@@ -1,0 +1,148 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Threading.Tasks;
+using System.Web.Script.Serialization;
+using ServerHelper;
+using ServerHelper.Def;
+using ServerHelper.Enum;
+using ServerHelper.Structs;
+using Xunit;
+
+// LDServerApi end to end against the cloud storage stand-in that .ci/test starts on 127.0.0.1:80
+// (stubs/cloudserver, test account from its accounts.json), called as the add-in calls it.
+public class CloudServerFixture : IDisposable
+{
+    public const string User = "test@example.com", Password = "Test1234";
+    public readonly LDServerApi Api = new LDServerApi();
+    public readonly string Www, Temp;
+
+    public CloudServerFixture()
+    {
+        // What ThisAddIn.InitLDServerAPIHostAddress does with the server address setting.
+        LDServerApi.HOST = "http://127.0.0.1/";
+        Temp = Path.Combine(Path.GetTempPath(), "ldserverapi-" + Guid.NewGuid().ToString("N"));
+        LDServerApi.CachePath = Path.Combine(Temp, "cache");
+        var dir = new DirectoryInfo(Path.GetDirectoryName(typeof(CloudServerFixture).Assembly.Location));
+        while (!Directory.Exists(Path.Combine(dir.FullName, "stubs", "cloudserver", "www"))) dir = dir.Parent;
+        Www = Path.Combine(dir.FullName, "stubs", "cloudserver", "www");
+        Assert.Equal(ErrorCode.Success, Wait(h => Api.BeginGetLoginCompleteEvent += h, () => Api.SendLogin(User, Password, PageCode.Account, "")).Data);
+    }
+
+    public void Dispose() { Directory.Delete(Temp, true); }
+
+    public static AsyncEventWithDataArgs<ErrorCode> Wait(Action<EventHandler<AsyncEventWithDataArgs<ErrorCode>>> subscribe, Action send)
+    {
+        var done = new TaskCompletionSource<AsyncEventWithDataArgs<ErrorCode>>();
+        subscribe((s, e) => done.TrySetResult(e));
+        send();
+        Assert.True(done.Task.Wait(TimeSpan.FromSeconds(60)), "no completion event");
+        return done.Task.Result;
+    }
+}
+
+public class LDServerApiTests : IClassFixture<CloudServerFixture>
+{
+    readonly CloudServerFixture f;
+    readonly LDServerApi api = new LDServerApi();
+    static readonly JavaScriptSerializer Json = new JavaScriptSerializer();
+
+    public LDServerApiTests(CloudServerFixture fixture) { f = fixture; }
+
+    [Theory]
+    [InlineData(CloudServerFixture.Password, ErrorCode.Success, "test@example.com")]
+    [InlineData("wrong", ErrorCode.FAIL, "密码错误")]
+    public void Login_ChecksThePassword(string password, ErrorCode expected, string inReply)
+    {
+        var e = CloudServerFixture.Wait(h => api.BeginGetLoginCompleteEvent += h, () => api.SendLogin(CloudServerFixture.User, password, PageCode.Account, ""));
+        Assert.Equal(expected, e.Data);
+        Assert.Equal(PageCode.Account, e.UserState);
+        Assert.Contains(inReply, (string)e.AppData);
+    }
+
+    [Fact]
+    public void AccountAndUserInfo_ComeFromTheSession()
+    {
+        var account = CloudServerFixture.Wait(h => api.BeginGetAccountInfoCompleteEvent += h, () => api.SendGetAccountInfo(PageCode.Account));
+        Assert.Equal(ErrorCode.Success, account.Data);
+        Assert.Equal("Example Trading Co.", Json.Deserialize<Dictionary<string, object>>((string)account.AppData)["company"]);
+        var user = CloudServerFixture.Wait(h => api.BeginGetUserInfoCompleteEvent += h, () => api.SendGetUserInfo(PageCode.Account));
+        var info = Json.Deserialize<Dictionary<string, object>>((string)user.AppData);
+        Assert.Equal(CloudServerFixture.User, info["email"]);
+        Assert.Equal(64 * 1024 * 1024, info["quota"]);
+    }
+
+    [Theory]
+    [InlineData("1024", ErrorCode.Success)]
+    [InlineData("1099511627776", ErrorCode.ProtocolError)]
+    public void ValidateFileSize_RefusesPastTheQuota(string size, ErrorCode expected)
+    {
+        var token = new object();
+        var e = CloudServerFixture.Wait(h => api.BeginGetValidateFileSizeCompleteEvent += h, () => api.SendValidateFileSize("/outlook_CloudAttachments", size, PageCode.SendCloudAttachment, token));
+        Assert.Equal(expected, e.Data);
+        Assert.Same(token, e.AppData);
+        if (expected != ErrorCode.Success) Assert.Contains("quota_exceeded", (string)e.Param[0]);
+    }
+
+    [Fact]
+    public void SendOneUpLoad_OfTwoBlocks_EndsWithALinkToTheSameBytes()
+    {
+        var bytes = new byte[LDServerApi.BlockLength + 12345];
+        new Random(4).NextBytes(bytes);
+        SucessParam done = null;
+        bool failed = false;
+        var mail = new object();
+        var e = CloudServerFixture.Wait(h => api.BeginGetOneUploadCompleteEvent += h, () => api.SendOneUpLoad(
+            "report.bin", "report 季度.bin", new object(), bytes.Length,
+            p => { File.WriteAllBytes(((SaveParam)p).AttachmentCachePath, bytes); return true; },
+            p => failed = true, p => done = (SucessParam)p, null, mail,
+            "/outlook_CloudAttachments/" + Guid.NewGuid().ToString("N"), PageCode.SendCloudAttachment, DateTime.MaxValue, "default", "r", false));
+        Assert.Equal(ErrorCode.Success, e.Data);
+        Assert.False(failed);
+        Assert.Same(mail, ((object[])e.AppData)[0]);
+        Assert.Equal(bytes, new WebClient().DownloadData(done.DownLoadLink));
+    }
+
+    [Fact]
+    public void Folder_IsCreatedRenamedAndDeleted()
+    {
+        string name = "/folder-" + Guid.NewGuid().ToString("N"), renamed = name + " 改名";
+        Func<string[]> list = () =>
+        {
+            var e = CloudServerFixture.Wait(h => api.BeginGetTreeInfoCompleteEvent += h, () => api.SendGetTreeInfo("token", "/", "", PageCode.NewFolderForm, "default"));
+            Assert.Equal("token", ((object[])e.AppData)[1]);
+            var content = (System.Collections.ArrayList)Json.Deserialize<Dictionary<string, object>>((string)((object[])e.AppData)[0])["content"];
+            return content.Cast<Dictionary<string, object>>().Select(c => (string)c["path"]).ToArray();
+        };
+        Assert.Equal(ErrorCode.Success, CloudServerFixture.Wait(h => api.BeginGetCreateFolderCompleteEvent += h, () => api.SendCreateFolder(name, "default", PageCode.NewFolderForm)).Data);
+        Assert.Contains(name, list());
+        Assert.Equal(ErrorCode.Success, CloudServerFixture.Wait(h => api.BeginGetRenameFloderCompleteEvent += h, () => api.SendRenameFolder(name, "default", renamed, PageCode.NewFolderForm)).Data);
+        Assert.Equal(new[] { renamed }, list().Where(p => p.StartsWith(name)).ToArray());
+        Assert.Equal(ErrorCode.Success, CloudServerFixture.Wait(h => api.BeginGetCreateFolderCompleteEvent += h, () => api.SendDeleteFolder(renamed, "default", PageCode.NewFolderForm)).Data);
+        Assert.DoesNotContain(renamed, list());
+    }
+
+    [Fact]
+    public void SendGetVersion_ReadsTheVersionFile()
+    {
+        var e = CloudServerFixture.Wait(h => api.BeginGetVersionCompleteEvent += h, () => api.SendGetVersion(LDServerApi.HOST.Remove(LDServerApi.HOST.Length - 1) + "/update/Version.json", PageCode.UpdataVersion));
+        Assert.Equal(ErrorCode.Success, e.Data);
+        Assert.Equal(File.ReadAllText(Path.Combine(f.Www, "update", "Version.json")), e.AppData);
+    }
+
+    [Fact]
+    public void SendGetUpdataDll_SavesTheFilesItIsGiven()
+    {
+        var target = Directory.CreateDirectory(Path.Combine(f.Temp, "app")).FullName;
+        var names = new[] { "Version.json", "UpdateNotes.txt" };
+        var saved = new List<string>();
+        var e = CloudServerFixture.Wait(h => api.BeginGetUpdataDllCompleteEvent += h, () => api.SendGetUpdataDll(
+            names.Select(n => LDServerApi.HOST + "update/" + n).ToList(), p => saved.Add(p.AttachmentDisplayName), PageCode.UpdataExe, target));
+        Assert.Equal(ErrorCode.Success, e.Data);
+        Assert.Equal(names, saved);
+        foreach (var n in names)
+            Assert.Equal(File.ReadAllBytes(Path.Combine(f.Www, "update", n)), File.ReadAllBytes(Path.Combine(target, n)));
+    }
+}
