@@ -11,6 +11,7 @@ import argparse
 import hashlib
 import json
 import os
+import re
 import secrets
 import shutil
 import sys
@@ -245,7 +246,8 @@ class Handler(BaseHTTPRequestHandler):
 
     def dispatch(self, method):
         url = urlsplit(self.path)
-        path = unquote(url.path)
+        # "//index/api_login/..." (certification host + "/index") and "v2/metadata//dir" carry doubled slashes
+        path = re.sub("/{2,}", "/", unquote(url.path))
         query = {}
         for piece in url.query.split("&"):
             if piece:
