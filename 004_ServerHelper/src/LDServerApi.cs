@@ -2556,8 +2556,7 @@ namespace ServerHelper
                     result = CommitFileHashCode(uploadFileJson, strPathType, ref errorCode, out strNeid);
                 }
                 #endregion
-                // The commit call sets CurrentStates to FALL on an exception, but a non-200 status
-                // leaves it as SUCESS.
+                // The commit call sets CurrentStates to FALL when it fails.
                 if (uploadFileJson.CurrentStates == States.SUCESS)
                 {
                     Logger.Debugs("提交所有的HashCode成功");
@@ -3652,6 +3651,7 @@ namespace ServerHelper
                 if (dwError != 0 || resp.status_code != 200)
                 {
                     Logger.Debugs(string.Format("CommitFileHashCode error: [{0}]{1}", resp.errorInfo.Code, resp.errorInfo.Message));
+                    uploadFileJson.CurrentStates = States.FALL;
                     return string.Empty;
                 }
                 result = resp.response;

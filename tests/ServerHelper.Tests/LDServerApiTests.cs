@@ -106,6 +106,20 @@ public class LDServerApiTests : IClassFixture<CloudServerFixture>
     }
 
     [Fact]
+    public void SendOneUpLoad_WhenTheCommitIsRefused_Fails()
+    {
+        // A folder of the file's name makes the server refuse the commit (auto-backup: no link).
+        string folder = "/backup-" + Guid.NewGuid().ToString("N");
+        CloudServerFixture.Wait(h => api.BeginGetCreateFolderCompleteEvent += h, () => api.SendCreateFolder(folder + "/a.txt", "default", PageCode.AutoTransferMail));
+        bool failed = false, succeeded = false;
+        var e = CloudServerFixture.Wait(h => api.BeginGetOneUploadCompleteEvent += h, () => api.SendOneUpLoad(
+            "a.txt", "a.txt", new object(), 3, p => { File.WriteAllBytes(((SaveParam)p).AttachmentCachePath, new byte[] { 1, 2, 3 }); return true; },
+            p => failed = true, p => succeeded = true, null, new object(), folder, PageCode.AutoTransferMail, DateTime.MaxValue, "default", "r", false, false));
+        Assert.Equal(ErrorCode.FAIL, e.Data);
+        Assert.True(failed && !succeeded);
+    }
+
+    [Fact]
     public void Folder_IsCreatedRenamedAndDeleted()
     {
         string name = "/folder-" + Guid.NewGuid().ToString("N"), renamed = name + " 改名";
