@@ -91,18 +91,22 @@ public class LDServerApiTests : IClassFixture<CloudServerFixture>
     {
         var bytes = new byte[LDServerApi.BlockLength + 12345];
         new Random(4).NextBytes(bytes);
-        SucessParam done = null;
-        bool failed = false;
-        var mail = new object();
-        var e = CloudServerFixture.Wait(h => api.BeginGetOneUploadCompleteEvent += h, () => api.SendOneUpLoad(
-            "report.bin", "report 季度.bin", new object(), bytes.Length,
-            p => { File.WriteAllBytes(((SaveParam)p).AttachmentCachePath, bytes); return true; },
-            p => failed = true, p => done = (SucessParam)p, null, mail,
-            "/outlook_CloudAttachments/" + Guid.NewGuid().ToString("N"), PageCode.SendCloudAttachment, DateTime.MaxValue, "default", "r", false));
-        Assert.Equal(ErrorCode.Success, e.Data);
-        Assert.False(failed);
-        Assert.Same(mail, ((object[])e.AppData)[0]);
-        Assert.Equal(bytes, new WebClient().DownloadData(done.DownLoadLink));
+        // The second upload finds both blocks on the server already and sends none.
+        for (int i = 0; i < 2; i++)
+        {
+            SucessParam done = null;
+            bool failed = false;
+            var mail = new object();
+            var e = CloudServerFixture.Wait(h => api.BeginGetOneUploadCompleteEvent += h, () => api.SendOneUpLoad(
+                "report.bin", "report 季度.bin", new object(), bytes.Length,
+                p => { File.WriteAllBytes(((SaveParam)p).AttachmentCachePath, bytes); return true; },
+                p => failed = true, p => done = (SucessParam)p, null, mail,
+                "/outlook_CloudAttachments/" + Guid.NewGuid().ToString("N"), PageCode.SendCloudAttachment, DateTime.MaxValue, "default", "r", false));
+            Assert.Equal(ErrorCode.Success, e.Data);
+            Assert.False(failed);
+            Assert.Same(mail, ((object[])e.AppData)[0]);
+            Assert.Equal(bytes, new WebClient().DownloadData(done.DownLoadLink));
+        }
     }
 
     [Fact]
