@@ -1,4 +1,3 @@
-#!/usr/bin/env python3
 # Stand-in for the cloud storage server that ServerHelper's LDServerApi talks to (console, content,
 # certification and delivery hosts in one), written from the requests LDServerApi makes. Python 3
 # standard library only. Accounts come from a JSON file (accounts.json beside this script); uploaded
