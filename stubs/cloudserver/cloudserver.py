@@ -269,6 +269,10 @@ class Handler(BaseHTTPRequestHandler):
             self.send(err.status, reply)
         except (BrokenPipeError, ConnectionResetError):
             pass
+        except Exception as err:
+            self.log_error("%s %s failed: %r", method, url.path, err)
+            self.send(500, {"type": "error", "state": 500, "code": "server_error", "message": str(err),
+                            "request_id": uuid.uuid4().hex})
 
     # sign-in
     def user_login(self, rest, query, body):
