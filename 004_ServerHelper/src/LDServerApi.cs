@@ -1323,7 +1323,7 @@ namespace ServerHelper
             }
             System.Net.NetworkCredential credential = proxy.Credentials as System.Net.NetworkCredential;
             WinHttpWrapper.SetProxyType(proxy.Address == null ? ProxyType.ptAuto : ProxyType.ptCustom);
-            WinHttpWrapper.SetProxyServer(proxy.Address == null ? "" : proxy.Address.Authority);
+            WinHttpWrapper.SetProxyServer(proxy.Address == null ? "" : proxy.Address.Host + ":" + proxy.Address.Port);
             WinHttpWrapper.SetProxyUser(credential == null ? "" : credential.UserName);
             WinHttpWrapper.SetProxyPassword(credential == null ? "" : credential.Password);
         }
@@ -1556,7 +1556,7 @@ namespace ServerHelper
         /// <summary>
         /// 异步登录
         /// </summary>
-        public void SendLogin(string username, string password, PageCode pagecode, string macAddr)
+        public void SendLogin(string username, string password, PageCode pagecode, string macAddr = "")
         {
             try
             {

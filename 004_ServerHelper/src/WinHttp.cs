@@ -52,7 +52,34 @@ namespace ServerHelper
         [DllImport(DLL, CharSet = CharSet.Unicode, ExactSpelling = true, SetLastError = true)]
         public static extern bool WinHttpGetIEProxyConfigForCurrentUser(ref WINHTTP_CURRENT_USER_IE_PROXY_CONFIG pProxyConfig);
 
+        /// <summary>
+        /// Mono cannot marshal the StringBuilder field of WINHTTP_AUTOPROXY_OPTIONS (its wrapper never
+        /// finishes compiling), so the options go to the native call in a same-layout copy.
+        /// </summary>
+        public static bool WinHttpGetProxyForUrl(IntPtr hSession, string lpcwszUrl, ref WINHTTP_AUTOPROXY_OPTIONS pAutoProxyOptions, ref WINHTTP_PROXY_INFO pProxyInfo)
+        {
+            AUTOPROXY_OPTIONS options = new AUTOPROXY_OPTIONS();
+            options.dwFlags = pAutoProxyOptions.dwFlags;
+            options.dwAutoDetectFlags = pAutoProxyOptions.dwAutoDetectFlags;
+            options.lpszAutoConfigUrl = pAutoProxyOptions.lpszAutoConfigUrl;
+            options.dwReserved = pAutoProxyOptions.dwReserved;
+            options.fAutoLogonIfChallenged = pAutoProxyOptions.fAutoLogonIfChallenged;
+            return WinHttpGetProxyForUrl(hSession, lpcwszUrl, ref options, ref pProxyInfo);
+        }
+
         [DllImport(DLL, CharSet = CharSet.Unicode, ExactSpelling = true, SetLastError = true)]
-        public static extern bool WinHttpGetProxyForUrl(IntPtr hSession, string lpcwszUrl, ref WINHTTP_AUTOPROXY_OPTIONS pAutoProxyOptions, ref WINHTTP_PROXY_INFO pProxyInfo);
+        private static extern bool WinHttpGetProxyForUrl(IntPtr hSession, string lpcwszUrl, ref AUTOPROXY_OPTIONS pAutoProxyOptions, ref WINHTTP_PROXY_INFO pProxyInfo);
+
+        [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Unicode)]
+        private struct AUTOPROXY_OPTIONS
+        {
+            public uint dwFlags;
+            public uint dwAutoDetectFlags;
+            public string lpszAutoConfigUrl;
+            public IntPtr lpvReserved;
+            public uint dwReserved;
+            [MarshalAs(UnmanagedType.Bool)]
+            public bool fAutoLogonIfChallenged;
+        }
     }
 }

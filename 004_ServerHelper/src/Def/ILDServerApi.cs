@@ -91,7 +91,7 @@ namespace ServerHelper.Def {
         /// <param name="password">密码</param>
         /// <param name="pagecode">页面代号</param>
         /// <param name="macAddr">本机mac地址</param>
-        void SendLogin(string username, string password, PageCode pagecode, string macAddr);
+        void SendLogin(string username, string password, PageCode pagecode, string macAddr = "");
 
 
         /// <summary>
