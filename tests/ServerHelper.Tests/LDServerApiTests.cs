@@ -21,8 +21,10 @@ public class CloudServerFixture : IDisposable
 
     public CloudServerFixture()
     {
-        // What ThisAddIn.InitLDServerAPIHostAddress does with the server address setting.
+        // What ThisAddIn.InitLDServerAPIHostAddress and InitLDServerAPIProxy do with the server
+        // address setting and "no proxy".
         LDServerApi.HOST = "http://127.0.0.1/";
+        LDServerApi.WEBPROXY = null;
         Temp = Path.Combine(Path.GetTempPath(), "ldserverapi-" + Guid.NewGuid().ToString("N"));
         LDServerApi.CachePath = Path.Combine(Temp, "cache");
         var dir = new DirectoryInfo(Path.GetDirectoryName(typeof(CloudServerFixture).Assembly.Location));
