@@ -4,6 +4,7 @@ namespace MelbeNex
     using CommonHelper.Enum;
     using DBHelper;
     using DBHelper.Model;
+    using GarleTix;
     using MelbeNex_2007;
     using MelbeNex_2007.Forms;
     using MelbeNex_2007.Properties;
@@ -476,7 +477,7 @@ namespace MelbeNex
             try
             {
                 // Each reload starts with no pending re-login.
-                this.IsReLogin = false;
+                IsReLogin = false;
                 this.advancedsettingmodel = ThisAddIn.CurrentAdvancedSettingsModel;
                 if (this.advancedsettingmodel == null)
                 {

@@ -1,20 +1,16 @@
 using MelbeNex_2007;
-using MelbeNex_2007.Forms.LoginForm;
-using MelbeNex_2007.Forms.LoginForm.DialogForm;
 using MelbeNex_2007.Properties;
-using EvritraDataCommon;
-using EvritraDataLogic.DataLogic;
 using MelbeNex_2007.Forms;
 using MelbeNex_2010.JsonModel;
 using Microsoft.Office.Tools.Ribbon;
 using Newtonsoft.Json;
 using ServerHelper.Def;
 using ServerHelper.Enum;
-using ServerHelper.Server;
 using System;
 using System.Drawing;
 using System.Threading;
 using System.Windows.Forms;
+using GarleTix;
 
 namespace MelbeNex
 {

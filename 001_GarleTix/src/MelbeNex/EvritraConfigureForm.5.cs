@@ -10,6 +10,7 @@ using Microsoft.Office.Core;
 using ServerHelper.Def;
 using ServerHelper.Enum;
 using DBHelper;
+using GarleTix;
 
 #endregion
 
@@ -301,7 +302,7 @@ namespace MelbeNex
             // Each click adds the handler again, so after several clicks one reply runs it several
             // times.
             ServerApi.BeginGetVersionCompleteEvent += ServerApi_BeginGetVersionCompleteEvent;
-            ServerApi.SendGetVersion(CommonConfigure.UpdateDownURL, PageCode.UpdateTip);
+            ServerApi.SendGetVersion(CommonConfigure.UpdateDownURL, PageCode.UpdataVersion);
 
         }
 

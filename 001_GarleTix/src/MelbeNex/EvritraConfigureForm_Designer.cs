@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Threading;
 using System.Windows.Forms;
 using CommonHelper;
-using MelbeNex_2007.DBHelper;
 using MelbeNex_2007.Forms;
 using MelbeNex_2007.Properties;
 using MelbeNex_2010.NetControls.Contols;

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using RalreRio.ScrollBarManager;
 using System.Drawing;
 using System.Threading;
-using BralaRa.NetControls.NetItems;
+using RalreRio.Win32.Const;
 
 //span 控件的接收展示区   
 namespace BralaRa.NetControls.Contols
