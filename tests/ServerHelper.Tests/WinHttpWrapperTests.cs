@@ -19,7 +19,7 @@ namespace ServerHelper.Tests
     /// WinHttpWrapper and LDServerApi against a one-shot HTTP endpoint the test opens on 127.0.0.2:80
     /// (127.0.0.1:80 is the cloud-server stand-in's; nothing listens on 127.0.0.3).
     /// </summary>
-    public class WinHttpWrapperTests
+    public class WinHttpWrapperTests : IDisposable
     {
         const string Json = "HTTP/1.1 200 OK\r\nContent-Type: application/json\r\n";
 
@@ -76,6 +76,11 @@ namespace ServerHelper.Tests
             LDServerApi.HOST = "http://127.0.0.2/";
             WinHttpWrapper.SetProxyType(ProxyType.ptDirect);
             WinHttpWrapper.SetProxyServer("");
+        }
+
+        public void Dispose()
+        {
+            LDServerApi.WEBPROXY = null;
         }
 
         [Theory]
