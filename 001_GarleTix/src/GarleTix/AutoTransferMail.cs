@@ -580,7 +580,7 @@ namespace GarleTix
                     evritraAttachmentItem.UploadState = UploadStates.Begin;
                 }
 
-                ServerApi.SendOneUpLoad(savePath, attachmentDisplayName, attObj, lengthInInstance, saveFile, failEvent, sucessEvent, progressEvent, mailitem, shareFolder, PageCode.SendCloudAttachment, validDateTime, false);
+                ServerApi.SendOneUpLoad(savePath, attachmentDisplayName, attObj, lengthInInstance, saveFile, failEvent, sucessEvent, progressEvent, mailitem, shareFolder, PageCode.SendCloudAttachment, validDateTime, "default", "r", false, false);
                 Logger.Debugs("ThreadUploadOneAttachment End...");
             }
             catch (Exception ex)

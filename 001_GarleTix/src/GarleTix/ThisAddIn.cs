@@ -22,6 +22,7 @@ using ServerHelper.Enum;
 using CommonHelper;
 using System.Linq;
 using ServerHelper.Structs;
+using ServerHelper.JsonModel;
 using System.Timers;
 using System.Runtime.Serialization.Json;
 using Outlook = Microsoft.Office.Interop.Outlook;
@@ -273,7 +274,7 @@ namespace GarleTix
                     Logger.Debugs("ThisAddIn_Startup Run : 当前用户不为空，开始验证联想网盘的账号，添加LoginCompleteEvent，发送Login请求 ");
 
                     ServerApi.BeginGetLoginCompleteEvent += ServerApi_BeginGetLoginCompleteEvent;
-                    ServerApi.SendLogin(CurrentUserModel.UserName, CurrentUserModel.PassWord, PageCode.ThisAddIn_0);
+                    ServerApi.SendLogin(CurrentUserModel.UserName, CurrentUserModel.PassWord, PageCode.ThisAddIn);
                     #endregion
                     
                 }
@@ -367,7 +368,7 @@ namespace GarleTix
                 Logger.Debugs("SessionTimer_Elapsed Begin...");
 
                 ServerApi.BeginGetUserInfoCompleteEvent += ServerApi_BeginGetUserInfoCompleteEvent;
-                ServerApi.SendGetUserInfo(PageCode.ThisAddIn_0);
+                ServerApi.SendGetUserInfo(PageCode.ThisAddIn);
 
 
                 Logger.Debugs("SessionTimer_Elapsed End...");
@@ -510,7 +511,7 @@ namespace GarleTix
             {
                 Logger.Debugs("ServerApi_BeginGetLoginCompleteEvent Begin : 接收LoginCompleteEvent");
                 if (e.Handle) { Logger.Debugs("ServerApi_BeginGetLoginCompleteEvent End : LoginCompleteEvent事件已经处理过"); return; }
-                if ((PageCode)e.UserState == PageCode.ThisAddIn_0) { CommonConfigure.BefortLoginDateTime = DateTime.Now; e.Handle = true; Logger.Debugs("ServerApi_BeginGetLoginCompleteEvent Run : 删除LoginCompleteEvent"); ServerApi.BeginGetLoginCompleteEvent -= this.ServerApi_BeginGetLoginCompleteEvent; }
+                if ((PageCode)e.UserState == PageCode.ThisAddIn) { CommonConfigure.BefortLoginDateTime = DateTime.Now; e.Handle = true; Logger.Debugs("ServerApi_BeginGetLoginCompleteEvent Run : 删除LoginCompleteEvent"); ServerApi.BeginGetLoginCompleteEvent -= this.ServerApi_BeginGetLoginCompleteEvent; }
                 else { return; }
 
                 CurrentUserModel.IsLastLoginStatus = true;
@@ -535,8 +536,8 @@ namespace GarleTix
                     ServerApi.BeginGetAccountInfoCompleteEvent += ServerApi_BeginGetAccountInfoCompleteEvent;
                     ServerApi.BeginGetUserInfoCompleteEvent += ServerApi_BeginGetUserInfoCompleteEvent;
                     Logger.Debugs("ServerApi_BeginGetLoginCompleteEvent Run : 当前用户不为空，联想网盘的账号登录成功，发送 AccountInfo请求，UserInfo请求");
-                    ServerApi.SendGetAccountInfo(PageCode.ThisAddIn_0);
-                    ServerApi.SendGetUserInfo(PageCode.ThisAddIn_0);
+                    ServerApi.SendGetAccountInfo(PageCode.ThisAddIn);
+                    ServerApi.SendGetUserInfo(PageCode.ThisAddIn);
 
 
 
@@ -570,7 +571,7 @@ namespace GarleTix
                         string path1 = path + @"\VersionUrl.xml";
                         doc.Save(path1);
                         Logger.Debugs("获取更新服务器地址 ：....................... " + CommonConfigure.UpdateDownURL);
-                        ServerApi.SendGetVersion(CommonConfigure.UpdateDownURL, PageCode.ThisAddIn_0);
+                        ServerApi.SendGetVersion(CommonConfigure.UpdateDownURL, PageCode.ThisAddIn);
 
 
                     }
@@ -618,7 +619,7 @@ namespace GarleTix
             {
                 Logger.Debugs("ServerApi_BeginGetAccountInfoCompleteEvent Begin : 接收SendGetAccountInfo");
                 if (e.Handle) { Logger.Debugs("ServerApi_BeginGetAccountInfoCompleteEvent End : SendGetAccountInfo已经处理过"); return; }
-                if ((PageCode)e.UserState == PageCode.ThisAddIn_0) { CommonConfigure.BefortLoginDateTime = DateTime.Now; e.Handle = true; ServerApi.BeginGetAccountInfoCompleteEvent -= this.ServerApi_BeginGetAccountInfoCompleteEvent; }
+                if ((PageCode)e.UserState == PageCode.ThisAddIn) { CommonConfigure.BefortLoginDateTime = DateTime.Now; e.Handle = true; ServerApi.BeginGetAccountInfoCompleteEvent -= this.ServerApi_BeginGetAccountInfoCompleteEvent; }
                 else { return; }
                 if (e.Data == ErrorCode.Success)
                 {
@@ -652,7 +653,7 @@ namespace GarleTix
             {
                 Logger.Debugs("ServerApi_BeginGetUserInfoCompleteEvent Begin : 接收SendGetUserInfo");
                 if (e.Handle) { Logger.Debugs("ServerApi_BeginGetUserInfoCompleteEvent End : SendGetUserInfo已经处理过"); return; }
-                if ((PageCode)e.UserState == PageCode.ThisAddIn_0) { CommonConfigure.BefortLoginDateTime = DateTime.Now; e.Handle = true; ServerApi.BeginGetUserInfoCompleteEvent -= this.ServerApi_BeginGetUserInfoCompleteEvent; }
+                if ((PageCode)e.UserState == PageCode.ThisAddIn) { CommonConfigure.BefortLoginDateTime = DateTime.Now; e.Handle = true; ServerApi.BeginGetUserInfoCompleteEvent -= this.ServerApi_BeginGetUserInfoCompleteEvent; }
                 else { return; }
                 if (e.Data == ErrorCode.Success)
                 {
@@ -731,7 +732,7 @@ namespace GarleTix
             {
                 Logger.Debugs("ServerApi_BeginGetVersionCompleteEvent Begin...");
                 if (e.Handle) { Logger.Debugs("ServerApi_BeginGetAccountInfoCompleteEvent End : SendGetAccountInfo已经处理过"); return; }
-                if ((PageCode)e.UserState == PageCode.ThisAddIn_0) { CommonConfigure.BefortLoginDateTime = DateTime.Now; e.Handle = true; ServerApi.BeginGetVersionCompleteEvent -= this.ServerApi_BeginGetVersionCompleteEvent; }
+                if ((PageCode)e.UserState == PageCode.ThisAddIn) { CommonConfigure.BefortLoginDateTime = DateTime.Now; e.Handle = true; ServerApi.BeginGetVersionCompleteEvent -= this.ServerApi_BeginGetVersionCompleteEvent; }
                 else { return; }
                 if (e.Data == ErrorCode.Success)
                 {
@@ -1477,7 +1478,7 @@ namespace GarleTix
 
                         ServerApi.BeginGetValidateFileSizeCompleteEvent += ServerApi_BeginGetValidateFileSizeCompleteEvent;
 
-                        ServerApi.SendValidateFileSize(ServerHelper.LDServerApi.ShareFolder, withoutUploadEvritraAttachmentAllLength.ToString(), PageCode.ThisAddIn_0, mailitem);
+                        ServerApi.SendValidateFileSize(ServerHelper.LDServerApi.ShareFolder, withoutUploadEvritraAttachmentAllLength.ToString(), PageCode.ThisAddIn, mailitem);
                     }
                     else
                     {
@@ -1511,7 +1512,7 @@ namespace GarleTix
             try
             {
                 if (e.Handle) { return; }
-                if ((PageCode)e.UserState == PageCode.ThisAddIn_0) { CommonConfigure.BefortLoginDateTime = DateTime.Now; e.Handle = true; ServerApi.BeginGetValidateFileSizeCompleteEvent -= ServerApi_BeginGetValidateFileSizeCompleteEvent; }
+                if ((PageCode)e.UserState == PageCode.ThisAddIn) { CommonConfigure.BefortLoginDateTime = DateTime.Now; e.Handle = true; ServerApi.BeginGetValidateFileSizeCompleteEvent -= ServerApi_BeginGetValidateFileSizeCompleteEvent; }
                 else { return; }
                 Outlook._MailItem mailitem = e.AppData as Outlook._MailItem;
                 if (e.Data == ErrorCode.Success)
@@ -1825,7 +1826,7 @@ namespace GarleTix
 
                     if (i < CommonConfigure.MaxThreadCount)
                     {
-                        object[] o = { strAttName, attachmentName[i], objAtt, attachment.Size, SaveAttachmentFunc, Fail, Sucess, ProgressDisplay, mailitem, SaveToSkyPath, PageCode.ThisAddIn_0, ValidDateTime };
+                        object[] o = { strAttName, attachmentName[i], objAtt, attachment.Size, SaveAttachmentFunc, Fail, Sucess, ProgressDisplay, mailitem, SaveToSkyPath, PageCode.ThisAddIn, ValidDateTime };
 
 
                         Thread UploadAttachmentThread = new Thread(this.ThreadUploadOneAttachment);
@@ -1893,7 +1894,7 @@ namespace GarleTix
                     Item.UploadState = UploadStates.Begin;
                 }
 
-                ServerApi.SendOneUpLoad(strCachePath, strDispName, objAtt, size, SaveAttachmentFunc, Fail, Sucess, ProgressDisplay, mailitem, SaveToSkyPath, PageCode.ThisAddIn_0, ValidDateTime, true);
+                ServerApi.SendOneUpLoad(strCachePath, strDispName, objAtt, size, SaveAttachmentFunc, Fail, Sucess, ProgressDisplay, mailitem, SaveToSkyPath, PageCode.ThisAddIn, ValidDateTime, "default", "r", false, true);
             }
             catch (Exception ex)
             {
@@ -1912,7 +1913,7 @@ namespace GarleTix
 
                     if (e.Handle) { Logger.Debugs("ServerApi_BeginGetUpLoadCompleteEvent End : UpLoad Complete Event已经处理过"); return; }
 
-                    if ((PageCode)e.UserState == PageCode.ThisAddIn_0) { CommonConfigure.BefortLoginDateTime = DateTime.Now; e.Handle = true; Logger.Debugs("ServerApi_BeginGetUpLoadCompleteEvent Run : 删除 UpLoad Complete Event"); ServerApi.BeginGetOneUploadCompleteEvent -= this.ServerApi_BeginGetOneUploadCompleteEvent; }
+                    if ((PageCode)e.UserState == PageCode.ThisAddIn) { CommonConfigure.BefortLoginDateTime = DateTime.Now; e.Handle = true; Logger.Debugs("ServerApi_BeginGetUpLoadCompleteEvent Run : 删除 UpLoad Complete Event"); ServerApi.BeginGetOneUploadCompleteEvent -= this.ServerApi_BeginGetOneUploadCompleteEvent; }
                     else { return; }
 
                     object[] o = e.AppData as object[];
@@ -2050,7 +2051,7 @@ namespace GarleTix
                         //定位邮件的识别
                         uploadParams[8] = mailitem;
                         uploadParams[9] = FirstCacheAttachment.AttachmentSaveToSkyPath;
-                        uploadParams[10] = PageCode.ThisAddIn_0;
+                        uploadParams[10] = PageCode.ThisAddIn;
 
                         uploadParams[11] = FirstCacheAttachment.ValidDateTime;
 
@@ -2514,7 +2515,7 @@ namespace GarleTix
                 }
                 else
                 {
-                    ServerApi.SendLoginWEB(ThisAddIn.CurrentUserModel.UserName, ThisAddIn.CurrentUserModel.PassWord, PageCode.ThisAddIn_0);
+                    ServerApi.SendLoginWEB(ThisAddIn.CurrentUserModel.UserName, ThisAddIn.CurrentUserModel.PassWord, PageCode.ThisAddIn);
                 }
                 Logger.Debugs("LoginWebButton_Click End...");
             }
