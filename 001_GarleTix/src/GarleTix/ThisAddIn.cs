@@ -1984,6 +1984,7 @@ namespace GarleTix
                         if (lenovomailitem.UploadFailAttachmentIndex == 0)
                         {
                             Logger.Debugs("ServerApi_BeginGetUpLoadCompleteEvent Run : 附件全部上传成功，邮件发送 Name = " + mailitem.Subject);
+                            MelbeNex_2010.Model.MailSavePathManager.Instance.FindMailSavePathByMailItemObj(mailitem).UploadComplete = true;
                             try
                             {
                                 mailitem.Send();
