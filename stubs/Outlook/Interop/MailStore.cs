@@ -21,7 +21,7 @@ namespace Microsoft.Office.Interop.Outlook
     public class ApplicationClass : Application
     {
         internal readonly object Sync = new object();
-        internal readonly string StorePath;
+        public readonly string StorePath;
         private readonly SynchronizationContext ui;
         private readonly int uiThread;
         private readonly NameSpace session;
@@ -317,6 +317,7 @@ namespace Microsoft.Office.Interop.Outlook
             {
                 lock (App.Sync) { set(); Saved = false; }
                 PropertyChange?.Invoke(name);
+                if (inspector != null) { inspector.Refresh(); }
             });
         }
 
@@ -473,10 +474,16 @@ namespace Microsoft.Office.Interop.Outlook
                 window.Controls.Add(new Forms.TextBox { Multiline = true, ReadOnly = true, ScrollBars = Forms.ScrollBars.Both, Dock = Forms.DockStyle.Fill });
                 window.FormClosed += (s, e) => { window = null; mail.InspectorClosed(); };
             }
+            Refresh();
+            if (modal) { window.ShowDialog(); } else { window.Show(); }
+        }
+
+        internal void Refresh()
+        {
+            if (window == null) { return; }
             window.Text = mail.Subject ?? "(no subject)";
             window.Controls[0].Text = "To: " + mail.To + "\r\nFrom: " + mail.SenderEmailAddress + "\r\nSubject: " + mail.Subject + "\r\nAttachments: "
                 + string.Join("; ", mail.Attachments.List.Select(a => a.DisplayName + " (" + a.Size + " bytes)")) + "\r\n\r\n" + mail.Body;
-            if (modal) { window.ShowDialog(); } else { window.Show(); }
         }
 
         public void Close(OlInspectorClose SaveMode)
