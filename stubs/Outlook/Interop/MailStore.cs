@@ -33,7 +33,7 @@ namespace Microsoft.Office.Interop.Outlook
             StorePath = Path.GetFullPath(storePath);
             Directory.CreateDirectory(StorePath);
             Version = version;
-            ui = SynchronizationContext.Current;
+            ui = SynchronizationContext.Current as Forms.WindowsFormsSynchronizationContext;
             uiThread = Thread.CurrentThread.ManagedThreadId;
             session = new NameSpace(this);
             Load();
