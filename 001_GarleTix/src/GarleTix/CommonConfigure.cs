@@ -48,9 +48,12 @@ namespace GarleTix
 
         #region 图片
 
+        /// <summary>
+        /// 加载项程序集旁的 Assets 文件夹
+        /// </summary>
         private static string AssetsPath
         {
-            get { return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Assets"); }
+            get { return Path.Combine(Path.GetDirectoryName(typeof(CommonConfigure).Assembly.Location), "Assets"); }
         }
 
         /// <summary>
