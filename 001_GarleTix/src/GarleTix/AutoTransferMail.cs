@@ -672,7 +672,7 @@ namespace GarleTix
                         DateTime validDateTime = (DateTime)rcvData[11];
 
 
-                        if (!cancleTask && File.Exists(tempFileName))
+                        if (!cancleTask && File.Exists(Path.Combine(ServerHelper.LDServerApi.CachePath, tempFileName)))
                         {
                             EvritraAttachmentItem evritraAttachmentItem =
                                 currentEvritraMailItem.FindEvritraAttachmentItemByName(savePath1);
@@ -707,8 +707,8 @@ namespace GarleTix
                     if (currentEvritraMailItem.UploadFailAttachmentIndex + currentEvritraMailItem.UploadSucessAttachmentIndex ==
                         currentEvritraMailItem.UploadAttachmentCount)
                     {
-                        // The last-processed record is advanced and the slot released only when
-                        // every attachment succeeded.
+                        // The last-processed record is advanced only when every attachment
+                        // succeeded; the slot is released either way.
                         if (currentEvritraMailItem.UploadFailAttachmentIndex == 0)
                         {
                             Logger.Debugs("SelectAttachementsSizeUpload Run : 附件受到限制的上传方式，附件全部上传成功，邮件可以发送");
@@ -724,8 +724,8 @@ namespace GarleTix
                             // time, so only mail received later is processed on the next run.
                             ThisAddIn.CurrentRecordMailModel.UploadLastMailTime = mailitemmailitem.ReceivedTime;
                             SqlHelper.UpdataRecordMail(ThisAddIn.CurrentRecordMailModel);
-                            RemoveThread(mailitemmailitem);
                         }
+                        RemoveThread(mailitemmailitem);
                     }
                     else
                     {
