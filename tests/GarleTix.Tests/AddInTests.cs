@@ -4,6 +4,7 @@ using System.Linq;
 using System.Net;
 using System.Text.RegularExpressions;
 using System.Threading;
+using System.Windows.Forms;
 using DBHelper;
 using DBHelper.Model;
 using GarleTix;
@@ -140,6 +141,23 @@ namespace GarleTix.Tests
             Assert.True(link.Success, mail.HTMLBody);
             Assert.Contains("有效期：", mail.HTMLBody);
             Assert.Equal(File.ReadAllBytes(big), new WebClient().DownloadData(link.Groups[1].Value));
+        }
+
+        [Fact]
+        public void SendOverTheQuotaAsksAndNoSavesTheMailToDrafts()
+        {
+            Start("Test1234");
+            string huge = Path.Combine(Data, Guid.NewGuid().ToString("N") + ".bin");
+            using (var stream = File.Create(huge)) { stream.SetLength(65 * 1024 * 1024); }
+            Outlook.MailItem mail = NewMail("<p>too big</p>", huge);
+
+            mail.Send();
+
+            Form question = null;
+            Assert.True(WaitFor(() => (question = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.Text == "提示")) != null), "no question");
+            question.Invoke(new Action(() => question.DialogResult = DialogResult.No));
+            Assert.True(WaitFor(() => mail.Parent == app.Session.GetDefaultFolder(Outlook.OlDefaultFolders.olFolderDrafts)), "the mail was not saved to Drafts");
+            Assert.Equal(1, mail.Attachments.Count);
         }
 
         [Theory]

@@ -2,7 +2,8 @@ using System;
 
 namespace ServerHelper.Enum {
     /// <summary>
-    /// 服务器请求结果代号。ValidateOK、SendOK 和 Succes 是调用方对 Success 的另外叫法，取同一个值。
+    /// 服务器请求结果代号。ValidateOK、SendOK 和 Succes 是调用方对 Success 的另外叫法，取同一个值；
+    /// 同样，Net（请求出错）就是 FAIL，FileOverSize（服务器拒绝，如空间不足）就是 ProtocolError。
     /// </summary>
     public enum ErrorCode {
         Success = 0,
@@ -17,8 +18,8 @@ namespace ServerHelper.Enum {
         TimeOut = 6,
         XmlFormatError = 7,
         MalformedURL = 8,
-        Net = 9,
-        FileOverSize = 10,
+        Net = FAIL,
+        FileOverSize = ProtocolError,
         FileTooLarge2 = 11,
     }
 }
