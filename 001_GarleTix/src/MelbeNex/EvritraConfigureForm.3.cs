@@ -206,6 +206,13 @@ namespace MelbeNex
             {
                 Logger.Debugs("ServerApi_BeginGetLoginInfoEvent Begin...");
 
+                //登录结果在后台线程返回，转到界面线程处理（读取输入框、提示框、更新界面）
+                if (this.InvokeRequired)
+                {
+                    this.Invoke(new EventHandler<AsyncEventWithDataArgs<ErrorCode>>(ServerApi_BeginGetLoginInfoEvent), sender, e);
+                    return;
+                }
+
                 if (e.Handle)
                 {
                     return;
@@ -504,6 +511,7 @@ namespace MelbeNex
             if (tmr == null)
             {
                 tmr = new System.Timers.Timer();
+                tmr.Elapsed += tmr_Elapsed;
             }
 
             if (this.isAnimation)
@@ -521,7 +529,6 @@ namespace MelbeNex
             path = System.IO.Path.Combine(path, string.Format("loading0{0}.png", this.index.ToString("00")));
             del(path);
             tmr.Interval = 60;
-            tmr.Elapsed += tmr_Elapsed;
             tmr.Start();
         }
 
@@ -551,7 +558,7 @@ namespace MelbeNex
             SetImageMapDelegate del = new SetImageMapDelegate(this.SetImageMap);
             string path = System.IO.Path.Combine(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Assets"), "loading");
             path = System.IO.Path.Combine(path, string.Format("loading0{0}.png", this.index.ToString("00")));
-            del(path);
+            this.BeginInvoke(del, path);
             this.index++;
         }
 

@@ -753,7 +753,7 @@ namespace MelbeNex
         private void SetFormThread(object obj)
         {
             SetFormDelegate d=new SetFormDelegate(SetForm);
-            d(obj);
+            ThisAddIn.updataTipForm.Invoke(d, obj);
         }
         private void SetForm(object obj)
         {

@@ -808,6 +808,7 @@ namespace MelbeNex
             this.StartRenZhengBtn.FlatStyle = FlatStyle.Flat;
             this.StartRenZhengBtn.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.StartRenZhengBtn.ForeColor = System.Drawing.SystemColors.ControlText;
+            this.StartRenZhengBtn.Enabled = false;
             this.StartRenZhengBtn.Location = new System.Drawing.Point(360, 131);
             this.StartRenZhengBtn.Name = "StartRenZhengBtn";
             this.StartRenZhengBtn.Size = new System.Drawing.Size(76, 27);
