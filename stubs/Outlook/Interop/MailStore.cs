@@ -484,6 +484,7 @@ namespace Microsoft.Office.Interop.Outlook
             window.Text = mail.Subject ?? "(no subject)";
             window.Controls[0].Text = "To: " + mail.To + "\r\nFrom: " + mail.SenderEmailAddress + "\r\nSubject: " + mail.Subject + "\r\nAttachments: "
                 + string.Join("; ", mail.Attachments.List.Select(a => a.DisplayName + " (" + a.Size + " bytes)")) + "\r\n\r\n" + mail.Body;
+            ((Forms.TextBox)window.Controls[0]).Select(0, 0);
         }
 
         public void Close(OlInspectorClose SaveMode)
