@@ -19,7 +19,7 @@ namespace GarleTix.Tests
     /// The add-in as the Outlook stand-in hosts it (start-up lifecycle, ItemSend), against the cloud storage
     /// stand-in on 127.0.0.1 with its test account; settings database and logs in a temporary folder.
     /// </summary>
-    public class AddInTests : IDisposable
+    public partial class AddInTests : IDisposable
     {
         private const string Server = "http://127.0.0.1/";
         private static readonly string Data = Path.Combine(Path.GetTempPath(), "garletix-tests-" + Guid.NewGuid().ToString("N"));
