@@ -101,9 +101,8 @@ namespace UnInstall.Tests
             WaitFor(() => File.Exists(log) && File.ReadAllText(log).Contains("DeleteDBInfo End"), "the uninstall");
             Thread.Sleep(500);
             Click(w, 570, 376);      // lblCancel, now "Complete"
-            WaitFor(() => p.HasExited && !File.Exists(Path.Combine(Inst, "UnInstall.exe")), "the self-delete");
+            WaitFor(() => p.HasExited && Directory.GetFiles(Inst, "*", SearchOption.AllDirectories).Length == 0, "the self-delete of every file");
 
-            Assert.Empty(Directory.GetFiles(Inst, "*", SearchOption.AllDirectories));
             Assert.False(Directory.Exists(Path.Combine(Inst, "Assets")));
             Assert.All(Keys, k => Assert.False(Directory.Exists(Reg(k)), k));
             Assert.True(Directory.Exists(Reg(OtherKey)));
