@@ -1,0 +1,167 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Reflection;
+using System.Windows.Forms;
+using DBHelper;
+using DBHelper.Model;
+using MelbeNex;
+using ServerHelper;
+using Xunit;
+
+namespace GarleTix.Tests
+{
+    /// <summary>
+    /// The settings window (EvritraConfigureForm) over the add-in started as the host does, clicked as a user
+    /// would; its server answers come back on worker threads, so the test thread pumps the window's messages.
+    /// </summary>
+    public partial class AddInTests
+    {
+        private EvritraConfigureForm settings;
+
+        private void WithSettings(Action job)
+        {
+            // The window reads Assets\ beside the add-in (the AppDomain's base folder); under the console
+            // runner that is the runner's folder, so Mono's base folder is pointed at the one the build filled.
+            var setup = typeof(AppDomain).GetProperty("SetupInformationNoCopy", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(AppDomain.CurrentDomain) as AppDomainSetup;
+            if (setup != null) { setup.ApplicationBase = Path.GetDirectoryName(typeof(ThisAddIn).Assembly.Location); }
+            settings = new EvritraConfigureForm();
+            settings.InitConfigureForm(ThisAddIn.CurrentUserModel);
+            settings.Show();
+            try { job(); }
+            finally { settings.Close(); settings.Dispose(); }
+        }
+
+        private T Find<T>(string name) where T : Control
+        {
+            return (T)settings.Controls.Find(name, true)[0];
+        }
+
+        private static bool Pumped(Func<bool> done)
+        {
+            return WaitFor(() => { Application.DoEvents(); return done(); });
+        }
+
+        /// <summary>What a user's pick in a drop-down raises.</summary>
+        private void Pick(string comboBox, string item)
+        {
+            var box = Find<ComboBox>(comboBox);
+            box.SelectedItem = item;
+            typeof(ComboBox).GetMethod("OnSelectionChangeCommitted", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { EventArgs.Empty });
+        }
+
+        [Fact]
+        public void LoginInTheSettingsWindowSavesTheAccountShowsItsInfoAndEnablesTheRibbons()
+        {
+            Start("wrong-password");
+            WithSettings(() =>
+            {
+                Find<Control>("PassWordTextBox").Text = "Test1234";
+                Find<Button>("AccountButton").PerformClick();
+
+                Assert.True(Pumped(() => ThisAddIn.IsLogin && Find<Label>("userlb").Text == "test@example.com"), "not logged in");
+                Assert.Equal("Test1234", SQLiteHelper.Instance.IsExistUser("test@example.com").PassWord);
+                Assert.All(AwaitButtons(), b => Assert.True(b.Enabled));
+                Assert.True(Find<Button>("TabAttachmentButton").Enabled);
+            });
+        }
+
+        [Fact]
+        public void ApplySavesTheAttachmentSettingsToTheUsersRow()
+        {
+            Start("Test1234");
+            WithSettings(() =>
+            {
+                Pick("MinCbox", "20 MB");
+                Pick("ValidTimeCBox", "一个月");
+                Find<Button>("SetButton").PerformClick();
+
+                UserModel saved = SQLiteHelper.Instance.IsExistUser("test@example.com");
+                Assert.Equal(20, saved.MinAttchmentSize);
+                Assert.Equal(3, saved.ValidTimeInt);
+                Assert.Equal(20, ThisAddIn.CurrentUserModel.MinAttchmentSize);
+                Assert.False(Find<Button>("SetButton").Enabled);
+            });
+        }
+
+        [Theory]
+        [InlineData("20 MB", true)]
+        [InlineData("5 MB", false)] // the saved limit
+        public void ApplyIsEnabledOnlyWhileSomethingDiffersFromTheSavedSettings(string limit, bool enabled)
+        {
+            Start("Test1234");
+            WithSettings(() =>
+            {
+                Pick("MinCbox", "50 MB");
+                Pick("MinCbox", limit);
+
+                Assert.Equal(enabled, Find<Button>("SetButton").Enabled);
+            });
+        }
+
+        [Fact]
+        public void OpeningTheSettingsWindowKeepsTheSavedServerAddress()
+        {
+            Start("Test1234");
+            WithSettings(() => { });
+
+            Assert.Equal(Server, LDServerApi.HOST);
+            Assert.Equal(Server, SQLiteHelper.Instance.LastAdvancedSetting().ServerAddress);
+        }
+
+        [Fact]
+        public void ManualProxyIsSavedAndAppliedToTheRequests()
+        {
+            Start("Test1234");
+            WithSettings(() =>
+            {
+                Find<Button>("TabDaiLiButton").PerformClick();
+                Find<RadioButton>("ManualProxyRB").PerformClick();
+                Find<Control>("ProxyAddressTB").Text = "127.0.0.1";
+                Find<Control>("ProxyPortTB").Text = "3128";
+                Find<Button>("SetButton").PerformClick();
+            });
+
+            AdvancedSettingModel saved = SQLiteHelper.Instance.LastAdvancedSetting();
+            Assert.Equal(AdvancedSettingModel.ProxyMethodType.ManualSetting, saved.ProxyMethod);
+            Assert.Equal("3128", saved.ProxyPort);
+            Assert.Equal(new Uri("http://127.0.0.1:3128"), ((WebProxy)LDServerApi.WEBPROXY).Address);
+        }
+
+        [Fact]
+        public void LogoutMarksTheAccountLoggedOutAndDisablesTheRibbons()
+        {
+            Start("Test1234");
+            WithSettings(() =>
+            {
+                Find<Button>("TabZhanghaoButton").PerformClick();
+                Find<Button>("logoutBT").PerformClick();
+
+                Assert.False(ThisAddIn.IsLogin);
+                Assert.False(SQLiteHelper.Instance.IsExistUser("test@example.com").IsLastLoginStatus);
+                Assert.All(AwaitButtons(), b => Assert.False(b.Enabled));
+                Assert.False(Find<Button>("TabAttachmentButton").Enabled);
+            });
+        }
+
+        [Fact]
+        public void CheckForUpdatesShowsTheTipOfTheNewerVersion()
+        {
+            string versionUrl = Path.Combine(Data, "Evritra", "EvritraData", "VersionUrl.xml");
+            Directory.CreateDirectory(Path.GetDirectoryName(versionUrl));
+            File.Copy(Path.Combine(Path.GetDirectoryName(typeof(ThisAddIn).Assembly.Location), "../../../../../001_GarleTix/VersionUrl.xml"), versionUrl, true);
+            try
+            {
+                Start("wrong-password");
+                WithSettings(() =>
+                {
+                    typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Find<Label>("UpdateLB"), new object[] { EventArgs.Empty });
+
+                    Assert.True(Pumped(() => ThisAddIn.updataTipForm.Visible), "no update tip");
+                    ThisAddIn.updataTipForm.Close();
+                });
+            }
+            finally { File.Delete(versionUrl); }
+        }
+    }
+}
