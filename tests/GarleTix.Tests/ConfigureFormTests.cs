@@ -110,6 +110,38 @@ namespace GarleTix.Tests
         }
 
         [Fact]
+        public void StartSettingsSavesAndAppliesTheServerAddress()
+        {
+            Start("wrong-password");
+            WithSettings(() =>
+            {
+                Find<Button>("TabFuWuQiButton").PerformClick();
+                Find<Control>("EvritraServerAddressTB").Text = "http://127.0.0.1";
+                Find<Button>("StartRenZhengBtn").PerformClick();
+
+                Assert.Equal("http://127.0.0.1", SQLiteHelper.Instance.LastAdvancedSetting().ServerAddress);
+                Assert.Equal(Server, LDServerApi.HOST);
+                Assert.False(Find<Button>("StartRenZhengBtn").Enabled);
+            });
+        }
+
+        [Fact]
+        public void RestoreDefaultFillsTheDefaultServerUntilItIsStarted()
+        {
+            Start("wrong-password");
+            WithSettings(() =>
+            {
+                Find<Button>("TabFuWuQiButton").PerformClick();
+                Find<Button>("RestoreDefaultButton").PerformClick();
+
+                Assert.Equal("https://box.cloudstore.example/", Find<Control>("EvritraServerAddressTB").Text);
+                Assert.True(Find<Button>("StartRenZhengBtn").Enabled);
+            });
+
+            Assert.Equal(Server, SQLiteHelper.Instance.LastAdvancedSetting().ServerAddress);
+        }
+
+        [Fact]
         public void ManualProxyIsSavedAndAppliedToTheRequests()
         {
             Start("Test1234");

@@ -8,29 +8,17 @@ namespace MelbeNex_2010.NetControls.Contols
     /// </summary>
     public class CheckBoxEx : CheckBox
     {
-        private Color baseColor = Color.FromArgb(62, 159, 11);
+        public Color BaseColor { get; set; } = Color.FromArgb(62, 159, 11);
 
-        private Color borderBaseColor = Color.FromArgb(133, 133, 133);
-
-        public Color BaseColor
-        {
-            get { return baseColor; }
-            set { baseColor = value; Invalidate(); }
-        }
-
-        public Color BorderBaseColor
-        {
-            get { return borderBaseColor; }
-            set { borderBaseColor = value; Invalidate(); }
-        }
+        public Color BorderBaseColor { get; set; } = Color.FromArgb(133, 133, 133);
 
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);
             Rectangle box = new Rectangle(0, (ClientSize.Height - 13) / 2, 12, 12);
-            Color border = Enabled ? borderBaseColor : Color.FromArgb(200, 200, 200);
-            using (Brush back = new SolidBrush(Checked ? (Enabled ? baseColor : border) : Color.White))
-            using (Pen pen = new Pen(Checked ? (Enabled ? baseColor : border) : border))
+            Color border = Enabled ? BorderBaseColor : Color.FromArgb(200, 200, 200);
+            using (Brush back = new SolidBrush(Checked ? (Enabled ? BaseColor : border) : Color.White))
+            using (Pen pen = new Pen(Checked ? (Enabled ? BaseColor : border) : border))
             {
                 e.Graphics.FillRectangle(back, box);
                 e.Graphics.DrawRectangle(pen, box);

@@ -9,21 +9,9 @@ namespace MelbeNex_2010.NetControls.Contols
     /// </summary>
     public class RadioButtonEx : RadioButton
     {
-        private Color baseColor = Color.FromArgb(84, 167, 43);
+        public Color BaseColor { get; set; } = Color.FromArgb(84, 167, 43);
 
-        private Color borderBaseColor = Color.FromArgb(133, 133, 133);
-
-        public Color BaseColor
-        {
-            get { return baseColor; }
-            set { baseColor = value; Invalidate(); }
-        }
-
-        public Color BorderBaseColor
-        {
-            get { return borderBaseColor; }
-            set { borderBaseColor = value; Invalidate(); }
-        }
+        public Color BorderBaseColor { get; set; } = Color.FromArgb(133, 133, 133);
 
         protected override void OnPaint(PaintEventArgs e)
         {
@@ -31,13 +19,13 @@ namespace MelbeNex_2010.NetControls.Contols
             Rectangle circle = new Rectangle(0, (ClientSize.Height - 13) / 2, 12, 12);
             e.Graphics.SmoothingMode = SmoothingMode.AntiAlias;
             e.Graphics.FillEllipse(Brushes.White, circle);
-            using (Pen pen = new Pen(Enabled ? borderBaseColor : Color.FromArgb(200, 200, 200)))
+            using (Pen pen = new Pen(Enabled ? BorderBaseColor : Color.FromArgb(200, 200, 200)))
             {
                 e.Graphics.DrawEllipse(pen, circle);
             }
             if (Checked)
             {
-                using (Brush dot = new SolidBrush(Enabled ? baseColor : Color.FromArgb(200, 200, 200)))
+                using (Brush dot = new SolidBrush(Enabled ? BaseColor : Color.FromArgb(200, 200, 200)))
                 {
                     e.Graphics.FillEllipse(dot, circle.X + 3, circle.Y + 3, 7, 7);
                 }
