@@ -21,6 +21,15 @@ namespace GarleTix.Tests
     /// </summary>
     public partial class AddInTests
     {
+        /// <summary>Starts with auto-transfer off and turns it on after the login's own walk of the Inbox, so that walk and NewMailEx do not race.</summary>
+        private void StartWithAutoTransfer()
+        {
+            ThisAddIn.CurrentUserJson = null;
+            Start("Test1234");
+            Assert.True(WaitFor(() => ThisAddIn.CurrentUserJson != null), "no user info");
+            ThisAddIn.CurrentUserModel.AutoTransfer = true;
+        }
+
         private void Deliver(string subject, params string[] files)
         {
             var mail = new Outlook.MailItemClass(app, "sender@example.com", "test@example.com", subject, "<html><body><p>" + subject + "</p></body></html>");
@@ -52,8 +61,7 @@ namespace GarleTix.Tests
         [Fact]
         public void ReceivedAttachmentsAreBackedUpAndMoveTheWatermark()
         {
-            Start("Test1234");
-            ThisAddIn.CurrentUserModel.AutoTransfer = true;
+            StartWithAutoTransfer();
             string one = NewFile("one-" + Guid.NewGuid().ToString("N") + ".bin", 300 * 1024), two = NewFile("two-" + Guid.NewGuid().ToString("N") + ".txt", 1000);
 
             Deliver("Backup one", one);
@@ -70,8 +78,7 @@ namespace GarleTix.Tests
         [Fact]
         public void AMailWhoseAttachmentFailsDoesNotStopTheBackupOfLaterMail()
         {
-            Start("Test1234");
-            ThisAddIn.CurrentUserModel.AutoTransfer = true;
+            StartWithAutoTransfer();
             // the copy saved for the upload (a Guid before the name) is too long a file name, so that upload fails
             string failing = NewFile(string.Concat(Enumerable.Repeat("季度报告", 20)), 1000), later = NewFile("later-" + Guid.NewGuid().ToString("N") + ".txt", 1000);
 
