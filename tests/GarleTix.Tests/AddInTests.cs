@@ -140,7 +140,14 @@ namespace GarleTix.Tests
             Match link = Regex.Match(mail.HTMLBody, "<a href='([^']*/download/[^']*)'>big\\.bin</a> \\(6\\.00MB\\)");
             Assert.True(link.Success, mail.HTMLBody);
             Assert.Contains("有效期：", mail.HTMLBody);
-            Assert.Equal(File.ReadAllBytes(big), new WebClient().DownloadData(link.Groups[1].Value));
+            var download = (HttpWebRequest)WebRequest.Create(link.Groups[1].Value);
+            download.KeepAlive = false;
+            using (WebResponse response = download.GetResponse())
+            using (var bytes = new MemoryStream())
+            {
+                response.GetResponseStream().CopyTo(bytes);
+                Assert.Equal(File.ReadAllBytes(big), bytes.ToArray());
+            }
         }
 
         [Fact]
