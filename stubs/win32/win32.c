@@ -1,4 +1,4 @@
-/* Stand-in for the Windows user32/kernel32 functions UnInstall.exe calls (GetClassLong, SetClassLong,
+/* Stand-in for the Windows user32/kernel32 functions UnInstall.exe and the settings window call (GetClassLong, SetClassLong,
    ReleaseCapture, SendMessage, WinExec), built as libwin32stub.so for Mono on Linux. */
 #define _GNU_SOURCE
 #include <ctype.h>
