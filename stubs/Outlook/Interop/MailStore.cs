@@ -21,6 +21,8 @@ namespace Microsoft.Office.Interop.Outlook
     public class ApplicationClass : Application
     {
         internal readonly object Sync = new object();
+        // store.xml is written and read whole under this lock: a new Application on the same folder does not read it half written
+        private static readonly object StoreFile = new object();
         public readonly string StorePath;
         private readonly SynchronizationContext ui;
         private readonly int uiThread;
@@ -133,7 +135,7 @@ namespace Microsoft.Office.Interop.Outlook
                                 new XAttribute("name", a.DisplayName), new XAttribute("position", a.Position), new XAttribute("type", (int)a.Type)))));
                     }
                 }
-                root.Save(Path.Combine(StorePath, "store.xml"));
+                lock (StoreFile) { root.Save(Path.Combine(StorePath, "store.xml")); }
             }
         }
 
@@ -146,7 +148,9 @@ namespace Microsoft.Office.Interop.Outlook
         {
             string file = Path.Combine(StorePath, "store.xml");
             if (!File.Exists(file)) { return; }
-            foreach (XElement e in XElement.Load(file).Elements("mail"))
+            XElement store;
+            lock (StoreFile) { store = XElement.Load(file); }
+            foreach (XElement e in store.Elements("mail"))
             {
                 var m = new MailItemClass(this, (string)e.Attribute("id"), new DateTime((long)e.Attribute("created")));
                 m.SetFields((string)e.Attribute("to"), (string)e.Attribute("subject"), (string)e.Element("html"));
