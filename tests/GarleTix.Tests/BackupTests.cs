@@ -27,6 +27,8 @@ namespace GarleTix.Tests
             ThisAddIn.CurrentUserJson = null;
             Start("Test1234");
             Assert.True(WaitFor(() => ThisAddIn.CurrentUserJson != null), "no user info");
+            // mail received in the second of the watermark (an earlier test's last backup) counts as backed up already
+            Assert.True(WaitFor(() => DateTime.Now >= ThisAddIn.CurrentRecordMailModel.UploadLastMailTime.AddSeconds(1)), "the watermark is ahead");
             ThisAddIn.CurrentUserModel.AutoTransfer = true;
         }
 
