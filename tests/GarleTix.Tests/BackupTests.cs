@@ -42,13 +42,21 @@ namespace GarleTix.Tests
         /// <summary>Names of the files in a folder of the test account on the cloud storage stand-in.</summary>
         private static List<string> CloudFiles(string folder)
         {
-            using (var client = new WebClient { Proxy = null })
+            string login = Request("POST /v2/user/login HTTP/1.0\r\nContent-Type: application/x-www-form-urlencoded", "user_slug=email:test@example.com&password=Test1234");
+            string cookie = System.Text.RegularExpressions.Regex.Match(login, "Set-Cookie: ([^;\r\n]*)").Groups[1].Value;
+            string reply = Request("GET /v2/metadata/databox" + folder + " HTTP/1.0\r\nCookie: " + cookie, "");
+            string json = reply.Substring(reply.IndexOf("\r\n\r\n") + 4);
+            return Newtonsoft.Json.Linq.JObject.Parse(json)["content"].Select(c => Path.GetFileName((string)c["path"])).ToList();
+        }
+
+        /// <summary>One request over a plain socket, closed after the reply: Mono's WebClient waits on its thread pool, which the add-in's aborted threads can leave without a worker.</summary>
+        private static string Request(string head, string body)
+        {
+            using (var tcp = new System.Net.Sockets.TcpClient("127.0.0.1", 80))
             {
-                client.Headers[HttpRequestHeader.ContentType] = "application/x-www-form-urlencoded";
-                client.UploadString(Server + "v2/user/login", "user_slug=email:test@example.com&password=Test1234");
-                client.Headers[HttpRequestHeader.Cookie] = client.ResponseHeaders[HttpResponseHeader.SetCookie].Split(';')[0];
-                string json = client.DownloadString(Server + "v2/metadata/databox" + folder);
-                return Newtonsoft.Json.Linq.JObject.Parse(json)["content"].Select(c => Path.GetFileName((string)c["path"])).ToList();
+                byte[] bytes = System.Text.Encoding.UTF8.GetBytes(head + "\r\nHost: 127.0.0.1\r\nContent-Length: " + System.Text.Encoding.UTF8.GetByteCount(body) + "\r\n\r\n" + body);
+                tcp.GetStream().Write(bytes, 0, bytes.Length);
+                return new StreamReader(tcp.GetStream(), System.Text.Encoding.UTF8).ReadToEnd();
             }
         }
 
