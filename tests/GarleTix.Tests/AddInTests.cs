@@ -160,9 +160,7 @@ namespace GarleTix.Tests
 
             mail.Send();
 
-            Form question = null;
-            Assert.True(WaitFor(() => (question = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.Text == "提示")) != null), "no question");
-            question.Invoke(new Action(() => question.DialogResult = DialogResult.No));
+            Answer(DialogResult.No);
             Assert.True(WaitFor(() => mail.Parent == app.Session.GetDefaultFolder(Outlook.OlDefaultFolders.olFolderDrafts)), "the mail was not saved to Drafts");
             Assert.Equal(1, mail.Attachments.Count);
         }
