@@ -1911,10 +1911,13 @@ namespace ServerHelper
                 }
                 else
                 {
+                    // A refusal that the server answers with its error body reaches the caller as
+                    // LoginFail with that body; a server that cannot be reached stays FAIL.
                     errorCode = ErrorCode.FAIL;
                     if (!string.IsNullOrEmpty(resp.errorInfo.Message))
                     {
-                        result = resp.errorInfo.Message;
+                        errorCode = ErrorCode.LoginFail;
+                        result = resp.response;
                     }
                     else
                     {
@@ -3293,7 +3296,7 @@ namespace ServerHelper
         }
         /// <summary>
         /// Deletes the given path. Completion is reported through
-        /// BeginGetCreateFolderCompleteEvent, and a non-200 reply returns without an event.
+        /// BeginGetDeleteFolderCompleteEvent, and a non-200 reply returns without an event.
         /// </summary>
         private void DeleteFolder(params object[] param)
         {
@@ -3334,12 +3337,12 @@ namespace ServerHelper
                 }
                 if (errorCode == ErrorCode.Success)
                 {
-                    FireEvent(BeginGetCreateFolderCompleteEvent, new AsyncEventWithDataArgs<ErrorCode>(errorCode, null, false, pagecode, null));
+                    FireEvent(BeginGetDeleteFolderCompleteEvent, new AsyncEventWithDataArgs<ErrorCode>(errorCode, null, false, pagecode, null));
                 }
                 else
                 {
                     object[] param1 = new object[1] { result };
-                    FireEvent(BeginGetCreateFolderCompleteEvent, new AsyncEventWithDataArgs<ErrorCode>(errorCode, null, false, pagecode, null, param1));
+                    FireEvent(BeginGetDeleteFolderCompleteEvent, new AsyncEventWithDataArgs<ErrorCode>(errorCode, null, false, pagecode, null, param1));
 
                 }
 

@@ -499,7 +499,7 @@ class Handler(BaseHTTPRequestHandler):
     def delivery_json(self, code, d, path):
         return {"code": code, "url": self.base_url() + "/delivery/" + code, "has_password": bool(d["password"]),
                 "password": d["password"], "description": d["description"], "mode": d["mode"],
-                "expiration": d["expiration"], "delivery_expired": self.expired(d), "path": path,
+                "expiration": d["expiration"] + " 23:59:59" if d["expiration"] else "-1", "delivery_expired": self.expired(d), "path": path,
                 "root": "databox", "type": "delivery", "counter_download": 0, "counter_preview": 0,
                 "counter_upload": 0, "security": 1, "approval": 0, "staff_only": d["staff_only"]}
 

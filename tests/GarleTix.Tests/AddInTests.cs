@@ -55,17 +55,24 @@ namespace GarleTix.Tests
             var user = new UserModel
             {
                 UserName = "test@example.com", PassWord = password, AttachmentType = true, FanWei = true, FileType = fileType, FileFilter = fileFilter,
-                MinAttchmentSize = minSize, MaxAttchmentSize = maxSize, IsLastLoginStatus = false, LastLoginTime = DateTime.Now, ShareFile = "", ValidTimeInt = 1,
+                MinAttchmentSize = minSize, MaxAttchmentSize = maxSize, IsLastLoginStatus = true, LastLoginTime = DateTime.Now, ShareFile = "", ValidTimeInt = 1,
             };
             if (db.IsExistUser(user.UserName) != null) { db.Updata(user); } else { db.Insert(user); }
 
+            DateTime started = DateTime.Now;
+            Launch(Path.Combine(Data, "store-" + Guid.NewGuid().ToString("N")));
+            Assert.True(WaitFor(() => CommonConfigure.BefortLoginDateTime >= started), "no login answer");
+        }
+
+        /// <summary>Starts Outlook on this mail store and the add-in in it, as the host does.</summary>
+        private void Launch(string store)
+        {
             SynchronizationContext.SetSynchronizationContext(null);
-            app = new Outlook.ApplicationClass(Path.Combine(Data, "store-" + Guid.NewGuid().ToString("N")), "14.0.0.0");
+            app = new Outlook.ApplicationClass(store, "14.0.0.0");
             addIn = new ThisAddIn();
             addIn.Initialize(new Host(app));
             addIn.InitializeDataBindings();
             addIn.FinishInitialization();
-            Assert.True(WaitFor(() => ThisAddIn.CurrentUserModel.IsLastLoginStatus), "no login answer");
         }
 
         public void Dispose()
@@ -139,7 +146,7 @@ namespace GarleTix.Tests
             Assert.Equal(new[] { "small.txt" }, mail.Attachments.Cast<Outlook.Attachment>().Select(a => a.DisplayName).Where(n => n.EndsWith(".txt") || n.EndsWith(".bin")));
             Match link = Regex.Match(mail.HTMLBody, "<a href='([^']*/download/[^']*)'>big\\.bin</a> \\(6\\.00MB\\)");
             Assert.True(link.Success, mail.HTMLBody);
-            Assert.Contains("有效期：", mail.HTMLBody);
+            Assert.Contains("有效期：" + DateTime.Now.AddDays(7).ToString("yyyy-MM-dd"), mail.HTMLBody); // 一周, the saved link validity
             var download = (HttpWebRequest)WebRequest.Create(link.Groups[1].Value);
             download.KeepAlive = false;
             using (WebResponse response = download.GetResponse())

@@ -121,13 +121,9 @@ namespace GarleTix.Tests
 
             // the next start of Outlook on the same mail store
             addIn.OnShutdown();
-            app = new Outlook.ApplicationClass(app.StorePath, "14.0.0.0");
+            Launch(app.StorePath);
             var shown = new List<string>();
             app.Inspectors.NewInspector += inspector => shown.Add(((Outlook.MailItem)inspector.CurrentItem).Subject);
-            addIn = new ThisAddIn();
-            addIn.Initialize(new Host(app));
-            addIn.InitializeDataBindings();
-            addIn.FinishInitialization();
             var logon = new Thread(() => app.RaiseMAPILogonComplete());
             logon.Start();
             Answer(DialogResult.Yes);

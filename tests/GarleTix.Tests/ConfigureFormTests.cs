@@ -1,7 +1,9 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using DBHelper;
 using DBHelper.Model;
@@ -63,6 +65,23 @@ namespace GarleTix.Tests
                 Assert.Equal("Test1234", SQLiteHelper.Instance.IsExistUser("test@example.com").PassWord);
                 Assert.All(AwaitButtons(), b => Assert.True(b.Enabled));
                 Assert.True(Find<Button>("TabAttachmentButton").Enabled);
+            });
+        }
+
+        [Fact]
+        public void AWrongPasswordShowsTheServersMessage()
+        {
+            Start("wrong-password");
+            WithSettings(() =>
+            {
+                string shown = null;
+                var answer = new Thread(() => Answer(DialogResult.OK, box => (shown = (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box)) != null));
+                answer.Start();
+                Find<Button>("AccountButton").PerformClick();
+
+                Assert.True(Pumped(() => !answer.IsAlive), "no message");
+                Assert.Equal("用户名或密码错误", shown);
+                Assert.False(ThisAddIn.IsLogin);
             });
         }
 
@@ -161,7 +180,7 @@ namespace GarleTix.Tests
         }
 
         [Fact]
-        public void LogoutMarksTheAccountLoggedOutAndDisablesTheRibbons()
+        public void LogoutMarksTheAccountLoggedOutAndTheNextStartStaysLoggedOut()
         {
             Start("Test1234");
             WithSettings(() =>
@@ -174,6 +193,32 @@ namespace GarleTix.Tests
                 Assert.All(AwaitButtons(), b => Assert.False(b.Enabled));
                 Assert.False(Find<Button>("TabAttachmentButton").Enabled);
             });
+
+            // the next start sends no login and opens the settings window logged out, where the user logs in again
+            addIn.OnShutdown();
+            bool loggedOut = false;
+            var user = new Thread(() =>
+            {
+                Assert.True(WaitFor(() => (settings = Application.OpenForms.OfType<EvritraConfigureForm>().FirstOrDefault()) != null));
+                settings.Invoke(new Action(() =>
+                {
+                    loggedOut = ThisAddIn.CurrentUserModel == null && AwaitButtons().All(b => !b.Enabled) && Find<Button>("AccountButton").Visible;
+                    Find<Control>("UserTextBox").Text = "test@example.com";
+                    Find<Control>("PassWordTextBox").Text = "Test1234";
+                    Find<Button>("AccountButton").PerformClick();
+                }));
+                WaitFor(() => ThisAddIn.IsLogin);
+                settings.Invoke(new Action(settings.Close));
+            });
+            user.Start();
+            Launch(app.StorePath);
+            Assert.True(loggedOut, "logged in again at the start");
+
+            // and the start after that login logs in by itself
+            addIn.OnShutdown();
+            ThisAddIn.IsLogin = false;
+            Launch(app.StorePath);
+            Assert.True(WaitFor(() => ThisAddIn.IsLogin), "no login at the start after a login");
         }
 
         [Fact]

@@ -55,7 +55,7 @@ public class LDServerApiTests : IClassFixture<CloudServerFixture>
 
     [Theory]
     [InlineData(CloudServerFixture.Password, ErrorCode.Success, "test@example.com")]
-    [InlineData("wrong", ErrorCode.FAIL, "密码错误")]
+    [InlineData("wrong", ErrorCode.LoginFail, "密码错误")]
     public void Login_ChecksThePassword(string password, ErrorCode expected, string inReply)
     {
         var e = CloudServerFixture.Wait(h => api.BeginGetLoginCompleteEvent += h, () => api.SendLogin(CloudServerFixture.User, password, PageCode.Account, ""));
@@ -140,7 +140,7 @@ public class LDServerApiTests : IClassFixture<CloudServerFixture>
         Assert.Contains(name, list());
         Assert.Equal(ErrorCode.Success, CloudServerFixture.Wait(h => api.BeginGetRenameFloderCompleteEvent += h, () => api.SendRenameFolder(name, "default", renamed, PageCode.NewFolderForm)).Data);
         Assert.Equal(new[] { renamed }, list().Where(p => p.StartsWith(name)).ToArray());
-        Assert.Equal(ErrorCode.Success, CloudServerFixture.Wait(h => api.BeginGetCreateFolderCompleteEvent += h, () => api.SendDeleteFolder(renamed, "default", PageCode.NewFolderForm)).Data);
+        Assert.Equal(ErrorCode.Success, CloudServerFixture.Wait(h => api.BeginGetDeleteFolderCompleteEvent += h, () => api.SendDeleteFolder(renamed, "default", PageCode.NewFolderForm)).Data);
         Assert.DoesNotContain(renamed, list());
     }
 

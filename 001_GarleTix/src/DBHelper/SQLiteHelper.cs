@@ -78,11 +78,11 @@ namespace DBHelper
         #region 用户
 
         /// <summary>
-        /// 最后登录的用户，没有时返回null
+        /// 最后登录且未注销的用户，没有时返回null
         /// </summary>
         public UserModel LastUser()
         {
-            return Query<UserModel>("SELECT * FROM UserInfo ORDER BY LastLoginTime DESC LIMIT 1").FirstOrDefault();
+            return Query<UserModel>("SELECT * FROM UserInfo WHERE IsLastLoginStatus = 1 ORDER BY LastLoginTime DESC LIMIT 1").FirstOrDefault();
         }
 
         public List<UserModel> AllUser()

@@ -274,6 +274,8 @@ namespace MelbeNex
                     }
                     else
                     {
+                        //注销后再次登录，下次启动时自动登录
+                        model.IsLastLoginStatus = true;
                         if (e.Data == ((ErrorCode)(ErrorCode.UserInfoFailed)))
                         {
                             MessageBox.Show("登录失败,请检查网络连接后重试", "提示");
