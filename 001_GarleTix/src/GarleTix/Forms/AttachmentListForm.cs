@@ -25,11 +25,12 @@ namespace GarleTix.Forms
             this.MaximizeBox = false;
             this.MinimizeBox = false;
             this.ShowInTaskbar = false;
-            this.ClientSize = new Size(495, 370);
 
+            // the list scales itself with the font (475x308 at a 6x12 font); the total progress and the window follow it
             listView = new ListViewEx { Location = new Point(10, 10) };
-            mainProgressLabel = new Label { Location = new Point(10, 330), Size = new Size(100, 24), Text = "总进度 0%" };
-            mainProgressBar = new ProgressBar { Location = new Point(110, 330), Size = new Size(375, 20), Minimum = 0, Maximum = 100 };
+            mainProgressLabel = new Label { Location = new Point(10, listView.Bottom + 12), Size = new Size(100, 24), Text = "总进度 0%" };
+            mainProgressBar = new ProgressBar { Location = new Point(110, listView.Bottom + 12), Size = new Size(listView.Width - 100, 20), Minimum = 0, Maximum = 100 };
+            this.ClientSize = new Size(listView.Right + 10, listView.Bottom + 52);
             this.Controls.AddRange(new Control[] { listView, mainProgressLabel, mainProgressBar });
 
             ThisAddIn.FireToAttachmentListForm += ThisAddIn_FireToAttachmentListForm;
