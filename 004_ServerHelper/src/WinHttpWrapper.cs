@@ -436,7 +436,7 @@ namespace ServerHelper
             {
                 if (!string.IsNullOrEmpty(strHeader))
                 {
-                    strHeader += "\r";
+                    strHeader += "\r\n";
                 }
                 strHeader += key;
                 strHeader += ":";
@@ -546,10 +546,19 @@ namespace ServerHelper
                 // checking them.
                 string urlAddr = m_url.Substring(nSchemeIndex + 3);//skip //
                 nSchemeIndex = urlAddr.IndexOf('/');
+                if (nSchemeIndex < 0) { nSchemeIndex = urlAddr.Length; urlAddr += "/"; }
                 if (nSchemeIndex > 0)
                 {
                     strHost = urlAddr.Substring(0, nSchemeIndex);
                     strUrlPath = urlAddr.Substring(nSchemeIndex);
+                    // A port after the host (outside an IPv6 literal's brackets) replaces the
+                    // scheme's default port.
+                    int nPortIndex = strHost.LastIndexOf(':');
+                    if (nPortIndex > strHost.LastIndexOf(']'))
+                    {
+                        if (!ushort.TryParse(strHost.Substring(nPortIndex + 1), out nPort)) { return bRet; }
+                        strHost = strHost.Substring(0, nPortIndex);
+                    }
                     bRet = true;
                 }
             }//if(nSchemeIndex > 0)
@@ -790,6 +799,8 @@ namespace ServerHelper
                     if (FAILED(hr))
                     {
                         m_dwLastError = (uint)hr;
+                        WinHttp.WinHttpCloseHandle(hRequest);
+                        WinHttp.WinHttpCloseHandle(hConnect);
                         return false;
                     }
                 }
@@ -797,6 +808,7 @@ namespace ServerHelper
 
             // Sent with no inline body; SendPostData writes the body afterwards with
             // WinHttpWriteData.
+            bool bResult = false;
             if (!WinHttp.WinHttpSendRequest(hRequest, WINHTTP_NO_ADDITIONAL_HEADERS, 0, IntPtr.Zero, 0, 0, 0))
             {
                 m_dwLastError = AtlHresultFromLastError();
@@ -830,7 +842,7 @@ namespace ServerHelper
                         {
                             RetrieveResponseStatusCode(hRequest);
                             RetrieveResponseHeaders(hRequest);
-                            ReceiveResponseData(hRequest);
+                            bResult = ReceiveResponseData(hRequest);
                         }
                     }
                 }
@@ -844,7 +856,7 @@ namespace ServerHelper
             WinHttp.WinHttpCloseHandle(hRequest);
             WinHttp.WinHttpCloseHandle(hConnect);
 
-            return true;
+            return bResult;
         }
 
         /// <summary>
@@ -945,7 +957,7 @@ namespace ServerHelper
             }
         }
 
-        private void ReceiveResponseData(IntPtr hRequest)
+        private bool ReceiveResponseData(IntPtr hRequest)
         {
             uint dwSize = 0;
             MyByteArray data = new MyByteArray();
@@ -961,7 +973,7 @@ namespace ServerHelper
                 {
                     //Receive response data successful.
                     m_responseData = data.GetData();
-                    return;
+                    return true;
                 }
                 else
                 {
@@ -973,12 +985,12 @@ namespace ServerHelper
                     }
                     else
                     {
-                        if (dwSize == pszOutBuffer.Length)
+                        if (dwDownloaded == pszOutBuffer.Length)
                             data.Add(pszOutBuffer);
                         else
                         {
-                            byte[] buffer = new byte[dwSize];
-                            for (uint i = 0; i < dwSize; ++i)
+                            byte[] buffer = new byte[dwDownloaded];
+                            for (uint i = 0; i < dwDownloaded; ++i)
                             {
                                 buffer[i] = pszOutBuffer[i];
                             }
@@ -987,8 +999,9 @@ namespace ServerHelper
                     }
                 }
             } while (true);
+            m_dwLastError = AtlHresultFromLastError();
             m_responseData = data.GetData();
-            return;
+            return false;
         }
 
         /// <summary>
@@ -1031,7 +1044,7 @@ namespace ServerHelper
 
             }//while (nWritedSize < nPostDataLength)
 
-            return true;
+            return nWritedSize == nPostDataLength;
         }
 
         private bool SendBlockData(IntPtr hRequest, byte[] pBlockData, uint dwBlockSize)
@@ -1049,7 +1062,7 @@ namespace ServerHelper
                 //Continue write block
                 byte[] outBuffer = new byte[dwNumberOfBytesToWrite];
 
-                for (uint i = dwBlockSize - dwNumberOfBytesToWrite; i < dwNumberOfBytesToWrite; ++i)
+                for (uint i = dwBlockSize - dwNumberOfBytesToWrite; i < dwBlockSize; ++i)
                 {
                     outBuffer[i - (dwBlockSize - dwNumberOfBytesToWrite)] = pBlockData[i];
                 }

@@ -255,11 +255,12 @@ BOOL WinHttpAddRequestHeaders(void *h, const WCHAR *headers, DWORD len, DWORD mo
     if (!r) return fail(ERROR_INVALID_HANDLE);
     if (!headers) return fail(ERROR_INVALID_PARAMETER);
     char *s = utf8(headers, len == (DWORD)-1 ? -1 : (long)len);
+    /* Headers are separated by CR/LF; a lone CR does not end one. */
     for (char *l = s; *l;) {
-        size_t n = strcspn(l, "\r\n");
+        char *crlf = strstr(l, "\r\n");
+        size_t n = crlf ? (size_t)(crlf - l) : strlen(l);
         if (n) add_header_line(r, l, n, (modifiers & WINHTTP_ADDREQ_FLAG_COALESCE_WITH_SEMICOLON) != 0);
-        l += n;
-        while (*l == '\r' || *l == '\n') l++;
+        l += crlf ? n + 2 : n;
     }
     free(s);
     return ok();
@@ -358,11 +359,8 @@ BOOL WinHttpReceiveResponse(void *h, uintptr_t reserved)
     if (!r) return fail(ERROR_INVALID_HANDLE);
     CURL *curl = curl_easy_init();
     char url[4096];
-    int default_port = r->c.port == (r->secure ? 443 : 80);
-    if (default_port)
-        snprintf(url, sizeof url, "%s://%s%s", r->secure ? "https" : "http", r->c.host, r->path);
-    else
-        snprintf(url, sizeof url, "%s://%s:%u%s", r->secure ? "https" : "http", r->c.host, r->c.port, r->path);
+    /* The port is always WinHttpConnect's: a server name is a host name only, never "host:port". */
+    snprintf(url, sizeof url, "%s://%s:%u%s", r->secure ? "https" : "http", r->c.host, r->c.port, r->path);
     curl_easy_setopt(curl, CURLOPT_URL, url);
     curl_easy_setopt(curl, CURLOPT_NOSIGNAL, 1L);
     curl_easy_setopt(curl, CURLOPT_PATH_AS_IS, 1L);

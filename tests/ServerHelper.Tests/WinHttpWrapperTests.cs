@@ -16,17 +16,17 @@ using Xunit;
 namespace ServerHelper.Tests
 {
     /// <summary>
-    /// WinHttpWrapper and LDServerApi against a one-shot HTTP endpoint the test opens on 127.0.0.2:80
-    /// (127.0.0.1:80 is the cloud-server stand-in's; nothing listens on 127.0.0.3).
+    /// WinHttpWrapper and LDServerApi against a one-shot HTTP endpoint the test opens on 127.0.0.2, port 80
+    /// unless it names another (127.0.0.1:80 is the cloud-server stand-in's; nothing listens on 127.0.0.3).
     /// </summary>
     public class WinHttpWrapperTests : IDisposable
     {
         const string Json = "HTTP/1.1 200 OK\r\nContent-Type: application/json\r\n";
 
         /// <summary>Accepts one connection, answers with head + body and returns the raw request.</summary>
-        static Task<string> Serve(string head, string body)
+        static Task<string> Serve(string head, string body, int port = 80)
         {
-            var listener = new TcpListener(IPAddress.Parse("127.0.0.2"), 80);
+            var listener = new TcpListener(IPAddress.Parse("127.0.0.2"), port);
             listener.Start();
             return Task.Run(() =>
             {
@@ -124,9 +124,37 @@ namespace ServerHelper.Tests
         public void NothingListeningReportsFailure()
         {
             var request = new WinHttpWrapper("http://127.0.0.3/v2/user/info/get", "GET");
-            request.SendHttpRequest();
+            Assert.False(request.SendHttpRequest());
             Assert.NotEqual(0u, request.GetLastError());
             Assert.Equal(0u, request.GetStatusCode());
+        }
+
+        /// <summary>A port in the URL is the one connected to; a URL that ends at the host asks for "/".</summary>
+        [Theory]
+        [InlineData("http://127.0.0.2:8081/v2/user/info/get", 8081, "GET /v2/user/info/get HTTP/1.1\r\n")]
+        [InlineData("http://127.0.0.2", 80, "GET / HTTP/1.1\r\n")]
+        public void UrlPortAndHostOnlyReachTheEndpoint(string url, int port, string requestLine)
+        {
+            var server = Serve(Json, "{}", port);
+            var request = new WinHttpWrapper(url, "GET");
+            bool sent = request.SendHttpRequest();
+
+            Assert.StartsWith(requestLine, Received(server));
+            Assert.True(sent);
+            Assert.Equal(200u, request.GetStatusCode());
+        }
+
+        /// <summary>A POST stopped before its whole body is written is not sent and reports failure.</summary>
+        [Fact]
+        public void StoppedPostIsNotSentAsComplete()
+        {
+            var server = Serve(Json, "{}", 8082);
+            var request = new WinHttpWrapper("http://127.0.0.2:8082/v2/chunked_upload", "POST");
+            request.SetPostData(new byte[20000], 20000);
+            request.Stop();
+
+            Assert.False(request.SendHttpRequest());
+            Assert.False(server.Wait(1000), "a truncated body reached the endpoint");
         }
 
         /// <summary>
