@@ -126,5 +126,46 @@ namespace UnInstall.Tests
             Assert.All(Keys, k => Assert.True(Directory.Exists(Reg(k)), k));
             Assert.True(File.Exists(Path.Combine(Data, "data.db")));
         }
+
+        [Fact]
+        public void UninstallClosesEveryRunningMailClient()
+        {
+            string outlook = Path.Combine(root, "OUTLOOK");
+            File.Copy("/bin/sleep", outlook);
+            Process[] clients = { Process.Start(outlook, "120"), Process.Start(outlook, "120") };
+            Process p = Start();
+            Click(Window(Title), 450, 376);             // lblOK
+            Click(Window("System Tip"), 255, 134);      // FrmMsg: OK closes the mail client
+            WaitFor(() => clients.All(c => c.HasExited), "every mail client to close");
+            WaitFor(() => !Directory.Exists(Reg(Keys[0])), "the uninstall");
+            p.Kill();
+        }
+
+        [Fact]
+        public void UninstallRunsOnWhenTheLogCannotBeWritten()
+        {
+            File.WriteAllText(Path.Combine(Data, "OutlookLog"), "");   // a file where the log folder belongs
+            Process p = Start();
+            Click(Window(Title), 450, 376);             // lblOK
+            WaitFor(() => p.HasExited || !Directory.Exists(Reg(Keys[0])), "the uninstall");
+            Assert.False(p.HasExited);
+            p.Kill();
+        }
+
+        [Fact]
+        public void SetLogPathWritesLogTxt()
+        {
+            string saved = CommonHelper.LoggerManager.logpath;
+            CommonHelper.LoggerManager.Instance.SetLogPath(root);
+            try
+            {
+                CommonHelper.LoggerManager.Instance.Create(CommonHelper.Enum.LayerEnum.Test, "UnInstallTests").Debugs("line");
+                Assert.EndsWith("line", File.ReadAllText(Path.Combine(root, "EvritraApp", "log.txt")).Trim());
+            }
+            finally
+            {
+                CommonHelper.LoggerManager.logpath = saved;
+            }
+        }
     }
 }

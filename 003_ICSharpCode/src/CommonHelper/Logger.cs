@@ -83,10 +83,12 @@ namespace CommonHelper
                         CreatTxtFile(LoggerManager.logpath);
                     }
                     // Runs after a delete too, so an oversized log restarts empty rather than
-                    // losing this line.
-                    System.IO.StreamWriter sw = new System.IO.StreamWriter(LoggerManager.logpath, true);
-                    sw.WriteLine(message.ToString());
-                    sw.Close();
+                    // losing this line. The writer is closed even when the write fails.
+                    using (System.IO.StreamWriter sw = new System.IO.StreamWriter(LoggerManager.logpath, true))
+                    {
+                        sw.WriteLine(message.ToString());
+                        sw.Close();
+                    }
                 }
                 catch(Exception ex)
                 {

@@ -76,6 +76,7 @@ namespace CommonHelper
         }
 
         private static object objlock = new object();
+        private static bool handlingWriteError;
         public void Debugs(Exception ex)
         {
             StringBuilder stringBuilder = new StringBuilder();
@@ -136,21 +137,31 @@ namespace CommonHelper
                         CreatTxtFile(LoggerManager.logpath);//创建指定文件(日志)
                     }
 
-                    // Closed after each write, so the file is not held open between calls.
-                    StreamWriter writer = new StreamWriter(LoggerManager.logpath, true);//日志文件不存在则会自动创建，存在的话，就会继续追加 
-                    writer.WriteLine(message.ToString()); //换行写 
-                    writer.Close();//关闭 
+                    // Closed after each write, even a failed one, so the file is not held open
+                    // between calls.
+                    using (StreamWriter writer = new StreamWriter(LoggerManager.logpath, true))//日志文件不存在则会自动创建，存在的话，就会继续追加 
+                    {
+                        writer.WriteLine(message.ToString()); //换行写 
+                        writer.Close();//关闭 
+                    }
                 }
                 catch (Exception ex)
                 {
-                    this.Debugs(ex);
+                    // A write failure is logged through Debugs, which tries the same file once
+                    // more; the flag stops it from recursing when the file stays unwritable.
+                    if (!handlingWriteError)
+                    {
+                        handlingWriteError = true;
+                        this.Debugs(ex);
+                        handlingWriteError = false;
+                    }
                 }
             }
         }
         public void CreatTxtFile(string path)
         {
-            // The folder is the path with one of these three log file names removed.
-            string dirPath = path.Replace("\\log_install.txt", "").Replace("\\log_update.txt","").Replace("\\log_UnInstall.txt", "");//文件目录
+            // The folder is the path without its file name, whichever log file it names.
+            string dirPath = Path.GetDirectoryName(path);//文件目录
 
             DirectoryInfo dir = new DirectoryInfo(dirPath);
             // Create does nothing when the folder already exists.

@@ -313,9 +313,8 @@ namespace UnInstall
                     DialogResult dr = new FrmMsg(strTip, strAutoCheck + strConfirm + strCancel, true).ShowDialog();
                     if (dr == DialogResult.OK)
                     {
-                        // Only the first matching process is killed, because IsExistOutlookProcess
-                        // stops at the first match. The loop below then polls once a second, on
-                        // the UI thread, until no OUTLOOK process is left.
+                        // Every OUTLOOK process is killed. The loop below then polls once a
+                        // second, on the UI thread, until no OUTLOOK process is left.
                         IsExistOutlookProcess(true);//关闭进程。
 
                         //等待进程关闭
@@ -364,12 +363,14 @@ namespace UnInstall
                     if (isKill)
                     {
                         p.Kill();
+                        // Killing goes on through the whole list, so every OUTLOOK process ends.
+                        continue;
                     }
                     // The search stops at the first match, so the result only says whether any
                     // OUTLOOK process exists.
                     break;
                 }
-                else
+                else if (!isKill)
                 {
                     bFlg = false;
                 }
@@ -649,8 +650,8 @@ namespace UnInstall
             try
             {
                 logger.Debugs("DeleteItself Begin");
-                // The script is written into the install folder, which the script's last line then
-                // empties.
+                // The script is written into the install folder, which the script then empties,
+                // the script itself included.
                 string strPath = Path.GetDirectoryName(Application.ExecutablePath) + "\\DeleteItself.bat";
 
                 
@@ -662,10 +663,12 @@ namespace UnInstall
                 {                   
                     string currentPath = new System.IO.DirectoryInfo(Application.StartupPath).FullName;//获取"应用程序路径"
                     // The script loops on deleting the executable until the file is gone, because
-                    // the file stays locked while this process runs. It then deletes the script
-                    // itself (%0) and finally every file under the start-up folder; del removes
-                    // files only, so empty folders stay behind.
-                    streamWriter.Write(string.Format(":del\r\n del \"{0}\"\r\nif exist \"{0}\" goto del\r\ndel %0\r\ndel /F /S /Q \"{1}\"", Application.ExecutablePath, currentPath));
+                    // the file stays locked while this process runs. It then deletes every file
+                    // under the start-up folder, this script among them, and names the script
+                    // (%0) only after that: the command processor reads the script a line at a
+                    // time, so no line after the script's deletion runs. del removes files only,
+                    // so empty folders stay behind.
+                    streamWriter.Write(string.Format(":del\r\n del \"{0}\"\r\nif exist \"{0}\" goto del\r\ndel /F /S /Q \"{1}\"\r\ndel %0", Application.ExecutablePath, currentPath));
                 }
                 // The script is started hidden (uCmdShow 0) before the process is killed, so its
                 // retry loop is what removes the executable once Kill releases the file lock.
