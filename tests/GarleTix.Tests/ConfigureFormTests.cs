@@ -1,10 +1,12 @@
 using System;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Net;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using BralaRa.NetControls.Contols;
 using DBHelper;
 using DBHelper.Model;
 using MelbeNex;
@@ -23,15 +25,20 @@ namespace GarleTix.Tests
 
         private void WithSettings(Action job)
         {
-            // The window reads Assets\ beside the add-in (the AppDomain's base folder); under the console
-            // runner that is the runner's folder, so Mono's base folder is pointed at the one the build filled.
-            var setup = typeof(AppDomain).GetProperty("SetupInformationNoCopy", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(AppDomain.CurrentDomain) as AppDomainSetup;
-            if (setup != null) { setup.ApplicationBase = Path.GetDirectoryName(typeof(ThisAddIn).Assembly.Location); }
+            UseAddInFolder();
             settings = new EvritraConfigureForm();
             settings.InitConfigureForm(ThisAddIn.CurrentUserModel);
             settings.Show();
             try { job(); }
             finally { settings.Close(); settings.Dispose(); }
+        }
+
+        private static void UseAddInFolder()
+        {
+            // The windows read Assets\ beside the add-in (the AppDomain's base folder); under the console
+            // runner that is the runner's folder, so Mono's base folder is pointed at the one the build filled.
+            var setup = typeof(AppDomain).GetProperty("SetupInformationNoCopy", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(AppDomain.CurrentDomain) as AppDomainSetup;
+            if (setup != null) { setup.ApplicationBase = Path.GetDirectoryName(typeof(ThisAddIn).Assembly.Location); }
         }
 
         private T Find<T>(string name) where T : Control
@@ -103,6 +110,20 @@ namespace GarleTix.Tests
             });
         }
 
+        [Fact]
+        public void AFileFilterTypedOverAnEmptySavedOneCanBeApplied()
+        {
+            Start("Test1234"); // saved filter ""
+            WithSettings(() =>
+            {
+                Find<Control>("FileTB").Text = ".zip";
+                Assert.True(Find<Button>("SetButton").Enabled, "apply stays disabled");
+                Find<Button>("SetButton").PerformClick();
+
+                Assert.Equal(".zip", SQLiteHelper.Instance.IsExistUser("test@example.com").FileFilter);
+            });
+        }
+
         [Theory]
         [InlineData("20 MB", true)]
         [InlineData("5 MB", false)] // the saved limit
@@ -158,6 +179,28 @@ namespace GarleTix.Tests
             });
 
             Assert.Equal(Server, SQLiteHelper.Instance.LastAdvancedSetting().ServerAddress);
+        }
+
+        [Fact]
+        public void ALoginsSpinnerFrameIsReleasedWhenTheNextFrameReplacesIt()
+        {
+            Start("Test1234");
+            WithSettings(() =>
+            {
+                var spinner = Find<PictureBox>("LoginPic");
+                Image first = null;
+                for (int i = 0; i < 2; i++)
+                {
+                    Find<Button>("TabZhanghaoButton").PerformClick();
+                    Find<Button>("logoutBT").PerformClick();
+                    Find<Button>("AccountButton").PerformClick();
+                    first = first ?? spinner.Image;
+                    Assert.True(Pumped(() => ThisAddIn.IsLogin), "not logged in");
+                }
+
+                Assert.NotSame(first, spinner.Image);
+                Assert.Throws<ArgumentException>(() => first.Width);
+            });
         }
 
         [Fact]
@@ -219,6 +262,40 @@ namespace GarleTix.Tests
             ThisAddIn.IsLogin = false;
             Launch(app.StorePath);
             Assert.True(WaitFor(() => ThisAddIn.IsLogin), "no login at the start after a login");
+        }
+
+        [Fact]
+        public void UploadRowsRemovedOrClearedFromTheWaitingListAreReleased()
+        {
+            UseAddInFolder();
+            using (var list = new ListViewEx())
+            {
+                var done = new ListViewItemEx { ImagePath = "a.doc", FileName = "a.doc", Tag = "1" };
+                var waiting = new ListViewItemEx { ImagePath = "b.doc", FileName = "b.doc", Tag = "2" };
+                var cancelled = new ListViewItemEx { ImagePath = "c.doc", FileName = "c.doc", Tag = "3" };
+                list.AddItem(0, done);
+                list.AddItem(1, waiting);
+                list.AddItem(cancelled.GetHashCode(), cancelled);
+
+                list.RemoveItemAtName("a.doc");
+                list.RemoveItem(cancelled);
+                Assert.True(done.IsDisposed && cancelled.IsDisposed, "removed row kept");
+                list.ClearItem();
+                Assert.True(waiting.IsDisposed, "cleared row kept");
+            }
+        }
+
+        [Fact]
+        public void AnUploadRowGivenANewFileReleasesItsEarlierIcon()
+        {
+            UseAddInFolder();
+            using (var row = new ListViewItemEx { ImagePath = "a.doc" })
+            {
+                Image first = ((PictureBox)row.Controls.Find("ImageBox", true)[0]).Image;
+                row.ImagePath = "a.pdf";
+
+                Assert.Throws<ArgumentException>(() => first.Width);
+            }
         }
 
         [Fact]

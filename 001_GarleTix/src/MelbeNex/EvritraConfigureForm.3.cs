@@ -566,8 +566,13 @@ namespace MelbeNex
 
         private void SetImageMap(string path)
         {
+            Bitmap old = this.map;
             this.map = new Bitmap(path);
             this.LoginPic.Image = this.map;
+            if (old != null)
+            {
+                old.Dispose();
+            }
         }
 
         private void SetBotton_Click(object sender, EventArgs e)

@@ -360,7 +360,7 @@ namespace MelbeNex
             {
                 DeleteChangeSource(ChangeSource.FileTB);
             }
-            else if (ThisAddIn.CurrentUserModel != null && ThisAddIn.CurrentUserModel.FileFilter != "")
+            else if (ThisAddIn.CurrentUserModel != null)
             {
                 if (tbtext == ThisAddIn.CurrentUserModel.FileFilter)
                 {

@@ -120,6 +120,7 @@ namespace BralaRa.NetControls.Contols
                 Thread.Sleep(20);
                 Application.DoEvents();
                 flowLayoutPanel1.Controls.Remove(ItemRows[index]);
+                ItemRows[index].Dispose();
                 ItemRows.Remove(index);
                 PanelHeight -= ItemHeight;
                 ValidateHeight();
@@ -193,6 +194,7 @@ namespace BralaRa.NetControls.Contols
                 // The entry is removed from the dictionary only if the item was added with its own
                 // hash code as its index.
                 ItemRows.Remove(listViewItemEx.GetHashCode());
+                listViewItemEx.Dispose();
                 PanelHeight -= ItemHeight;
                 ValidateHeight();
             }
@@ -207,6 +209,10 @@ namespace BralaRa.NetControls.Contols
         public void ClearItem()
         {
             flowLayoutPanel1.Controls.Clear();
+            foreach (ListViewItemEx item in ItemRows.Values)
+            {
+                item.Dispose();
+            }
             ItemRows.Clear();
             PanelHeight = 0;
             ValidateHeight();

@@ -37,7 +37,12 @@ namespace BralaRa.NetControls.Contols
                     System.IO.Path.Combine(
                         System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Assets"), "icon"), iconName);
             var img = new System.Drawing.Bitmap(path);
+            var old = ImageBox.Image;
             ImageBox.Image = img;
+            if (old != null)
+            {
+                old.Dispose();
+            }
         }
 
         private string _FileName;
