@@ -352,7 +352,8 @@ namespace ServerHelper
 
         /// <summary>
         /// Per attachment: upload state and returned block hashes for every block. PutFileThread
-        /// reads this table to decide whether the whole file can be committed.
+        /// reads this table to decide whether the whole file can be committed. It is also the lock
+        /// under which UploadOneThread and the block threads read and change the three tables.
         /// </summary>
         private Dictionary<string, OneAttachment> OneAttachmentDic = new Dictionary<string, OneAttachment>();
         /// <summary>
@@ -698,6 +699,9 @@ namespace ServerHelper
             // One UploadFileJson per block, keyed by block file name and shared by all threads of
             // this attachment. CommitFileHashCode's hash list is built by walking this dictionary.
             Dictionary<string, UploadFileJson> dicUploadFileJson = new Dictionary<string, UploadFileJson>();
+            // Under the lock, so a block thread that finishes early still finds every block
+            // registered.
+            lock (OneAttachmentDic)
             for (int i = 0; i < attachmentCacheSafePathDic.Count; i++)
             {
                 OneAttachment oneAttachment = FindOneAttachmentDicByCacheSafePath(attachmentCacheSafePath);
@@ -859,31 +863,34 @@ namespace ServerHelper
                 // the thread that ends the attachment reports.
                 if (value2 == States.AWAIT.ToString())//其他块尚未完成，启动下一个缓存的块线程
                 {
-                    CacheOneAttachment cacheOneAttachment = FindCacheOneAttachementDicByCacheSafePath(attachmentCacheSafePath);
-
-                    if (cacheOneAttachment != null && cacheOneAttachment.CacheBlockAttachmentList.Count > 0)
+                    lock (OneAttachmentDic)
                     {
-                        // Oldest queued block first, so blocks start in index order.
-                        CacheBlockAttachment cacheBlockAttachment = cacheOneAttachment.CacheBlockAttachmentList.First();
-                        cacheOneAttachment.CacheBlockAttachmentList.Remove(cacheBlockAttachment);
+                        CacheOneAttachment cacheOneAttachment = FindCacheOneAttachementDicByCacheSafePath(attachmentCacheSafePath);
 
-                        OneThreadAttachment oneThreadAttachment = FindAttachmentThreadDicByAllCacheSafePath(attachmentCacheSafePath);
-
-                        BlockThreadAttachment blockThreadAttachment = FindOneThreadAttachmentBySingleCacheSafePath(cacheBlockAttachment.SingleAttachmentCacheSafePath, oneThreadAttachment);
-                        if (blockThreadAttachment == null)
+                        if (cacheOneAttachment != null && cacheOneAttachment.CacheBlockAttachmentList.Count > 0)
                         {
-                            blockThreadAttachment = new BlockThreadAttachment()
+                            // Oldest queued block first, so blocks start in index order.
+                            CacheBlockAttachment cacheBlockAttachment = cacheOneAttachment.CacheBlockAttachmentList.First();
+                            cacheOneAttachment.CacheBlockAttachmentList.Remove(cacheBlockAttachment);
+
+                            OneThreadAttachment oneThreadAttachment = FindAttachmentThreadDicByAllCacheSafePath(attachmentCacheSafePath);
+
+                            BlockThreadAttachment blockThreadAttachment = FindOneThreadAttachmentBySingleCacheSafePath(cacheBlockAttachment.SingleAttachmentCacheSafePath, oneThreadAttachment);
+                            if (blockThreadAttachment == null)
                             {
-                                SingleAttachmentCacheSafePath = cacheBlockAttachment.SingleAttachmentCacheSafePath,
-                                BlockThread = new Thread(BeginUploadThreadContent),
-                            };
-                            oneThreadAttachment.ThreadBlockAttachmentList.Add(blockThreadAttachment);
+                                blockThreadAttachment = new BlockThreadAttachment()
+                                {
+                                    SingleAttachmentCacheSafePath = cacheBlockAttachment.SingleAttachmentCacheSafePath,
+                                    BlockThread = new Thread(BeginUploadThreadContent),
+                                };
+                                oneThreadAttachment.ThreadBlockAttachmentList.Add(blockThreadAttachment);
+                            }
+
+                            var parammain = new object[15] { cacheBlockAttachment.AttachmentCacheSafePath, cacheBlockAttachment.SingleAttachmentCacheSafePath, cacheBlockAttachment.SingleBlockIndex, cacheBlockAttachment.SingleUploadFileJsonDic, cacheBlockAttachment.AttachmentDisplayName, cacheBlockAttachment.AttachmentObj, cacheBlockAttachment.AttachmentSize, saveAction, failAction, sucessAction, progressAction, mailItemObj, saveToSkyPath, pageCode, validDateTime };
+                            var mainparammain = new object[5] { paramparams, parammain, strPathType, strMode, bStaffOnly };
+
+                            blockThreadAttachment.BlockThread.Start(mainparammain);
                         }
-
-                        var parammain = new object[15] { cacheBlockAttachment.AttachmentCacheSafePath, cacheBlockAttachment.SingleAttachmentCacheSafePath, cacheBlockAttachment.SingleBlockIndex, cacheBlockAttachment.SingleUploadFileJsonDic, cacheBlockAttachment.AttachmentDisplayName, cacheBlockAttachment.AttachmentObj, cacheBlockAttachment.AttachmentSize, saveAction, failAction, sucessAction, progressAction, mailItemObj, saveToSkyPath, pageCode, validDateTime };
-                        var mainparammain = new object[5] { paramparams, parammain, strPathType, strMode, bStaffOnly };
-
-                        blockThreadAttachment.BlockThread.Start(mainparammain);
                     }
                     // No completion event on this path. The last block's thread fires it.
                     return;
@@ -1044,30 +1051,33 @@ namespace ServerHelper
         /// </summary>
         private void ClearLinkBlockAttachment(string CacheAttachmentSafePath)
         {
-            for (int index = AttachmentThreadDic.Count - 1; index >= 0; index--)
+            lock (OneAttachmentDic)
             {
-                if (AttachmentThreadDic.Keys.Contains(CacheAttachmentSafePath))
+                for (int index = AttachmentThreadDic.Count - 1; index >= 0; index--)
                 {
-                    AttachmentThreadDic[CacheAttachmentSafePath].ThreadBlockAttachmentList.Clear();
-                    AttachmentThreadDic.Remove(CacheAttachmentSafePath);
+                    if (AttachmentThreadDic.Keys.Contains(CacheAttachmentSafePath))
+                    {
+                        AttachmentThreadDic[CacheAttachmentSafePath].ThreadBlockAttachmentList.Clear();
+                        AttachmentThreadDic.Remove(CacheAttachmentSafePath);
+                    }
                 }
-            }
 
-            for (int index = CacheOneAttachementDic.Count - 1; index >= 0; index--)
-            {
-                if (CacheOneAttachementDic.Keys.Contains(CacheAttachmentSafePath))
+                for (int index = CacheOneAttachementDic.Count - 1; index >= 0; index--)
                 {
-                    CacheOneAttachementDic[CacheAttachmentSafePath].CacheBlockAttachmentList.Clear();
-                    CacheOneAttachementDic.Remove(CacheAttachmentSafePath);
+                    if (CacheOneAttachementDic.Keys.Contains(CacheAttachmentSafePath))
+                    {
+                        CacheOneAttachementDic[CacheAttachmentSafePath].CacheBlockAttachmentList.Clear();
+                        CacheOneAttachementDic.Remove(CacheAttachmentSafePath);
+                    }
                 }
-            }
 
-            for (int index = OneAttachmentDic.Count - 1; index >= 0; index--)
-            {
-                if (OneAttachmentDic.Keys.Contains(CacheAttachmentSafePath))
+                for (int index = OneAttachmentDic.Count - 1; index >= 0; index--)
                 {
-                    OneAttachmentDic[CacheAttachmentSafePath].BlockAttachmentList.Clear();
-                    OneAttachmentDic.Remove(CacheAttachmentSafePath);
+                    if (OneAttachmentDic.Keys.Contains(CacheAttachmentSafePath))
+                    {
+                        OneAttachmentDic[CacheAttachmentSafePath].BlockAttachmentList.Clear();
+                        OneAttachmentDic.Remove(CacheAttachmentSafePath);
+                    }
                 }
             }
         }
@@ -1092,7 +1102,7 @@ namespace ServerHelper
                 result = States.FALL.ToString();
                 errorCode = ErrorCode.FAIL;
                 Logger.Debugs("PutFileThread Run : attachmentCachePath is null");
-                return "";
+                return result;
             }
             #endregion
             #region 初始化
@@ -1103,14 +1113,18 @@ namespace ServerHelper
             // Turns the full block path back into the relative name used as the key in
             // singleUploadFileJsonDic and OneAttachmentDic. The block must live directly under
             // CachePath for the lookup to succeed.
-            string path = singleAttachmentCachePath.Replace(CachePath + "\\", "");
+            string path = singleAttachmentCachePath.Replace(CachePath + Path.DirectorySeparatorChar, "");
             #endregion
             Logger.DebugsUpload("MailItem : " + mailitemObj.GetHashCode() + "Attachment : " + attachmentObj.GetHashCode() + "拷贝附件上传      开始 : " + singleAttachmentCachePath + " ：时间 : " + DateTime.Now.ToString("yyyy-MM-dd hh:mm:ss.fff"));
             try
             {
                 int length = LDServerApi.BlockLength;
                 var buffer = new byte[length];
-                UploadFileJson uploadFileJson = singleUploadFileJsonDic[path];
+                UploadFileJson uploadFileJson = null;
+                lock (OneAttachmentDic)
+                {
+                    uploadFileJson = singleUploadFileJsonDic[path];
+                }
                 uploadFileJson.AttachmentDisplayName = attachmentDisplayName;
                 uploadFileJson.AttachmentSize = file.Length;
                 uploadFileJson.UploadFileSize = 0;
@@ -1217,50 +1231,54 @@ namespace ServerHelper
 
 
 
-                OneAttachment oneAttachment = FindOneAttachmentDicByCacheSafePath(attachmentCachePath);
-                BlockAttachment blockAttachment = FindOneAttachmentBySingleCacheSafePath(path, oneAttachment);
-                // Record this block's result before scanning the others, so the scan below sees
-                // it.
-                if (uploadFileJson.CurrentStates == States.SUCESS)
+                // One block thread at a time, so only the last block to finish sees no AWAIT.
+                lock (OneAttachmentDic)
                 {
-                    blockAttachment.UploadState = States.SUCESS;
-                    blockAttachment.UploadIdList.Clear();
-                    foreach (var item in uploadFileJson.Needed_block_list)
+                    OneAttachment oneAttachment = FindOneAttachmentDicByCacheSafePath(attachmentCachePath);
+                    BlockAttachment blockAttachment = FindOneAttachmentBySingleCacheSafePath(path, oneAttachment);
+                    // Record this block's result before scanning the others, so the scan below sees
+                    // it.
+                    if (uploadFileJson.CurrentStates == States.SUCESS)
                     {
-                        blockAttachment.UploadIdList.Add(item);
-                    }
-                }
-                else
-                {
-                    blockAttachment.UploadState = States.FALL;
-                }
-
-                // Any block still AWAIT means another thread will finish later. This thread
-                // removes its own thread entry and leaves the commit to the last block.
-                foreach (var item in oneAttachment.BlockAttachmentList)
-                {
-                    if (item.UploadState == States.AWAIT)
-                    {
-                        OneThreadAttachment oneThreadAttachment = FindAttachmentThreadDicByAllCacheSafePath(attachmentCachePath);
-                        if (oneThreadAttachment != null)
+                        blockAttachment.UploadState = States.SUCESS;
+                        blockAttachment.UploadIdList.Clear();
+                        foreach (var item in uploadFileJson.Needed_block_list)
                         {
-                            BlockThreadAttachment blockThreadAttachment = FindOneThreadAttachmentBySingleCacheSafePath(path, oneThreadAttachment);
-                            oneThreadAttachment.ThreadBlockAttachmentList.Remove(blockThreadAttachment);
+                            blockAttachment.UploadIdList.Add(item);
                         }
-                        result = States.AWAIT.ToString();
-                        return result;
+                    }
+                    else
+                    {
+                        blockAttachment.UploadState = States.FALL;
                     }
 
-                }
-
-                // Reached only when no block is AWAIT. A single failed block makes the whole
-                // attachment fail without a commit.
-                foreach (var item in oneAttachment.BlockAttachmentList)
-                {
-                    if (item.UploadState == States.FALL)
+                    // Any block still AWAIT means another thread will finish later. This thread
+                    // removes its own thread entry and leaves the commit to the last block.
+                    foreach (var item in oneAttachment.BlockAttachmentList)
                     {
-                        result = States.FALL.ToString();
-                        return result;
+                        if (item.UploadState == States.AWAIT)
+                        {
+                            OneThreadAttachment oneThreadAttachment = FindAttachmentThreadDicByAllCacheSafePath(attachmentCachePath);
+                            if (oneThreadAttachment != null)
+                            {
+                                BlockThreadAttachment blockThreadAttachment = FindOneThreadAttachmentBySingleCacheSafePath(path, oneThreadAttachment);
+                                oneThreadAttachment.ThreadBlockAttachmentList.Remove(blockThreadAttachment);
+                            }
+                            result = States.AWAIT.ToString();
+                            return result;
+                        }
+
+                    }
+
+                    // Reached only when no block is AWAIT. A single failed block makes the whole
+                    // attachment fail without a commit.
+                    foreach (var item in oneAttachment.BlockAttachmentList)
+                    {
+                        if (item.UploadState == States.FALL)
+                        {
+                            result = States.FALL.ToString();
+                            return result;
+                        }
                     }
                 }
 
@@ -1297,7 +1315,7 @@ namespace ServerHelper
                 stream.Close();
                 br.Close();
                 errorCode = ErrorCode.FAIL;
-                result = string.Empty;
+                result = States.FALL.ToString();
                 Logger.Debugs(errorCode.ToString());
                 Logger.Debugs(ex);
             }
@@ -1382,7 +1400,8 @@ namespace ServerHelper
             WinHttpWrapper request = null;
             try
             {
-                errorCode = ErrorCode.Success;
+                // FAIL until the server reports the file committed.
+                errorCode = ErrorCode.FAIL;
                 // Requests go to the content host. An empty host is turned into an exception so it
                 // takes the retry path.
                 if (HOST_CONTENT == "")
@@ -1413,17 +1432,21 @@ namespace ServerHelper
                 request.SetPostStringData(postString);
 
                 Http_Response resp = new Http_Response();
-                sendRequest(request, ref resp);
+                var dwError = sendRequest(request, ref resp);
+                if (dwError != 0 || resp.status_code != 200)
+                {
+                    Logger.Debugs(string.Format("CommitFileHashCode error: [{0}]{1}", resp.errorInfo.Code, resp.errorInfo.Message));
+                    return string.Empty;
+                }
 
                 result = resp.response;
                 if (result != "")
                 {
                     var json = new JavaScriptSerializer();
                     metadataResponseJson metadataResponseJson = json.Deserialize<metadataResponseJson>(result);
-                    // errorCode is Success already, set at entry. strNeid is filled only when the
-                    // server reports "success", and CreateShareLink needs it to link to the new
-                    // file.
-                    if (metadataResponseJson.metadata.result == "success")
+                    // errorCode and strNeid are set only when the server reports "success", and
+                    // CreateShareLink needs strNeid to link to the new file.
+                    if (metadataResponseJson.metadata != null && metadataResponseJson.metadata.result == "success")
                     {
                         errorCode = ErrorCode.Success;
                         strNeid = metadataResponseJson.metadata.neid;
@@ -1495,7 +1518,7 @@ namespace ServerHelper
         {
             foreach (var item in cacheOneAttachment.CacheBlockAttachmentList)
             {
-                if (item.AttachmentCacheSafePath == SingleCacheSafePath)
+                if (item.SingleAttachmentCacheSafePath == SingleCacheSafePath)
                 {
                     return item;
                 }
@@ -3492,6 +3515,7 @@ namespace ServerHelper
                 if (dwError != 0 || resp.status_code != 200)
                 {
                     Logger.Debugs(string.Format("UploadFileHashCode error: [{0}]{1}", resp.errorInfo.Code, resp.errorInfo.Message));
+                    uploadFileJson.CurrentStates = States.FALL;
                     return string.Empty;
                 }
 
@@ -3658,12 +3682,14 @@ namespace ServerHelper
                     return string.Empty;
                 }
                 result = resp.response;
+                // FALL until the server reports the file committed.
+                uploadFileJson.CurrentStates = States.FALL;
                 if (result != "")
                 {
                     var json = new JavaScriptSerializer();
                     metadataResponseJson metadataResponseJson = json.Deserialize<metadataResponseJson>(result);
 
-                    if (metadataResponseJson.metadata.result == "success")
+                    if (metadataResponseJson.metadata != null && metadataResponseJson.metadata.result == "success")
                     {
                         errorCode = ErrorCode.Success;
                         uploadFileJson.CurrentStates = States.SUCESS;

@@ -125,6 +125,44 @@ public class LDServerApiTests : IClassFixture<CloudServerFixture>
         Assert.True(failed && !succeeded);
     }
 
+    /// <summary>SendOneUploadThread as its caller uses it: the file cut into block files under CachePath, saveAction writing block i.</summary>
+    AsyncEventWithDataArgs<ErrorCode> UploadInBlocks(string folder, string name, byte[][] blocks, bool writeBlocks, Action<ParamBase> fail, Action<ParamBase> done)
+    {
+        LDServerApi.HOST_CONTENT = LDServerApi.HOST; // the stand-in is its own content host
+        string id = Guid.NewGuid().ToString("N");
+        return CloudServerFixture.Wait(h => api.BeginGetOneUploadThreadCompleteEvent += h, () => api.SendOneUploadThread(
+            null, id, Enumerable.Range(0, blocks.Length).ToDictionary(i => i, i => id + "." + i), name, new object(), blocks.Sum(b => (long)b.Length),
+            p => { var s = (SaveThreadParam)p; if (writeBlocks) File.WriteAllBytes(s.BlockAttachmentCachePath, blocks[s.BlockIndex]); return true; },
+            fail, done, null, new object(), folder, PageCode.SendCloudAttachment, DateTime.MaxValue, "default", "r", false));
+    }
+
+    [Fact]
+    public void SendOneUploadThread_OfMoreBlocksThanThreads_EndsWithALinkToTheSameBytes()
+    {
+        var blocks = Enumerable.Range(0, 7).Select(i => { var b = new byte[1000 + i]; new Random(i).NextBytes(b); return b; }).ToArray();
+        SucessParam done = null;
+        bool failed = false;
+        var e = UploadInBlocks("/blocks-" + Guid.NewGuid().ToString("N"), "report.bin", blocks, true, p => failed = true, p => done = (SucessParam)p);
+        Assert.Equal(ErrorCode.Success, e.Data);
+        Assert.False(failed);
+        Assert.Equal(blocks.SelectMany(b => b).ToArray(), new WebClient().DownloadData(done.DownLoadLink));
+    }
+
+    [Theory]
+    [InlineData(false, false)] // saveAction wrote no block file
+    [InlineData(true, true)]   // a folder of the file's name makes the server refuse the commit
+    public void SendOneUploadThread_Fails(bool writeBlocks, bool nameTaken)
+    {
+        string folder = "/blocks-" + Guid.NewGuid().ToString("N");
+        if (nameTaken)
+            CloudServerFixture.Wait(h => api.BeginGetCreateFolderCompleteEvent += h, () => api.SendCreateFolder(folder + "/a.txt", "default", PageCode.NewFolderForm));
+        bool failed = false, succeeded = false;
+        var e = UploadInBlocks(folder, "a.txt", new[] { new byte[] { 1, 2, 3 } }, writeBlocks, p => failed = true, p => succeeded = true);
+        Assert.Equal(ErrorCode.FAIL, e.Data);
+        Assert.Equal("FALL", ((object[])e.AppData)[1]);
+        Assert.True(failed && !succeeded);
+    }
+
     [Fact]
     public void Folder_IsCreatedRenamedAndDeleted()
     {
