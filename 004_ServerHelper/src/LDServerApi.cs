@@ -2673,7 +2673,7 @@ namespace ServerHelper
 
                 Http_Response resp = new Http_Response();
                 var dwError = sendRequest(request, ref resp);
-                result = resp.response;
+                result = resp.response ?? string.Empty;
                 if (dwError != 0 || resp.status_code != 200)
                 {
                     errorcode = ErrorCode.FAIL;
@@ -3075,6 +3075,11 @@ namespace ServerHelper
             }
             else
             {
+                // No reply at all (the server was not reached) gives no code and no message.
+                if (getshareLink == null)
+                {
+                    getshareLink = new ShareLinkJson();
+                }
                 valString[0] = getshareLink.Code;
                 // The server needs an approval before this link can be used. The user sees a fixed
                 // message saying it cannot be sent as a cloud attachment.

@@ -164,6 +164,20 @@ public class LDServerApiTests : IClassFixture<CloudServerFixture>
     }
 
     [Fact]
+    public void SendGetShareInfo_WhenTheServerIsNotReached_Fails()
+    {
+        string host = LDServerApi.HOST;
+        LDServerApi.HOST = "http://127.0.0.3/"; // nothing listens there
+        try
+        {
+            var e = CloudServerFixture.Wait(h => api.BeginGetShareLinkCompleteEvent += h, () => api.SendGetShareInfo("", "/a.txt", "", false, PageCode.SendCloudAttachment, DateTime.MaxValue, "default", "r", false, "sender"));
+            Assert.Equal(ErrorCode.FAIL, e.Data);
+            Assert.Equal("sender", ((object[])e.AppData)[2]);
+        }
+        finally { LDServerApi.HOST = host; }
+    }
+
+    [Fact]
     public void Folder_IsCreatedRenamedAndDeleted()
     {
         string name = "/folder-" + Guid.NewGuid().ToString("N"), renamed = name + " 改名";
