@@ -1916,8 +1916,8 @@ namespace ServerHelper
             try
             {
                 string postString = "";
-                if (username.Contains(@"@")) postString = string.Format("user_slug=email:{0}&password={1}", username, password);
-                else postString = string.Format("user_slug=mobile:{0}&password={1}", username, password);
+                if (username.Contains(@"@")) postString = string.Format("user_slug=email:{0}&password={1}", Uri.EscapeDataString(username), Uri.EscapeDataString(password));
+                else postString = string.Format("user_slug=mobile:{0}&password={1}", Uri.EscapeDataString(username), Uri.EscapeDataString(password));
                 string fullUrl = HOST + VERSION + "/user/login";
                 var request = new WinHttpWrapper(fullUrl, "POST");
                 request.SetUserAgent(OutlookPluginVersion + "_" + OutlookVersion + "_" + SystemVersion);
@@ -1975,8 +1975,8 @@ namespace ServerHelper
 
                 string postString = "";
 
-                if (username.Contains(@"@")) postString = string.Format("user_slug=email:{0}&password={1}", username, password);
-                else postString = string.Format("user_slug=mobile:{0}&password={1}", username, password);
+                if (username.Contains(@"@")) postString = string.Format("user_slug=email:{0}&password={1}", Uri.EscapeDataString(username), Uri.EscapeDataString(password));
+                else postString = string.Format("user_slug=mobile:{0}&password={1}", Uri.EscapeDataString(username), Uri.EscapeDataString(password));
 
                 string fullUrl = HOST + VERSION + "/user/login";
 
@@ -2031,8 +2031,8 @@ namespace ServerHelper
             try
             {
                 string postString = "";
-                if (username.Contains(@"@")) postString = string.Format("username={0}&password={1}&uuid={2}", username, password, uuid);
-                else postString = string.Format("username={0}&password={1}&uuid={2}", username, password, uuid);
+                if (username.Contains(@"@")) postString = string.Format("username={0}&password={1}&uuid={2}", Uri.EscapeDataString(username), Uri.EscapeDataString(password), uuid);
+                else postString = string.Format("username={0}&password={1}&uuid={2}", Uri.EscapeDataString(username), Uri.EscapeDataString(password), uuid);
 
                 string fullUrl = HOSTCERTIFICATION + "oauth/callback?source=win";
 
@@ -2092,8 +2092,8 @@ namespace ServerHelper
                 try
                 {
                     string postString = "";
-                    if (username.Contains(@"@")) postString = string.Format("username={0}&password={1}", username, password);
-                    else postString = string.Format("username={0}&password={1}", username, password);
+                    if (username.Contains(@"@")) postString = string.Format("username={0}&password={1}", Uri.EscapeDataString(username), Uri.EscapeDataString(password));
+                    else postString = string.Format("username={0}&password={1}", Uri.EscapeDataString(username), Uri.EscapeDataString(password));
 
                     string fullUrl = HOSTCERTIFICATION + "oauth/callback?source=win";
 

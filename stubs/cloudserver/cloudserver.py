@@ -46,8 +46,9 @@ def parent_of(path):
 
 
 def parse_form(body):
-    """The client joins fields with '&' without encoding the values; repeated keys (hashes[]) give
-    lists. Paths arrive percent-encoded with raw spaces, so values are unquoted without '+'."""
+    """The client joins fields with '&' and encodes only paths (percent-encoded with raw spaces) and
+    the sign-in's user name and password (spaces as %20); repeated keys (hashes[]) give lists. Values
+    are unquoted without '+'."""
     form = {}
     text = body.decode("utf-8", "replace")
     for piece in text.split("&"):

@@ -56,6 +56,7 @@ public class LDServerApiTests : IClassFixture<CloudServerFixture>
     [Theory]
     [InlineData(CloudServerFixture.Password, ErrorCode.Success, "test@example.com")]
     [InlineData("wrong", ErrorCode.LoginFail, "密码错误")]
+    [InlineData(CloudServerFixture.Password + "&5678", ErrorCode.LoginFail, "密码错误")]
     public void Login_ChecksThePassword(string password, ErrorCode expected, string inReply)
     {
         var e = CloudServerFixture.Wait(h => api.BeginGetLoginCompleteEvent += h, () => api.SendLogin(CloudServerFixture.User, password, PageCode.Account, ""));
