@@ -172,6 +172,26 @@ namespace GarleTix.Tests
             Assert.Equal(1, mail.Attachments.Count);
         }
 
+        [Fact]
+        public void AFailedUploadAsksWhileTheOtherUploadsGoOnAndOkRetriesIt()
+        {
+            Start("Test1234", 0);
+            // the copy saved for the upload (a Guid before the name) is too long a file name, so that upload fails
+            string failing = NewFile(string.Concat(Enumerable.Repeat("季度报告", 20)), 1000), big = NewFile("big.bin", 2 * 1024 * 1024);
+            Outlook.MailItem mail = NewMail("<p>see links</p>", failing, big);
+
+            mail.Send();
+
+            Form retry = null;
+            Assert.True(WaitFor(() => (retry = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.Text == "提示")) != null), "no question");
+            Assert.True(WaitFor(() => mail.Attachments.Cast<Outlook.Attachment>().All(a => a.DisplayName != "big.bin")), "the other upload waited for the answer");
+            retry.Invoke(new Action(() => retry.DialogResult = DialogResult.OK));
+            Form again = Answer(DialogResult.Cancel, f => f != retry); // the retry failed again and asks again
+            Answer(DialogResult.Yes, f => f != again);                 // send with the failed one as an ordinary attachment
+            Assert.True(WaitFor(() => mail.Parent == Sent), "the mail was not sent");
+            Assert.Contains(Path.GetFileName(failing), mail.Attachments.Cast<Outlook.Attachment>().Select(a => a.DisplayName));
+        }
+
         [Theory]
         [InlineData("", 5, -1, false, "")]                  // under the minimum size
         [InlineData("", 0, 1, false, "")]                   // over the maximum size

@@ -61,11 +61,12 @@ namespace GarleTix.Tests
         }
 
         /// <summary>Answers the message box with this text in its window title; the box runs on another thread.</summary>
-        private static void Answer(DialogResult result, Func<Form, bool> which = null)
+        private static Form Answer(DialogResult result, Func<Form, bool> which = null)
         {
             Form box = null;
             Assert.True(WaitFor(() => (box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.Text == "提示" && (which == null || which(f)))) != null), "no question");
             box.Invoke(new Action(() => box.DialogResult = result));
+            return box;
         }
 
         [Fact]

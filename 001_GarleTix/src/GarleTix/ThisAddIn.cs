@@ -1954,15 +1954,21 @@ namespace GarleTix
 
                         #endregion
 
+                        // the question waits outside the lock, so the other uploads go on; meanwhile this failure is not
+                        // counted, so no other upload's completion finishes the mail before the answer
+                        lenovomailitem.UploadFailAttachmentIndex = lenovomailitem.UploadFailAttachmentIndex - 1;
+                        Monitor.Exit(lockobj);
                         DialogResult result = MessageBox.Show("文件\"" + AttachmentDisplayName + "\"上传失败；\r\n原因：" + message + "；\r\n是否重新上传该文件", "提示", MessageBoxButtons.OKCancel);
+                        Monitor.Enter(lockobj);
+                        lenovomailitem.UploadFailAttachmentIndex = lenovomailitem.UploadFailAttachmentIndex + 1;
                         if (result == DialogResult.OK && cancleTask == false)
                         {
                             #region 重新上传失败的附件
                             EvritraAttachmentItem item = lenovomailitem.FindEvritraAttachmentItemByName(AttachmentDisplayName);
-                            lenovomailitem.PastUploadAttachmentAllLength = lenovomailitem.PastUploadAttachmentAllLength - item.PastUploadAttachmentLength;
 
                             if (item != null)
                             {
+                                lenovomailitem.PastUploadAttachmentAllLength = lenovomailitem.PastUploadAttachmentAllLength - item.PastUploadAttachmentLength;
                                 item.UploadState = UploadStates.Begin;
                             }
 
@@ -1996,7 +2002,9 @@ namespace GarleTix
                         }
                         else
                         {
+                            Monitor.Exit(lockobj);
                             DialogResult selectresult = MessageBox.Show("附件转换为云附件失败！是否继续发送邮件？\r\n选择“是”，使用Outlook附件功能继续发送邮件；\r\n选择“否”，终止邮件发送，将邮件保存到“草稿箱”。", "提示", MessageBoxButtons.YesNo);
+                            Monitor.Enter(lockobj);
 
                             Logger.Debugs("ServerApi_BeginGetUpLoadCompleteEvent Run : 附件全部上传失败，清空附件列表，停止动画，将附件显示个数设置为0");
                             EvritraAttachments.Instance.ClearEvritraAttachmentItem(mailitem.GetHashCode());
