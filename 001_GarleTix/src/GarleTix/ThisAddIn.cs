@@ -875,13 +875,13 @@ namespace GarleTix
             {
                 Logger.Debugs("mailitem_Open Begin...");
                 Outlook.MailItem mailitem = this.currentitem as Outlook.MailItem;
-                Outlook.Inspector insp = mailitem.GetInspector;
                 //如果邮件不存在
                 if (mailitem == null)
                 {
                     Logger.Debugs("mailitem_Open : mailitem == null");
                     return;
                 }
+                Outlook.Inspector insp = mailitem.GetInspector;
 
                 //草稿箱邮件
                 Outlook.Folder draftsFolder = CommonThisAddIn.NS.GetDefaultFolder(Outlook.OlDefaultFolders.olFolderDrafts) as Outlook.Folder;
@@ -1361,7 +1361,7 @@ namespace GarleTix
                     EvritraAttachments.Instance.PastUploadAllMailAllAttachmentAllLength = pastuplength;
                 }
 
-                int percent = (int)(((double)EvritraAttachments.Instance.PastUploadAllMailAllAttachmentAllLength) / EvritraAttachments.Instance.AllMailAllAttachmentAllLength * 100);
+                int percent = EvritraAttachments.Instance.AllMailAllAttachmentAllLength == 0 ? 0 : (int)(((double)EvritraAttachments.Instance.PastUploadAllMailAllAttachmentAllLength) / EvritraAttachments.Instance.AllMailAllAttachmentAllLength * 100);
 
                 attachmentListForm.InitAttachmentListForm(percent);
 
@@ -2324,7 +2324,7 @@ namespace GarleTix
 
                         EvritraAttachmentItem item = EvritraAttachments.Instance.FindAttachmentItem(mailitem.GetHashCode(), attachment);
 
-                        string cachepath = item.AttachmentSaveToSkyPath;
+                        string cachepath = item != null ? item.AttachmentSaveToSkyPath : "";
                         EvritraAttachments.Instance.RemoveEvritraAttachmentItem(item);
 
                         if (item != null && FireToAttachmentListForm != null)
