@@ -134,29 +134,32 @@ namespace GarleTix
 
                 // Only one mail is processed at a time, because all progress lives in the single
                 // shared currentEvritraMailItem.
-                if (MailThreadDic.Count == 0)
+                lock (lockobj)
                 {
-                    Outlook._MailItem mailitem;
-                    do
+                    if (MailThreadDic.Count == 0)
                     {
-                        if (ThisAddIn.AwaitAutoUploadMailList.Count == 0)
+                        Outlook._MailItem mailitem;
+                        do
                         {
-                            mailitem = null;
-                            break;
+                            if (ThisAddIn.AwaitAutoUploadMailList.Count == 0)
+                            {
+                                mailitem = null;
+                                break;
+                            }
+                            mailitem = ThisAddIn.AwaitAutoUploadMailList[0];
+                            ThisAddIn.AwaitAutoUploadMailList.RemoveAt(0);
                         }
-                        mailitem = ThisAddIn.AwaitAutoUploadMailList[0];
-                        ThisAddIn.AwaitAutoUploadMailList.RemoveAt(0);
-                    }
-                    while (!(mailitem.ReceivedTime > ThisAddIn.CurrentRecordMailModel.UploadLastMailTime));
+                        while (!(mailitem.ReceivedTime > ThisAddIn.CurrentRecordMailModel.UploadLastMailTime));
 
-                    if (mailitem != null)
-                    {
-                        // A null placeholder marks the single slot as busy before any thread
-                        // exists. Any other call then sees Count != 0 and does not start a second
-                        // mail.
-                        MailThreadDic.Add(mailitem, null);
+                        if (mailitem != null)
+                        {
+                            // A null placeholder marks the single slot as busy before any thread
+                            // exists. Any other call then sees Count != 0 and does not start a second
+                            // mail.
+                            MailThreadDic.Add(mailitem, null);
 
-                        SaveToSkyDrive(mailitem, shareFolder);
+                            SaveToSkyDrive(mailitem, shareFolder);
+                        }
                     }
                 }
                 Logger.Debugs("SaveToSkyDrive End...");
@@ -421,6 +424,7 @@ namespace GarleTix
             }
             catch (Exception Ex)
             {
+                RemoveThread(mailitemInEmail);
                 Logger.Debugs("ServerApi_BeginGetValidateFileSizeCompleteEvent Ex...");
                 Logger.Debugs(Ex);
             }
@@ -509,7 +513,10 @@ namespace GarleTix
                         if (!cancleTask)
                         {
                             Thread uploadOneAttachmentThread = new Thread(new ParameterizedThreadStart(ThreadUploadOneAttachment));
-                            threadDic.Add(param[2], uploadOneAttachmentThread);
+                            lock (lockobj)
+                            {
+                                threadDic.Add(param[2], uploadOneAttachmentThread);
+                            }
                             uploadOneAttachmentThread.Start(param);
                         }
                     }
@@ -600,18 +607,21 @@ namespace GarleTix
             {
                 //移除线程 
                 Logger.Debugs("RemoveThread Begin...");
-                MailThreadDic.Remove(mailitem);
-                if (ThisAddIn.AwaitAutoUploadMailList.Count != 0 && MailThreadDic.Count == 0)
+                lock (lockobj)
                 {
-                    // Takes the next queued mail without the ReceivedTime filter that the
-                    // zero-argument SaveToSkyDrive applies.
-                    Outlook._MailItem betterMailItem = ThisAddIn.AwaitAutoUploadMailList[0];
-                    ThisAddIn.AwaitAutoUploadMailList.RemoveAt(0);
-                    MailThreadDic.Add(betterMailItem, null);
-                    // An early return in SaveToSkyDrive calls RemoveThread again, so mail that
-                    // needs no upload is skipped through recursively until one starts or the queue
-                    // is empty.
-                    SaveToSkyDrive(betterMailItem, tempShareFolder);
+                    MailThreadDic.Remove(mailitem);
+                    if (ThisAddIn.AwaitAutoUploadMailList.Count != 0 && MailThreadDic.Count == 0)
+                    {
+                        // Takes the next queued mail without the ReceivedTime filter that the
+                        // zero-argument SaveToSkyDrive applies.
+                        Outlook._MailItem betterMailItem = ThisAddIn.AwaitAutoUploadMailList[0];
+                        ThisAddIn.AwaitAutoUploadMailList.RemoveAt(0);
+                        MailThreadDic.Add(betterMailItem, null);
+                        // An early return in SaveToSkyDrive calls RemoveThread again, so mail that
+                        // needs no upload is skipped through recursively until one starts or the queue
+                        // is empty.
+                        SaveToSkyDrive(betterMailItem, tempShareFolder);
+                    }
                 }
                 Logger.Debugs("RemoveThread End...");
             }
@@ -824,8 +834,11 @@ namespace GarleTix
                 // only the latest chunk added to the mail total.
                 attachmentItem.PastUploadAttachmentLength = pp.PastUploadLength;
 
-                currentEvritraMailItem.PastUploadAttachmentAllLength +=
-                    pp.NowUploadLength;
+                lock (lockobj)
+                {
+                    currentEvritraMailItem.PastUploadAttachmentAllLength +=
+                        pp.NowUploadLength;
+                }
             }
             catch (Exception Ex)
             {
@@ -1114,7 +1127,7 @@ namespace GarleTix
 
         private EvritraMailItem currentEvritraMailItem = new EvritraMailItem();
         private Dictionary<Object, Thread> threadDic = new Dictionary<object, Thread>();
-        private static readonly object lockobj = new object();
+        internal static readonly object lockobj = new object();
         private bool cancleTask = false;
 
         public static int BeforeCount = -1;

@@ -419,7 +419,10 @@ namespace GarleTix
                 CommonThisAddIn.Logger.Debugs("AutoUploadAttachment Begin...");
                 if (IsLogin && CurrentUserModel.AttachmentType && CurrentUserModel.AutoTransfer)
                 {
-                    AwaitAutoUploadMailList = new List<Outlook._MailItem>();
+                    lock (AutoTransferMail.lockobj)
+                    {
+                        AwaitAutoUploadMailList = new List<Outlook._MailItem>();
+                    }
                     Outlook.Folder folder = CommonThisAddIn.NS.GetDefaultFolder(Outlook.OlDefaultFolders.olFolderInbox) as Outlook.Folder;
 
                     LoadMailItemFromInFolder(folder);
@@ -472,12 +475,15 @@ namespace GarleTix
 
                     if ((mailitem != null) && (mailitem.ReceivedTime > CurrentRecordMailModel.UploadLastMailTime))
                     {
-                        AwaitAutoUploadMailList.Add(mailitem);
-                        List<Outlook._MailItem> lstMessages = AwaitAutoUploadMailList.OrderBy(n => n.ReceivedTime).ToList();
-                        AwaitAutoUploadMailList.Clear();
-                        foreach (Outlook._MailItem AwaitAutoUploadMail in lstMessages)
+                        lock (AutoTransferMail.lockobj)
                         {
-                            AwaitAutoUploadMailList.Add(AwaitAutoUploadMail);
+                            AwaitAutoUploadMailList.Add(mailitem);
+                            List<Outlook._MailItem> lstMessages = AwaitAutoUploadMailList.OrderBy(n => n.ReceivedTime).ToList();
+                            AwaitAutoUploadMailList.Clear();
+                            foreach (Outlook._MailItem AwaitAutoUploadMail in lstMessages)
+                            {
+                                AwaitAutoUploadMailList.Add(AwaitAutoUploadMail);
+                            }
                         }
                     }
                 }
@@ -968,7 +974,10 @@ namespace GarleTix
 
 
                     Outlook._MailItem mailitem = NS.GetItemFromID(EntryIDCollection, Missing.Value) as Outlook._MailItem;
-                    AwaitAutoUploadMailList.Add(mailitem);
+                    lock (AutoTransferMail.lockobj)
+                    {
+                        AwaitAutoUploadMailList.Add(mailitem);
+                    }
 
                     autoTransferMail.SaveToSkyDrive("/outlookMailBackupFolder");
                 }
