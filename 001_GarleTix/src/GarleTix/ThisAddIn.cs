@@ -1963,8 +1963,8 @@ namespace GarleTix
 
                         #endregion
 
-                        // the question waits outside the lock, so the other uploads go on; meanwhile this failure is not
-                        // counted, so no other upload's completion finishes the mail before the answer
+                        // The question waits outside the lock, so the other uploads go on; meanwhile this failure is not
+                        // counted, so no other upload's completion finishes the mail before the answer.
                         lenovomailitem.UploadFailAttachmentIndex = lenovomailitem.UploadFailAttachmentIndex - 1;
                         Monitor.Exit(lockobj);
                         DialogResult result = MessageBox.Show("文件\"" + AttachmentDisplayName + "\"上传失败；\r\n原因：" + message + "；\r\n是否重新上传该文件", "提示", MessageBoxButtons.OKCancel);
