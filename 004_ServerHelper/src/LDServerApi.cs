@@ -1364,6 +1364,7 @@ namespace ServerHelper
                     pRequest.AddRequestCookies("X-EVRITRA-SESS-ID", m_strCookie);
                 }
 
+                resp.response = string.Empty;
                 if (pRequest.SendHttpRequest())
                 {
                     resp.status_code = pRequest.GetStatusCode();
@@ -2673,7 +2674,7 @@ namespace ServerHelper
 
                 Http_Response resp = new Http_Response();
                 var dwError = sendRequest(request, ref resp);
-                result = resp.response ?? string.Empty;
+                result = resp.response;
                 if (dwError != 0 || resp.status_code != 200)
                 {
                     errorcode = ErrorCode.FAIL;
@@ -3931,8 +3932,8 @@ namespace ServerHelper
         }
 
         /// <summary>
-        /// Filled by sendRequest. status_code stays 0 when the send itself failed, so every "!=
-        /// 200" check also catches that case.
+        /// Filled by sendRequest. status_code stays 0 and response empty when the send itself
+        /// failed, so every "!= 200" check also catches that case.
         /// </summary>
         private struct Http_Response
         {

@@ -8,6 +8,7 @@ using System.Web.Script.Serialization;
 using ServerHelper;
 using ServerHelper.Def;
 using ServerHelper.Enum;
+using ServerHelper.JsonModel;
 using ServerHelper.Structs;
 using Xunit;
 
@@ -162,6 +163,21 @@ public class LDServerApiTests : IClassFixture<CloudServerFixture>
         Assert.Equal(ErrorCode.FAIL, e.Data);
         Assert.Equal("FALL", ((object[])e.AppData)[1]);
         Assert.True(failed && !succeeded);
+    }
+
+    [Fact]
+    public void UploadFileHashCode_WhenTheServerRefusesTheBlock_Fails()
+    {
+        // A block sent again after it was stored: its upload id is spent and the server refuses it.
+        var block = Guid.NewGuid().ToByteArray();
+        var upload = new UploadFileJson { Needed_block = string.Concat(new System.Security.Cryptography.SHA256Managed().ComputeHash(block).Select(b => b.ToString("x2"))), AttachmentSize = block.Length };
+        var error = ErrorCode.Success;
+        api.GetFileHashCode(upload, ref error);
+        Assert.Equal(States.NOEXIST, upload.CurrentStates);
+        api.UploadFileHashCode(upload, block, "a.bin", new object(), new object(), ref error);
+        Assert.Equal(States.SUCESS, upload.CurrentStates);
+        api.UploadFileHashCode(upload, block, "a.bin", new object(), new object(), ref error);
+        Assert.Equal(States.FALL, upload.CurrentStates);
     }
 
     [Fact]
