@@ -303,7 +303,7 @@ namespace GarleTix.Tests
         {
             string versionUrl = Path.Combine(Data, "Evritra", "EvritraData", "VersionUrl.xml");
             Directory.CreateDirectory(Path.GetDirectoryName(versionUrl));
-            File.Copy(Path.Combine(Path.GetDirectoryName(typeof(ThisAddIn).Assembly.Location), "../../../../../001_GarleTix/VersionUrl.xml"), versionUrl, true);
+            File.Copy(Path.Combine(Path.GetDirectoryName(typeof(ThisAddIn).Assembly.Location), "../../../../../GarleTix/VersionUrl.xml"), versionUrl, true);
             try
             {
                 Start("wrong-password");
