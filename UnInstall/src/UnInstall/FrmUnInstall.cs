@@ -67,8 +67,8 @@ namespace UnInstall
             CommonConfigure.DPIYBase = FormHeight;
             CommonConfigure.DPIX = this.Size.Width;
             CommonConfigure.DPIY = this.Size.Height;
-            DPIXRate = (double)CommonConfigure.DPIX / CommonConfigure.DPIXBase;
-            DPIYRate = (double)CommonConfigure.DPIY / CommonConfigure.DPIYBase;
+            DPIXRate = CommonConfigure.DPIX / CommonConfigure.DPIXBase;
+            DPIYRate = CommonConfigure.DPIY / CommonConfigure.DPIYBase;
 
             this.FormClosed += new FormClosedEventHandler(FrmUnInstall_FormClosed);
 
