@@ -114,8 +114,8 @@ namespace UnInstall
         /// <summary>
         /// 窗体淡入
         /// </summary>
-        /// <param name="obj"></param>
-        private void ShowMain(object obj)
+        /// <param name="state"></param>
+        private void ShowMain(object state)
         {
             // Opacity starts at 0 from the designer and rises by 0.1 per Invoke. Each step sleeps
             // on the UI thread.
@@ -302,8 +302,8 @@ namespace UnInstall
                 Application.DoEvents();
 
                 //关闭outlook 
-                bool bFlg = IsExistOutlookProcess();
-                if (bFlg == true)
+                bool isOutlookRunning = IsExistOutlookProcess();
+                if (isOutlookRunning == true)
                 {
                     Logger.Debugs("CloseOutlook Outlook is Runing...");
                     string strTip = CommonHelper.Language.LanguageManager.GetString(CommonHelper.Language.LD_STRING_TABLE.IDS_UNINSTALL_SYSTEM_TIP);
@@ -350,16 +350,16 @@ namespace UnInstall
         /// <returns></returns>
         private bool IsExistOutlookProcess(bool isKill = false)
         {
-            bool bFlg = false;
-            Process[] obj = Process.GetProcesses();
+            bool exists = false;
+            Process[] processes = Process.GetProcesses();
 
-            foreach (Process p in obj)
+            foreach (Process p in processes)
             {
                 // ProcessName carries no ".exe" extension, and the upper-casing makes the match
                 // case-insensitive.
                 if (p.ProcessName.ToUpper() == "OUTLOOK")
                 {
-                    bFlg = true;
+                    exists = true;
                     if (isKill)
                     {
                         p.Kill();
@@ -372,10 +372,10 @@ namespace UnInstall
                 }
                 else if (!isKill)
                 {
-                    bFlg = false;
+                    exists = false;
                 }
             }
-            return bFlg;
+            return exists;
         }
 
 
@@ -402,15 +402,15 @@ namespace UnInstall
                 Thread.Sleep(100);
 
                 //注册加载项插件
-                RegistryKey myKey = Registry.CurrentUser.OpenSubKey("Software\\Microsoft\\Office\\Outlook\\Addins", true);
-                if (myKey != null)
+                RegistryKey addinsKey = Registry.CurrentUser.OpenSubKey("Software\\Microsoft\\Office\\Outlook\\Addins", true);
+                if (addinsKey != null)
                 {
                     // DeleteSubKey throws when the key is missing, hence the existence check. It
                     // also throws when the key has child keys; that exception lands in the catch
                     // below and skips every remaining registry step.
                     if (Registry.CurrentUser.OpenSubKey("Software\\Microsoft\\Office\\Outlook\\Addins\\MelbeNex_2007.OutlookAddIn", true) != null)
                     {
-                        myKey.DeleteSubKey("MelbeNex_2007.OutlookAddIn");
+                        addinsKey.DeleteSubKey("MelbeNex_2007.OutlookAddIn");
                     }
                 }
 
@@ -418,12 +418,12 @@ namespace UnInstall
                 Thread.Sleep(100);
 
 
-                RegistryKey myKey2 = Registry.CurrentUser.OpenSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Uninstall", true);
-                if (myKey2 != null)
+                RegistryKey uninstallKey = Registry.CurrentUser.OpenSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Uninstall", true);
+                if (uninstallKey != null)
                 {
                     if (Registry.CurrentUser.OpenSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Uninstall\\MelbeNex_2007", true) != null)
                     {
-                        myKey2.DeleteSubKey("MelbeNex_2007");
+                        uninstallKey.DeleteSubKey("MelbeNex_2007");
                     }
                 }
 
@@ -596,12 +596,12 @@ namespace UnInstall
         {
             try
             {
-                RegistryKey myKey4 = regRootKey.OpenSubKey(strSubKey, true);
-                if (myKey4 != null)
+                RegistryKey addinsKey = regRootKey.OpenSubKey(strSubKey, true);
+                if (addinsKey != null)
                 {
-                    if (myKey4.OpenSubKey("1OutlookAddInTest", true) != null)
+                    if (addinsKey.OpenSubKey("1OutlookAddInTest", true) != null)
                     {
-                        myKey4.DeleteSubKey("1OutlookAddInTest");
+                        addinsKey.DeleteSubKey("1OutlookAddInTest");
                         Logger.Debugs("DeleteSubKey 1OutlookAddInTest");
                     }
                 }
