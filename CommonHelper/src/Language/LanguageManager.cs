@@ -142,8 +142,7 @@ namespace CommonHelper.Language
             }
             else
             {
-                LD_LANG langTmp = lang;
-                switch (langTmp)
+                switch (lang)
 	            {
 		            case LD_LANG.ChineseSimplified:
                         m_langInst = new LanguageChineseSimple();
@@ -170,8 +169,7 @@ namespace CommonHelper.Language
 
         public static string GetLanguageString()
         {
-            string newVal = string.Empty;
-            return newVal;
+            return string.Empty;
         }
 
         /// <summary>
