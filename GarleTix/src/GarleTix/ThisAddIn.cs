@@ -194,10 +194,10 @@ namespace GarleTix
                     EvritraVersion = System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.ToString();
                     Logger.Debugs("Application_MAPILogonComplete " + EvritraVersion);
                 }
-                catch (Exception ex3)
+                catch (Exception ex)
                 {
                     Logger.Debugs("Application_MAPILogonComplete Exception  " + EvritraVersion);
-                    Logger.Debugs(ex3);
+                    Logger.Debugs(ex);
                 }
 
 
@@ -341,10 +341,10 @@ namespace GarleTix
 
                     #endregion
                 }
-                catch (Exception ex2)
+                catch (Exception ex)
                 {
                     Logger.Debugs("Application_MAPILogonComplete EX...");
-                    Logger.Debugs(ex2);
+                    Logger.Debugs(ex);
                 }
 
 
@@ -896,18 +896,18 @@ namespace GarleTix
                 //已发送邮件
                 Outlook.Folder sentFolder = CommonThisAddIn.NS.GetDefaultFolder(Outlook.OlDefaultFolders.olFolderSentMail) as Outlook.Folder;
 
-                Outlook.Folder JunkEMailFolder = mailitem.Parent as Outlook.Folder;
-                if (JunkEMailFolder != null && JunkEMailFolder.EntryID == draftsFolder.EntryID)
+                Outlook.Folder parentFolder = mailitem.Parent as Outlook.Folder;
+                if (parentFolder != null && parentFolder.EntryID == draftsFolder.EntryID)
                 {
                     return;
                 }
 
-                if (JunkEMailFolder != null && JunkEMailFolder.EntryID == deletedFolder.EntryID)
+                if (parentFolder != null && parentFolder.EntryID == deletedFolder.EntryID)
                 {
                     return;
                 }
 
-                if (JunkEMailFolder != null && JunkEMailFolder.EntryID == sentFolder.EntryID)
+                if (parentFolder != null && parentFolder.EntryID == sentFolder.EntryID)
                 {
                     return;
                 }
@@ -940,7 +940,7 @@ namespace GarleTix
 
                 string styles = "<p class=MsoNormal><span lang=EN-US><o:p>&nbsp;</o:p></span></p><p class=MsoNormal><span lang=EN-US style='height:0px;'><o:p>&nbsp;</o:p></span></p>";
                 string ShareHtml = string.Format(CommonConfigure.NewShareHtml, "id='EvritraDiv'>");
-                string str = styles + ShareHtml;
+                string insertHtml = styles + ShareHtml;
 
                 string findStr = "<body";
                 int index1 = mailitem.HTMLBody.IndexOf(findStr);
@@ -952,7 +952,7 @@ namespace GarleTix
                 string findStr3 = ">";
                 int index3 = mailitem.HTMLBody.IndexOf(findStr3, index2 + findStr2.Length);
 
-                mailitem.HTMLBody = mailitem.HTMLBody.Insert(index3 + findStr3.Length, str);
+                mailitem.HTMLBody = mailitem.HTMLBody.Insert(index3 + findStr3.Length, insertHtml);
 
                 Logger.Debugs("mailitem_Open End...");
             }
@@ -1000,7 +1000,7 @@ namespace GarleTix
             {
 
                 Outlook.MailItem item = Item as Outlook.MailItem;
-                Outlook._MeetingItem item2 = Item as Outlook._MeetingItem;
+                Outlook._MeetingItem meetingItem = Item as Outlook._MeetingItem;
 
                 if (item == null) { return; }
 
@@ -1074,14 +1074,14 @@ namespace GarleTix
                     {
                         string[] array = CurrentUserModel.FileFilter.Split(',');
                         List<string> fileType = new List<string>();
-                        foreach (string item5 in array)
+                        foreach (string filterType in array)
                         {
-                            string[] xx = item5.Split('.');
+                            string[] typeParts = filterType.Split('.');
                         }
                         string fileName = "." + attachment.FileName.Split('.').Last();
-                        foreach (string item6 in array)
+                        foreach (string filterType in array)
                         {
-                            if (fileName == item6)
+                            if (fileName == filterType)
                             {
                                 isContains = true;
                                 break;
@@ -1628,9 +1628,9 @@ namespace GarleTix
             try
             {
                 Logger.Debugs("CheckAttachments Begin : MailItem发送邮件名称 ： " + mailitem.Subject);
-                foreach (object a in mailitem.Attachments)
+                foreach (object attachmentObject in mailitem.Attachments)
                 {
-                    Outlook.Attachment attachment = a as Outlook.Attachment;
+                    Outlook.Attachment attachment = attachmentObject as Outlook.Attachment;
                     //附件大小受到限制
                     if (check)
                     {
@@ -1640,14 +1640,14 @@ namespace GarleTix
                         double length = attachment.Size / 1024.0 / 1024.0;
                         if (length < CurrentUserModel.MinAttchmentSize || length > ((CurrentUserModel.MaxAttchmentSize == -1) ? int.MaxValue : CurrentUserModel.MaxAttchmentSize))
                         {
-                            Logger.Debugs("CheckAttachments Run : 附件受到限制不能上传的附件Name = " + (a as Outlook.Attachment).DisplayName);
+                            Logger.Debugs("CheckAttachments Run : 附件受到限制不能上传的附件Name = " + attachment.DisplayName);
                         }
 
                         else
                         {
                             if (attachment.Position == 2)
                             {
-                                Logger.Debugs("CheckAttachments Run : 附件受到限制能够上传的附件Name = " + (a as Outlook.Attachment).DisplayName);
+                                Logger.Debugs("CheckAttachments Run : 附件受到限制能够上传的附件Name = " + attachment.DisplayName);
                                 EvritraAttachmentItem lenovoattachmentitem = new EvritraAttachmentItem();
 
                                 lenovoattachmentitem.MailId = mailitem.GetHashCode();
@@ -1671,7 +1671,7 @@ namespace GarleTix
                         //附件大小不受到限制
                         if (attachment.Position == 2)
                         {
-                            Logger.Debugs("CheckAttachments Run : 附件不受到限制能够上传的附件Name = " + (a as Outlook.Attachment).DisplayName);
+                            Logger.Debugs("CheckAttachments Run : 附件不受到限制能够上传的附件Name = " + attachment.DisplayName);
 
 
                             EvritraAttachmentItem lenovoattachmentitem = new EvritraAttachmentItem();
@@ -1739,11 +1739,11 @@ namespace GarleTix
                 List<string> attachmentName = new List<string>();
                 List<object> attachmentObj = new List<object>();
 
-                int deferedhashcode = mailitem.GetHashCode();
+                int mailHashCode = mailitem.GetHashCode();
 
                 for (int i = EvritraAttachments.Instance.EvritraAttachmentItemList.Count - 1; i > -1; --i)
                 {
-                    if (EvritraAttachments.Instance.EvritraAttachmentItemList[i].MailId == deferedhashcode)
+                    if (EvritraAttachments.Instance.EvritraAttachmentItemList[i].MailId == mailHashCode)
                     {
                         Outlook.Attachment attachment = EvritraAttachments.Instance.EvritraAttachmentItemList[i].OutlookAttachment as Outlook.Attachment;
                         attachmentName.Add(attachment.FileName);
@@ -1787,14 +1787,14 @@ namespace GarleTix
                     }
                     else
                     {
-                        int num = 10;
-                        if (subject.Count() <= num)
+                        int maxSubjectLength = 10;
+                        if (subject.Count() <= maxSubjectLength)
                         {
                             SaveToSkyPath = LDServerApi.ShareFolder + "/" + string.Format("{0:F}", DateTime.Now).Replace(":", "-") + "_" + CommonConfigure.ExChar(subject) + "_" + Guid.NewGuid().ToString().Remove(6);
                         }
                         else
                         {
-                            SaveToSkyPath = LDServerApi.ShareFolder + "/" + string.Format("{0:F}", DateTime.Now).Replace(":", "-") + "_" + CommonConfigure.ExChar(subject.Remove(num, subject.Count() - num)) + "_" + Guid.NewGuid().ToString().Remove(6);
+                            SaveToSkyPath = LDServerApi.ShareFolder + "/" + string.Format("{0:F}", DateTime.Now).Replace(":", "-") + "_" + CommonConfigure.ExChar(subject.Remove(maxSubjectLength, subject.Count() - maxSubjectLength)) + "_" + Guid.NewGuid().ToString().Remove(6);
                         }
                     }
 
@@ -1835,29 +1835,29 @@ namespace GarleTix
 
                     if (i < CommonConfigure.MaxThreadCount)
                     {
-                        object[] o = { strAttName, attachmentName[i], objAtt, attachment.Size, SaveAttachmentFunc, Fail, Sucess, ProgressDisplay, mailitem, SaveToSkyPath, PageCode.ThisAddIn, ValidDateTime };
+                        object[] uploadParams = { strAttName, attachmentName[i], objAtt, attachment.Size, SaveAttachmentFunc, Fail, Sucess, ProgressDisplay, mailitem, SaveToSkyPath, PageCode.ThisAddIn, ValidDateTime };
 
 
                         Thread UploadAttachmentThread = new Thread(this.ThreadUploadOneAttachment);
 
-                        lenovomailitem.ThreadDic.Add(o[2], UploadAttachmentThread);
-                        UploadAttachmentThread.Start(o);
+                        lenovomailitem.ThreadDic.Add(uploadParams[2], UploadAttachmentThread);
+                        UploadAttachmentThread.Start(uploadParams);
                     }
                     else
                     {
-                        EvritraAttachmentItem lenovoattachmentitem1 = new EvritraAttachmentItem();
+                        EvritraAttachmentItem cacheAttachmentItem = new EvritraAttachmentItem();
 
-                        lenovoattachmentitem1.AttachmentCacheSafePath = strAttName;
-                        lenovoattachmentitem1.OutlookAttachment = objAtt;
+                        cacheAttachmentItem.AttachmentCacheSafePath = strAttName;
+                        cacheAttachmentItem.OutlookAttachment = objAtt;
 
-                        lenovoattachmentitem1.AttachmentDisplayName = strDispName;
+                        cacheAttachmentItem.AttachmentDisplayName = strDispName;
 
 
-                        lenovoattachmentitem1.AttachmentLength = attachment.Size;
-                        lenovoattachmentitem1.AttachmentSaveToSkyPath = SaveToSkyPath;
-                        lenovoattachmentitem1.ValidDateTime = ValidDateTime;
+                        cacheAttachmentItem.AttachmentLength = attachment.Size;
+                        cacheAttachmentItem.AttachmentSaveToSkyPath = SaveToSkyPath;
+                        cacheAttachmentItem.ValidDateTime = ValidDateTime;
 
-                        lenovomailitem.CacheAttachmentList.Add(lenovoattachmentitem1);
+                        lenovomailitem.CacheAttachmentList.Add(cacheAttachmentItem);
                     }
                 }
                 #endregion
@@ -1878,21 +1878,21 @@ namespace GarleTix
         {
             try
             {
-                object[] o = obj as object[];
+                object[] uploadParams = obj as object[];
 
-                string strCachePath = o[0] as string;
-                string strDispName = o[1] as string;
-                object objAtt = o[2];
-                long size = Convert.ToInt64(o[3]);
-                Func<ParamBase, bool> SaveAttachmentFunc = o[4] as Func<ParamBase, bool>;
-                Action<ParamBase> Fail = o[5] as Action<ParamBase>;
-                Action<ParamBase> Sucess = o[6] as Action<ParamBase>;
-                Action<ParamBase> ProgressDisplay = o[7] as Action<ParamBase>;
-                object mailitem = o[8] as object;
-                string SaveToSkyPath = o[9].ToString();
-                PageCode currentCurrentPageCode = (PageCode)o[10];
+                string strCachePath = uploadParams[0] as string;
+                string strDispName = uploadParams[1] as string;
+                object objAtt = uploadParams[2];
+                long size = Convert.ToInt64(uploadParams[3]);
+                Func<ParamBase, bool> SaveAttachmentFunc = uploadParams[4] as Func<ParamBase, bool>;
+                Action<ParamBase> Fail = uploadParams[5] as Action<ParamBase>;
+                Action<ParamBase> Sucess = uploadParams[6] as Action<ParamBase>;
+                Action<ParamBase> ProgressDisplay = uploadParams[7] as Action<ParamBase>;
+                object mailitem = uploadParams[8];
+                string SaveToSkyPath = uploadParams[9].ToString();
+                PageCode currentPageCode = (PageCode)uploadParams[10];
 
-                DateTime ValidDateTime = (DateTime)o[11];
+                DateTime ValidDateTime = (DateTime)uploadParams[11];
 
                 ServerApi.BeginGetOneUploadCompleteEvent += ServerApi_BeginGetOneUploadCompleteEvent;
 
@@ -1925,9 +1925,9 @@ namespace GarleTix
                     if ((PageCode)e.UserState == PageCode.ThisAddIn) { CommonConfigure.BefortLoginDateTime = DateTime.Now; e.Handle = true; Logger.Debugs("ServerApi_BeginGetUpLoadCompleteEvent Run : 删除 UpLoad Complete Event"); ServerApi.BeginGetOneUploadCompleteEvent -= this.ServerApi_BeginGetOneUploadCompleteEvent; }
                     else { return; }
 
-                    object[] o = e.AppData as object[];
+                    object[] appData = e.AppData as object[];
 
-                    Outlook._MailItem mailitem = o[0] as Outlook._MailItem;
+                    Outlook._MailItem mailitem = appData[0] as Outlook._MailItem;
 
                     EvritraMailItem lenovomailitem = EvritraMail.Instance.FindEvritraMailItem(mailitem);
 
@@ -1940,7 +1940,7 @@ namespace GarleTix
 
                         if (e.Data == ErrorCode.FileOverSize)
                         {
-                            string errJson = o[1].ToString();
+                            string errJson = appData[1].ToString();
 
                             if (errJson != "")
                             {
@@ -2344,9 +2344,8 @@ namespace GarleTix
 
 
                         #region 正式代码
-                        string Ret = strSharedUrls;
                         JavaScriptSerializer serializer = new JavaScriptSerializer();
-                        ShareLinkJson model = serializer.Deserialize<ShareLinkJson>(Ret);
+                        ShareLinkJson model = serializer.Deserialize<ShareLinkJson>(strSharedUrls);
 
                         //API 返回 Expiration = -1 时 expiration = "无限期" 不等于-1时转换为年月日格式 
 
@@ -2366,8 +2365,8 @@ namespace GarleTix
 
                         //附件大小
                         string allSize = CommonConfigure.ToSizeString(attachment.Size);
-                        string str2 = CurrentDispName.Substring(CurrentDispName.LastIndexOf(".") + 1);
-                        string name16 = CommonConfigure.GetFolderIcon_16(str2);
+                        string extension = CurrentDispName.Substring(CurrentDispName.LastIndexOf(".") + 1);
+                        string name16 = CommonConfigure.GetFolderIcon_16(extension);
 
 
 
@@ -2391,8 +2390,8 @@ namespace GarleTix
                         EvritraMailItem lenovomailitem = EvritraMail.Instance.FindEvritraMailItem(mailitem);
                         ShareMark mark = ShareMark.Instance.CreateShareMark();
                         ShareMark.Instance.InsertMailItemShareMark(mailitem, mark);
-                        ShareMark mark2 = ShareMark.Instance.FindShareMarkByMailItem(mailitem);
-                        mailitem.HTMLBody = CommonConfigure.ShareLinkAddToHTMLBody(mailitem.HTMLBody, mark2, gridStr, expiration, false, lenovomailitem.UploadSucessAttachmentIndex + Globals.Ribbons.EvritraMailRibbon.currentEvritraMailItem.ShareIndex, mailitem);
+                        ShareMark mailMark = ShareMark.Instance.FindShareMarkByMailItem(mailitem);
+                        mailitem.HTMLBody = CommonConfigure.ShareLinkAddToHTMLBody(mailitem.HTMLBody, mailMark, gridStr, expiration, false, lenovomailitem.UploadSucessAttachmentIndex + Globals.Ribbons.EvritraMailRibbon.currentEvritraMailItem.ShareIndex, mailitem);
                         lenovomailitem.UploadSucessAttachmentIndex = lenovomailitem.UploadSucessAttachmentIndex + 1;
                         #endregion
 
@@ -2686,60 +2685,59 @@ namespace GarleTix
 
         private OutlookVersion CreateOfficeVersion()
         {
-            string str = this.Application.Version.Split(new char[] { '.' }).First();
-            OutlookVersion unknown = OutlookVersion.Unknown;
-            string str2 = str;
-            switch (str2)
+            string majorVersion = this.Application.Version.Split(new char[] { '.' }).First();
+            OutlookVersion version = OutlookVersion.Unknown;
+            switch (majorVersion)
             {
                 case "7":
                     {
-                        unknown = OutlookVersion.Outlook95;
+                        version = OutlookVersion.Outlook95;
                         break;
                     }
                 case "8":
                     {
-                        unknown = OutlookVersion.Outlook97;
+                        version = OutlookVersion.Outlook97;
                         break;
                     }
                 case "9":
                     {
-                        unknown = OutlookVersion.Outlook2000;
+                        version = OutlookVersion.Outlook2000;
                         break;
                     }
                 case "10":
                     {
-                        unknown = OutlookVersion.OutlookXP;
+                        version = OutlookVersion.OutlookXP;
                         break;
                     }
                 case "11":
                     {
-                        unknown = OutlookVersion.Outlook2003;
+                        version = OutlookVersion.Outlook2003;
                         break;
                     }
                 case "12":
                     {
-                        unknown = OutlookVersion.Outlook2007;
+                        version = OutlookVersion.Outlook2007;
                         CurrentEvritraExplorerCommandBar = new EvritraExplorerCommandBar();
                         CurrentEvritraExplorerCommandBar.CreateCommandBar(this.Application, this.missing);
                         break;
                     }
                 case "14":
                     {
-                        unknown = OutlookVersion.Outlook2010;
+                        version = OutlookVersion.Outlook2010;
                         break;
                     }
                 case "15":
                     {
-                        unknown = OutlookVersion.Outlook2013;
+                        version = OutlookVersion.Outlook2013;
                         break;
                     }
                 case "16":
                     {
-                        unknown = OutlookVersion.Outlook2016;
+                        version = OutlookVersion.Outlook2016;
                         break;
                     }
             }
-            return unknown;
+            return version;
         }
 
         #endregion
