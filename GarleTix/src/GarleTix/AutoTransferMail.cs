@@ -196,11 +196,11 @@ namespace GarleTix
                 }
                 
                 Logger.Debugs("SaveToSkyDrive_Click Begin...");
-                string sTemp = currentmailitem.Subject;
+                string subject = currentmailitem.Subject;
                 //检查是否有需要上传的附件
                 if (!CheckIsUploadAttachments(currentmailitem))
                 {
-                    Logger.Debugs("SaveToSkyDrive_Click End : MailItem上传附件邮件名称 ： " + sTemp);
+                    Logger.Debugs("SaveToSkyDrive_Click End : MailItem上传附件邮件名称 ： " + subject);
                     RemoveThread(currentmailitem);
                     return;
                 }
@@ -215,7 +215,7 @@ namespace GarleTix
                 // Replaces the null placeholder with the worker thread for this mail.
                 MailThreadDic[currentmailitem] = new Thread(new ParameterizedThreadStart(CheckAttachmentDisplayToForm));
                 MailThreadDic[currentmailitem].Start(currentmailitem);
-                Logger.Debugs("SaveToSkyDrive_Click End : MailItem上传附件邮件名称 ： " + sTemp);
+                Logger.Debugs("SaveToSkyDrive_Click End : MailItem上传附件邮件名称 ： " + subject);
 
                 Logger.Debugs("SaveToSkyDrive End Single...");
             }
@@ -259,16 +259,16 @@ namespace GarleTix
                 for (int i = currentEvritraMailItem.EvritraAttachmentItemList.Count - 1; i > -1; i--)
                 {
                     Outlook.Attachment att = currentEvritraMailItem.EvritraAttachmentItemList[i].OutlookAttachment as Outlook.Attachment;
-                    EvritraAttachmentItem lai = currentEvritraMailItem.EvritraAttachmentItemList[i] as EvritraAttachmentItem;
+                    EvritraAttachmentItem lai = currentEvritraMailItem.EvritraAttachmentItemList[i];
                     //验证文件大小
                     if (lai.AttachmentLength != 0)
                     {
                         bool typeInner = false;
                         //判断是否是内嵌图片
-                        foreach (string stemptemp in htmlFileNames)
+                        foreach (string htmlFileName in htmlFileNames)
                         {
                             //att.DisplayName == "提示：请在邮件正文中下载云附件(Tip：please download cloud attachment in the mail).jpg" 为新建提醒邮件时加上的图片
-                            if (att.DisplayName == stemptemp || att.DisplayName == "提示：请在邮件正文中下载云附件(Tip：please download cloud attachment in the mail).jpg" || att.DisplayName == "提示：请在邮件正文中下载云附件(Tip：please download cloud attachment in the mail).jpg")
+                            if (att.DisplayName == htmlFileName || att.DisplayName == "提示：请在邮件正文中下载云附件(Tip：please download cloud attachment in the mail).jpg" || att.DisplayName == "提示：请在邮件正文中下载云附件(Tip：please download cloud attachment in the mail).jpg")
                             {
                                 typeInner = true;
                                 break;
@@ -293,10 +293,10 @@ namespace GarleTix
                                 // The last dot-separated part becomes the extension. For example,
                                 // "a.b.xls" gives ".xls", and a name with no dot gives "." plus
                                 // the whole name.
-                                string sM = "." + att.FileName.Split('.').Last();
-                                foreach (string sN in fileTypes)
+                                string extension = "." + att.FileName.Split('.').Last();
+                                foreach (string fileType in fileTypes)
                                 {
-                                    if (sM == sN)
+                                    if (extension == fileType)
                                     {
                                         typeInner = true;
                                         break;
@@ -453,9 +453,8 @@ namespace GarleTix
                 
                 List<string> safeFileNameList = new List<string>();
                 List<Object> attObjList = new List<object>();
-                foreach (EvritraAttachmentItem mailattachment in currentEvritraMailItem.EvritraAttachmentItemList)
+                foreach (EvritraAttachmentItem lai in currentEvritraMailItem.EvritraAttachmentItemList)
                 {
-                    var lai = mailattachment as EvritraAttachmentItem;
                     //如果位置等于1 执行上传操作
                     Outlook.Attachment att = lai.OutlookAttachment as  Outlook.Attachment;
                     if (lai.AttachmentPosition == 1)
@@ -563,11 +562,11 @@ namespace GarleTix
                 PageCode page = (PageCode)param[10];
                 DateTime validDateTime = (DateTime)param[11];
 
-                Outlook._MailItem mailitemmailitem = mailitem as Outlook._MailItem;
+                Outlook._MailItem outlookMailItem = mailitem as Outlook._MailItem;
 
-                if (mailitemmailitem != null)
+                if (outlookMailItem != null)
                 {
-                    Logger.Debugs("ThreadUploadOneAttachment Run MailItem Subject : " + mailitemmailitem.Subject);
+                    Logger.Debugs("ThreadUploadOneAttachment Run MailItem Subject : " + outlookMailItem.Subject);
                 }
                 else
                 {
@@ -614,13 +613,13 @@ namespace GarleTix
                     {
                         // Takes the next queued mail without the ReceivedTime filter that the
                         // zero-argument SaveToSkyDrive applies.
-                        Outlook._MailItem betterMailItem = ThisAddIn.AwaitAutoUploadMailList[0];
+                        Outlook._MailItem nextMailItem = ThisAddIn.AwaitAutoUploadMailList[0];
                         ThisAddIn.AwaitAutoUploadMailList.RemoveAt(0);
-                        MailThreadDic.Add(betterMailItem, null);
+                        MailThreadDic.Add(nextMailItem, null);
                         // An early return in SaveToSkyDrive calls RemoveThread again, so mail that
                         // needs no upload is skipped through recursively until one starts or the queue
                         // is empty.
-                        SaveToSkyDrive(betterMailItem, tempShareFolder);
+                        SaveToSkyDrive(nextMailItem, tempShareFolder);
                     }
                 }
                 Logger.Debugs("RemoveThread End...");
@@ -661,15 +660,15 @@ namespace GarleTix
                         return;
                     }
 
-                    object[] attin0 = e.AppData as object[];
+                    object[] appData = e.AppData as object[];
 
-                    Outlook._MailItem mailitemmailitem = attin0[0] as Outlook._MailItem;
+                    Outlook._MailItem outlookMailItem = appData[0] as Outlook._MailItem;
                     
                     if (e.Data != ErrorCode.SendOK)
                     {
                         object[] rcvData = e.Param;
                         string tempFileName = rcvData[0] as string;
-                        string savePath1 = rcvData[1] as string;
+                        string attachmentDisplayName = rcvData[1] as string;
                         object attObj = rcvData[2];
                         double fileSize = Convert.ToDouble(rcvData[3]);
                         Func<ParamBase, bool> saveFile = rcvData[4] as Func<ParamBase, bool>;
@@ -685,7 +684,7 @@ namespace GarleTix
                         if (!cancleTask && File.Exists(Path.Combine(ServerHelper.LDServerApi.CachePath, tempFileName)))
                         {
                             EvritraAttachmentItem evritraAttachmentItem =
-                                currentEvritraMailItem.FindEvritraAttachmentItemByName(savePath1);
+                                currentEvritraMailItem.FindEvritraAttachmentItemByName(attachmentDisplayName);
 
                             if (evritraAttachmentItem != null)
                             {
@@ -722,20 +721,20 @@ namespace GarleTix
                         if (currentEvritraMailItem.UploadFailAttachmentIndex == 0)
                         {
                             Logger.Debugs("SelectAttachementsSizeUpload Run : 附件受到限制的上传方式，附件全部上传成功，邮件可以发送");
-                            if (mailitemmailitem.Subject == null)
+                            if (outlookMailItem.Subject == null)
                             {
                                 ThisAddIn.CurrentRecordMailModel.UploadLastMailName = "";
                             }
                             else
                             {
-                                ThisAddIn.CurrentRecordMailModel.UploadLastMailName = mailitemmailitem.Subject;
+                                ThisAddIn.CurrentRecordMailModel.UploadLastMailName = outlookMailItem.Subject;
                             }
                             // The zero-argument SaveToSkyDrive compares queued mail against this
                             // time, so only mail received later is processed on the next run.
-                            ThisAddIn.CurrentRecordMailModel.UploadLastMailTime = mailitemmailitem.ReceivedTime;
+                            ThisAddIn.CurrentRecordMailModel.UploadLastMailTime = outlookMailItem.ReceivedTime;
                             SqlHelper.UpdataRecordMail(ThisAddIn.CurrentRecordMailModel);
                         }
-                        RemoveThread(mailitemmailitem);
+                        RemoveThread(outlookMailItem);
                     }
                     else
                     {
@@ -760,7 +759,7 @@ namespace GarleTix
                             param[5] = failEvent;
                             param[6] = sucessEvent;
                             param[7] = progressEvent;
-                            param[8] = mailitemmailitem;
+                            param[8] = outlookMailItem;
                             param[9] = tempShareFolder;
                             param[10] = PageCode.SendCloudAttachment;
                             param[11] = nextEvritraAttachmentItem.ValidDateTime;
@@ -884,7 +883,7 @@ namespace GarleTix
                     Logger.Debugs("UploadOneSucess Begin : 附件上传成功");
                     SucessParam sp = parambase as SucessParam;
                     Outlook._MailItem parentmail = sp.MailitemObj as Outlook._MailItem;
-                    string savePath = sp.AttachmentDisplayName;
+                    string attachmentDisplayName = sp.AttachmentDisplayName;
                     EvritraAttachmentItem attachmentItem =
                         currentEvritraMailItem.FindEvritraAttachmentItemByName(sp.AttachmentDisplayName);
                     if (attachmentItem != null)
@@ -964,9 +963,9 @@ namespace GarleTix
                                     //创建目录
                                     Directory.CreateDirectory(ServerHelper.LDServerApi.CachePath);
                                     //处理 safeFileName
-                                    string safeFileName1 = CommonConfigure.ExChar(currentAttachment.DisplayName);
-                                    string savePath1 = Path.Combine(ServerHelper.LDServerApi.CachePath, safeFileName1);
-                                    currentAttachment.SaveAsFile(savePath1);
+                                    string safeFileName = CommonConfigure.ExChar(currentAttachment.DisplayName);
+                                    string savePath = Path.Combine(ServerHelper.LDServerApi.CachePath, safeFileName);
+                                    currentAttachment.SaveAsFile(savePath);
                                     lai.AttachmentPosition = 1;
                                     // Summed per saved attachment. For example, sizes of 1000 and
                                     // 2500 bytes give 3500.
@@ -991,9 +990,9 @@ namespace GarleTix
                                 //创建目录
                                 Directory.CreateDirectory(ServerHelper.LDServerApi.CachePath);
                                 //处理 safeFileName
-                                string safeFileName1 = CommonConfigure.ExChar(currentAttachment.DisplayName);
-                                string savePath1 = Path.Combine(ServerHelper.LDServerApi.CachePath, safeFileName1);
-                                currentAttachment.SaveAsFile(savePath1);
+                                string safeFileName = CommonConfigure.ExChar(currentAttachment.DisplayName);
+                                string savePath = Path.Combine(ServerHelper.LDServerApi.CachePath, safeFileName);
+                                currentAttachment.SaveAsFile(savePath);
                                 lai.AttachmentPosition = 1;
                                 userUsedSize += currentAttachment.Size;
                             }
@@ -1022,7 +1021,7 @@ namespace GarleTix
         /// </summary>
         private bool CheckIsUploadAttachments(Outlook._MailItem mailitem)
         {
-            bool bre = false;
+            bool hasUploadAttachment = false;
             try
             {
                 Logger.Debugs("CheckIsUploadAttachments Begin...");
@@ -1041,9 +1040,9 @@ namespace GarleTix
                     {
                         bool typeInner = false;
                         //判断是否是内嵌图片
-                        foreach (string stemptemp in htmlFileNames)
+                        foreach (string htmlFileName in htmlFileNames)
                         {
-                            if (att.DisplayName == stemptemp || att.DisplayName == "提示：请在邮件正文中下载云附件(Tip：please download cloud attachment in the mail).jpg" || att.DisplayName == "提示：请在邮件正文中下载云附件(Tip：please download cloud attachment in the mail).jpg")
+                            if (att.DisplayName == htmlFileName || att.DisplayName == "提示：请在邮件正文中下载云附件(Tip：please download cloud attachment in the mail).jpg" || att.DisplayName == "提示：请在邮件正文中下载云附件(Tip：please download cloud attachment in the mail).jpg")
                             {
                                 typeInner = true;
                                 break;
@@ -1063,10 +1062,10 @@ namespace GarleTix
                             if (ThisAddIn.CurrentUserModel.FileType && ThisAddIn.CurrentUserModel.FileFilter != "用逗号分开(例如:.doc,.xls)")
                             {
                                 string[] fileTypes = ThisAddIn.CurrentUserModel.FileFilter.Split(',');
-                                string sM = "." + att.FileName.Split('.').Last();
-                                foreach (string sN in fileTypes)
+                                string extension = "." + att.FileName.Split('.').Last();
+                                foreach (string fileType in fileTypes)
                                 {
-                                    if (sM == sN)
+                                    if (extension == fileType)
                                     {
                                         typeInner = true;
                                         break;
@@ -1077,7 +1076,7 @@ namespace GarleTix
                             // out first, so true always survives to the return.
                             if (typeInner)
                             {
-                                bre = false;
+                                hasUploadAttachment = false;
                             }
                             else
                             {
@@ -1089,29 +1088,29 @@ namespace GarleTix
                                     if (attachmentSize < ThisAddIn.CurrentUserModel.MinAttchmentSize || attachmentSize >
                                         ((ThisAddIn.CurrentUserModel.MaxAttchmentSize == -1) ? Int32.MaxValue : ThisAddIn.CurrentUserModel.MaxAttchmentSize))
                                     {
-                                        bre = false;
+                                        hasUploadAttachment = false;
                                     }
                                     else
                                     {
-                                        bre = true;
+                                        hasUploadAttachment = true;
                                         break;
                                     }
                                 }
                                 else
                                 {
-                                    bre = true;
+                                    hasUploadAttachment = true;
                                     break;
                                 }
                             }
                         }
                         else
                         {
-                            bre = false;
+                            hasUploadAttachment = false;
                         }
                     }
                     else
                     {
-                        bre = false;
+                        hasUploadAttachment = false;
                     }
                 }
 
@@ -1122,7 +1121,7 @@ namespace GarleTix
                 Logger.Debugs("CheckIsUploadAttachments Ex...");
                 Logger.Debugs(Ex); 
             }
-            return bre;
+            return hasUploadAttachment;
         }
 
         private EvritraMailItem currentEvritraMailItem = new EvritraMailItem();
