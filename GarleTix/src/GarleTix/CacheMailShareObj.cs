@@ -45,8 +45,7 @@ namespace GarleTix
         /// </summary>
         public CacheMailShareObj CreateCacheMailShareObj(object mailItemObj)
         {
-            CacheMailShareObj temp = new CacheMailShareObj { MailItemObj = mailItemObj};
-            return temp;
+            return new CacheMailShareObj { MailItemObj = mailItemObj};
         }
         /// <summary>
         /// Appends without checking for an existing entry for the same mail.

@@ -83,8 +83,7 @@ namespace GarleTix
             // attribute either way. For example, GUID 0f8fad5b-d9cb-469f-a165-70867728950e gives
             // "id='0f8fad5b-d9cb-469f-a165-70867728950eEvritra1'>" and
             // "id=0f8fad5b-d9cb-469f-a165-70867728950eEvritra1>".
-            ShareMark temp = new ShareMark { ShareMarkOne = "id='" + guid + "Evritra1'>", ShareMarkOne2 = "id=" + guid + "Evritra1>", ShareMarkTwo = "id='" + guid + "Evritra2'>", ShareMarkTwo2 = "id=" + guid + "Evritra2>", ShareMarkThree = "id='" + guid + "Evritra3'>", ShareMarkThree2 = "id=" + guid + "Evritra3>", ShareMarkFour = "id='" + guid + "Evritra4'>", ShareMarkFour2 = "id=" + guid + "Evritra4>", ShareMarkFive = "id='" + guid + "Evritra5'>", ShareMarkFive2 = "id=" + guid + "Evritra5>", ShareMarkSix = "id='" + guid + "Evritra6'>", ShareMarkSix2 = "id=" + guid + "Evritra6>" };
-            return temp;
+            return new ShareMark { ShareMarkOne = "id='" + guid + "Evritra1'>", ShareMarkOne2 = "id=" + guid + "Evritra1>", ShareMarkTwo = "id='" + guid + "Evritra2'>", ShareMarkTwo2 = "id=" + guid + "Evritra2>", ShareMarkThree = "id='" + guid + "Evritra3'>", ShareMarkThree2 = "id=" + guid + "Evritra3>", ShareMarkFour = "id='" + guid + "Evritra4'>", ShareMarkFour2 = "id=" + guid + "Evritra4>", ShareMarkFive = "id='" + guid + "Evritra5'>", ShareMarkFive2 = "id=" + guid + "Evritra5>", ShareMarkSix = "id='" + guid + "Evritra6'>", ShareMarkSix2 = "id=" + guid + "Evritra6>" };
         }
 
         private string _ShareMarkOne;
