@@ -1845,19 +1845,19 @@ namespace GarleTix
                     }
                     else
                     {
-                        EvritraAttachmentItem cacheAttachmentItem = new EvritraAttachmentItem();
+                        EvritraAttachmentItem lenovoattachmentitem = new EvritraAttachmentItem();
 
-                        cacheAttachmentItem.AttachmentCacheSafePath = strAttName;
-                        cacheAttachmentItem.OutlookAttachment = objAtt;
+                        lenovoattachmentitem.AttachmentCacheSafePath = strAttName;
+                        lenovoattachmentitem.OutlookAttachment = objAtt;
 
-                        cacheAttachmentItem.AttachmentDisplayName = strDispName;
+                        lenovoattachmentitem.AttachmentDisplayName = strDispName;
 
 
-                        cacheAttachmentItem.AttachmentLength = attachment.Size;
-                        cacheAttachmentItem.AttachmentSaveToSkyPath = SaveToSkyPath;
-                        cacheAttachmentItem.ValidDateTime = ValidDateTime;
+                        lenovoattachmentitem.AttachmentLength = attachment.Size;
+                        lenovoattachmentitem.AttachmentSaveToSkyPath = SaveToSkyPath;
+                        lenovoattachmentitem.ValidDateTime = ValidDateTime;
 
-                        lenovomailitem.CacheAttachmentList.Add(cacheAttachmentItem);
+                        lenovomailitem.CacheAttachmentList.Add(lenovoattachmentitem);
                     }
                 }
                 #endregion
