@@ -12,30 +12,30 @@ namespace ServerHelper
     public class WinHttpWrapper
     {
 
-        private const int S_OK = (int)(0);
-        private const uint CHUNK_TRANSFER_BLOCK_SIZE = (uint)(16384);
-        private const uint FACILITY_WIN32 = (uint)(7);
+        private const int S_OK = 0;
+        private const uint CHUNK_TRANSFER_BLOCK_SIZE = 16384;
+        private const uint FACILITY_WIN32 = 7;
         private const string HTTP_POST_VERB = "POST";
         private const string HTTP_GET_VERB = "GET";
-        private const uint ERROR_PATH_NOT_FOUND = (uint)(0x3);
-        private const uint ERROR_NOT_ENOUGH_MEMORY = (uint)(0x8);
-        private const uint ERROR_INVALID_PARAMETER = (uint)(0x57);
-        private const uint MAX_PATH = (uint)(260);
-        private const uint INTERNET_SCHEME_HTTP = (uint)(1);
-        private const uint INTERNET_SCHEME_HTTPS = (uint)(2);
-        private const uint INTERNET_DEFAULT_PORT = (uint)(0);
-        private const ushort INTERNET_DEFAULT_HTTP_PORT = (ushort)(80);
-        private const ushort INTERNET_DEFAULT_HTTPS_PORT = (ushort)(443);
-        private const uint WINHTTP_ADDREQ_FLAG_COALESCE_WITH_SEMICOLON = (uint)(0x01000000);
-        private const uint WINHTTP_ADDREQ_FLAG_COALESCE_WITH_COMMA = (uint)(0x40000000);
-        private const uint WINHTTP_ADDREQ_FLAG_COALESCE = (uint)(0x40000000);
-        private const uint WINHTTP_DISABLE_REDIRECTS = (uint)(2);
-        private const uint WINHTTP_FLAG_SECURE = (uint)(0x00800000);
-        private const uint WINHTTP_FLAG_SECURE_PROTOCOL_SSL2 = (uint)(0x00000008);
-        private const uint WINHTTP_FLAG_SECURE_PROTOCOL_SSL3 = (uint)(0x00000020);
-        private const uint WINHTTP_FLAG_SECURE_PROTOCOL_TLS1 = (uint)(0x00000080);
-        private const uint WINHTTP_FLAG_SECURE_PROTOCOL_TLS1_1 = (uint)(0x00000200);
-        private const uint WINHTTP_FLAG_SECURE_PROTOCOL_TLS1_2 = (uint)(0x00000800);
+        private const uint ERROR_PATH_NOT_FOUND = 0x3;
+        private const uint ERROR_NOT_ENOUGH_MEMORY = 0x8;
+        private const uint ERROR_INVALID_PARAMETER = 0x57;
+        private const uint MAX_PATH = 260;
+        private const uint INTERNET_SCHEME_HTTP = 1;
+        private const uint INTERNET_SCHEME_HTTPS = 2;
+        private const uint INTERNET_DEFAULT_PORT = 0;
+        private const ushort INTERNET_DEFAULT_HTTP_PORT = 80;
+        private const ushort INTERNET_DEFAULT_HTTPS_PORT = 443;
+        private const uint WINHTTP_ADDREQ_FLAG_COALESCE_WITH_SEMICOLON = 0x01000000;
+        private const uint WINHTTP_ADDREQ_FLAG_COALESCE_WITH_COMMA = 0x40000000;
+        private const uint WINHTTP_ADDREQ_FLAG_COALESCE = 0x40000000;
+        private const uint WINHTTP_DISABLE_REDIRECTS = 2;
+        private const uint WINHTTP_FLAG_SECURE = 0x00800000;
+        private const uint WINHTTP_FLAG_SECURE_PROTOCOL_SSL2 = 0x00000008;
+        private const uint WINHTTP_FLAG_SECURE_PROTOCOL_SSL3 = 0x00000020;
+        private const uint WINHTTP_FLAG_SECURE_PROTOCOL_TLS1 = 0x00000080;
+        private const uint WINHTTP_FLAG_SECURE_PROTOCOL_TLS1_1 = 0x00000200;
+        private const uint WINHTTP_FLAG_SECURE_PROTOCOL_TLS1_2 = 0x00000800;
         /// <summary>
         /// This mask combines SSL2, SSL3 and TLS1 only; the TLS 1.1 and TLS 1.2 bits are not part
         /// of it.
@@ -43,17 +43,17 @@ namespace ServerHelper
         private const uint WINHTTP_FLAG_SECURE_PROTOCOL_ALL = (WINHTTP_FLAG_SECURE_PROTOCOL_SSL2 |
                                                                WINHTTP_FLAG_SECURE_PROTOCOL_SSL3 |
                                                                WINHTTP_FLAG_SECURE_PROTOCOL_TLS1);
-        private const uint WINHTTP_ACCESS_TYPE_DEFAULT_PROXY = (uint)(0);
-        private const uint WINHTTP_ACCESS_TYPE_NO_PROXY = (uint)(1);
-        private const uint WINHTTP_ACCESS_TYPE_NAMED_PROXY = (uint)(3);
-        private const uint WINHTTP_OPTION_PROXY = (uint)(38);
-        private const uint WINHTTP_OPTION_DISABLE_FEATURE = (uint)(63);
-        private const uint WINHTTP_OPTION_SECURE_PROTOCOLS = (uint)(84);
-        private const uint WINHTTP_OPTION_PROXY_USERNAME = (uint)(0x00001002);
-        private const uint WINHTTP_OPTION_PROXY_PASSWORD = (uint)(0x00001003);
-        private const uint WINHTTP_AUTOPROXY_AUTO_DETECT = (uint)(0x00000001);
-        private const uint WINHTTP_AUTOPROXY_CONFIG_URL = (uint)(0x00000002);
-        private const uint WINHTTP_AUTO_DETECT_TYPE_DHCP = (uint)(0x00000001);
+        private const uint WINHTTP_ACCESS_TYPE_DEFAULT_PROXY = 0;
+        private const uint WINHTTP_ACCESS_TYPE_NO_PROXY = 1;
+        private const uint WINHTTP_ACCESS_TYPE_NAMED_PROXY = 3;
+        private const uint WINHTTP_OPTION_PROXY = 38;
+        private const uint WINHTTP_OPTION_DISABLE_FEATURE = 63;
+        private const uint WINHTTP_OPTION_SECURE_PROTOCOLS = 84;
+        private const uint WINHTTP_OPTION_PROXY_USERNAME = 0x00001002;
+        private const uint WINHTTP_OPTION_PROXY_PASSWORD = 0x00001003;
+        private const uint WINHTTP_AUTOPROXY_AUTO_DETECT = 0x00000001;
+        private const uint WINHTTP_AUTOPROXY_CONFIG_URL = 0x00000002;
+        private const uint WINHTTP_AUTO_DETECT_TYPE_DHCP = 0x00000001;
         private const string WINHTTP_NO_PROXY_NAME = null;
         private const string WINHTTP_NO_PROXY_BYPASS = null;
         private const string WINHTTP_NO_ADDITIONAL_HEADERS = null;
@@ -629,7 +629,7 @@ namespace ServerHelper
                     WINHTTP_AUTOPROXY_OPTIONS autoProxyOptions = new WINHTTP_AUTOPROXY_OPTIONS();
                     // Both DHCP auto-detection and the configured script URL are enabled for the
                     // proxy lookup.
-                    autoProxyOptions.dwFlags = (uint)(WINHTTP_AUTOPROXY_AUTO_DETECT | WINHTTP_AUTOPROXY_CONFIG_URL);
+                    autoProxyOptions.dwFlags = WINHTTP_AUTOPROXY_AUTO_DETECT | WINHTTP_AUTOPROXY_CONFIG_URL;
                     autoProxyOptions.dwAutoDetectFlags = WINHTTP_AUTO_DETECT_TYPE_DHCP;
                     autoProxyOptions.lpszAutoConfigUrl = proxy.lpszAutoConfigUrl;
                     // Allows an automatic logon with the current credentials if the lookup is
@@ -713,7 +713,7 @@ namespace ServerHelper
             if (m_sessionHandle == IntPtr.Zero)
             {
                 m_sessionHandle = WinHttp.WinHttpOpen(GetUserAgent(),
-                                                0,//WINHTTP_ACCESS_TYPE_DEFAULT_PROXY,
+                                                WINHTTP_ACCESS_TYPE_DEFAULT_PROXY,
                                                 WINHTTP_NO_PROXY_NAME,
                                                 WINHTTP_NO_PROXY_BYPASS,
                                                 0);
@@ -798,7 +798,7 @@ namespace ServerHelper
                     uint hr = AtlHresultFromLastError();
                     if (FAILED(hr))
                     {
-                        m_dwLastError = (uint)hr;
+                        m_dwLastError = hr;
                         WinHttp.WinHttpCloseHandle(hRequest);
                         WinHttp.WinHttpCloseHandle(hConnect);
                         return false;
@@ -1020,7 +1020,7 @@ namespace ServerHelper
 
             while (nWritedSize < nPostDataLength)
             {
-                uint nBlockSize = Math.Min(nPostDataLength - nWritedSize, (uint)GetBlockSize());
+                uint nBlockSize = Math.Min(nPostDataLength - nWritedSize, GetBlockSize());
 
                 // Send the data, as part of the request.
                 if (nWritedSize == 0)
