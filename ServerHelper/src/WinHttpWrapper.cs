@@ -870,11 +870,11 @@ namespace ServerHelper
             string[] items = strHeaders.Split(new string[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
             foreach (string item in items)
             {
-                int nFirstSemiColon = item.IndexOf(':');
-                if (nFirstSemiColon > 0)
+                int nFirstColon = item.IndexOf(':');
+                if (nFirstColon > 0)
                 {
-                    string key = item.Substring(0, nFirstSemiColon).Trim().ToLower();
-                    string value = item.Substring(nFirstSemiColon + 1).Trim();
+                    string key = item.Substring(0, nFirstColon).Trim().ToLower();
+                    string value = item.Substring(nFirstColon + 1).Trim();
                     if (key == "set-cookie")
                     {
                         string[] cookies = value.Split(new Char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
@@ -898,7 +898,7 @@ namespace ServerHelper
                     {
                         m_responseHeaderMap[key] = value;
                     }
-                }//if (nFirstSemiColon > 0)
+                }//if (nFirstColon > 0)
             }//foreach (string item in items)
         }
 
