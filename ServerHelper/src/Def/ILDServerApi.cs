@@ -4,14 +4,12 @@ using System.Runtime.Serialization.Json;
 using System.Web.Script.Serialization;
 
 using ServerHelper;
-using ServerHelper.Utils;
 using ServerHelper.Def;
 
 using ServerHelper.Enum;
 using ServerHelper.Structs;
 
 using ServerHelper.JsonModel;
-using ServerHelper.JsonModel.Request;
 
 namespace ServerHelper.Def {
     /// <summary>

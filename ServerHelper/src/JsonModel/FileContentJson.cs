@@ -6,8 +6,6 @@ using System.Web.Script.Serialization;
 using System.Windows.Forms;
 
 using ServerHelper.JsonModel;
-using ServerHelper.JsonModel.Request;
-using ServerHelper.Utils;
 
 namespace ServerHelper.JsonModel {
     /// <summary>

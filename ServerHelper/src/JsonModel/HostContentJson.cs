@@ -4,9 +4,6 @@ using System.Runtime.Serialization.Json;
 using System.Web.Script.Serialization;
 using System.Windows.Forms;
 
-using ServerHelper.Utils;
-using ServerHelper.JsonModel.Request;
-
 
 namespace ServerHelper.JsonModel {
     /// <summary>

@@ -6,8 +6,6 @@ using System.Runtime.Serialization.Json;
 using System.Web.Script.Serialization;
 using System.Windows.Forms;
 
-using ServerHelper.Utils;
-using ServerHelper.JsonModel.Request;
 using ServerHelper.JsonModel;
 
 namespace ServerHelper.JsonModel {
