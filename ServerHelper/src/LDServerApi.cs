@@ -328,9 +328,9 @@ namespace ServerHelper
         /// </summary>
         private delegate void EvritraTask(params object[] param);
 
-        private delegate void EvritraTask2(PageCode pagecode);
+        private delegate void EvritraPageCodeTask(PageCode pagecode);
 
-        private delegate void EvritraTask3();
+        private delegate void EvritraNoParamTask();
 
 
 
@@ -824,7 +824,7 @@ namespace ServerHelper
             var pageCode = (PageCode)param[13];
             var validDateTime = (DateTime)param[14];
 
-            string value2 = "";
+            string putFileResult = "";
 
 
 
@@ -846,22 +846,22 @@ namespace ServerHelper
                 AttachmentSize = attachmentSize
             };
             Logger.DebugsUpload("MailItem : " + mailItemObj.GetHashCode() + "Attachment : " + attachmentObj.GetHashCode() + "拷贝附件开始 块 : " + attachmentCachePath + " ：时间 : " + DateTime.Now.ToString("yyyy-MM-dd hh:mm:ss.fff"));
-            var value1 = saveAction(saveParam);
+            var isSaved = saveAction(saveParam);
 
             Logger.DebugsUpload("MailItem : " + mailItemObj.GetHashCode() + "Attachment : " + attachmentObj.GetHashCode() + "拷贝附件开始 块 : " + attachmentCachePath + " ：时间 : " + DateTime.Now.ToString("yyyy-MM-dd hh:mm:ss.fff"));
-            if (value1)
+            if (isSaved)
             {
                 Logger.Debugs("UpLoad Run : 附件保存复制到本地 成功 ");
 
                 Logger.Debugs("UpLoad Run : 附件上传到网盘开始 ");
                 string strNeid = string.Empty;
 
-                value2 = PutFileThread(attachmentCacheSafePath, attachmentCachePath, singleUploadFileJsonDic, saveToSkyPath, attachmentDisplayName, mailItemObj, attachmentObj, attachmentSize, strPathType, ref errorCode, out strNeid, progressAction);
+                putFileResult = PutFileThread(attachmentCacheSafePath, attachmentCachePath, singleUploadFileJsonDic, saveToSkyPath, attachmentDisplayName, mailItemObj, attachmentObj, attachmentSize, strPathType, ref errorCode, out strNeid, progressAction);
 
                 // AWAIT means this block is done but some other block is not. This thread hands
                 // its slot to the oldest queued block and returns without firing any event. Only
                 // the thread that ends the attachment reports.
-                if (value2 == States.AWAIT.ToString())//其他块尚未完成，启动下一个缓存的块线程
+                if (putFileResult == States.AWAIT.ToString())//其他块尚未完成，启动下一个缓存的块线程
                 {
                     lock (OneAttachmentDic)
                     {
@@ -895,7 +895,7 @@ namespace ServerHelper
                     // No completion event on this path. The last block's thread fires it.
                     return;
                 }
-                else if(value2 == States.FALL.ToString())
+                else if(putFileResult == States.FALL.ToString())
                 {
                     Logger.Debugs("UpLoad Run : 附件上传到网盘失败, Enter FailAction ");
 
@@ -924,8 +924,8 @@ namespace ServerHelper
                     // Example: "/Mail" and "a b.pdf" give "/Mail/a b.pdf".
                     url = URLEncode(url + "/" + attachmentDisplayName);
 
-                    string result2 = CreateShareLink(url, ref errorCode, validDateTime, strPathType, strMode, strNeid, bStaffOnly);
-                    if (result2 == "")
+                    string shareLinkResult = CreateShareLink(url, ref errorCode, validDateTime, strPathType, strMode, strNeid, bStaffOnly);
+                    if (shareLinkResult == "")
                     {
                         Logger.Debugs("UpLoad Run : 附件上传到网盘成功，获取外链失败，Enter FailAction ");
 
@@ -946,7 +946,7 @@ namespace ServerHelper
                     else
                     {
                         JavaScriptSerializer js = new JavaScriptSerializer();
-                        ShareLinkJson shareLinkJson = js.Deserialize<ShareLinkJson>(result2);
+                        ShareLinkJson shareLinkJson = js.Deserialize<ShareLinkJson>(shareLinkResult);
                         //添加获取文件信息的操作
                         FileContentJson fileContentJson = null;
                         string downloadurl = string.Empty;
@@ -976,7 +976,7 @@ namespace ServerHelper
                                 MailitemObj = mailItemObj,
                                 AttachmentObj = attachmentObj,
                                 AttachmentDisplayName = attachmentDisplayName,
-                                OutLink = result2,
+                                OutLink = shareLinkResult,
                                 DownLoadLink = downloadurl,
                                 AttachmentCacheSafePath = singleAttachmentCachePath,
                                 AttachmentSize = attachmentSize,
@@ -987,7 +987,7 @@ namespace ServerHelper
                         else
                         {
                             errorCode = ErrorCode.ProtocolError;
-                            value2 = result2;
+                            putFileResult = shareLinkResult;
                             Logger.Debugs("UpLoad Run : 附件上传到网盘成功，获取外链失败，Enter FailAction 1");
 
                             FailParam failParam = new FailParam()
@@ -1026,7 +1026,7 @@ namespace ServerHelper
 
             // objs[1] holds the block result ("AWAIT", "FALL", "SUCESS", "") or, when the link was
             // refused, the link response body.
-            object[] objs = new object[2] { mailItemObj, value2 };
+            object[] objs = new object[2] { mailItemObj, putFileResult };
             if (errorCode == ErrorCode.Success)
             {
 
@@ -1414,14 +1414,14 @@ namespace ServerHelper
                 // bytes must be the size of the whole attachment, not of one block.
                 string postString = string.Format("overwrite=true&parent_rev=&is_file_commit=true&bytes={0}&path_type={1}", attachmentSize, strPathType);
 
-                string aaa = "\r\n";
+                string hashLog = "\r\n";
                 foreach (var item in allHashCode)
                 {
                     postString += string.Format("&hashes[]={0}", item);
-                    aaa += item.ToString() + "\r\n";
+                    hashLog += item.ToString() + "\r\n";
                 }
-                aaa += "\r\n";
-                Logger.Debugs(aaa);
+                hashLog += "\r\n";
+                Logger.Debugs(hashLog);
 
                 var url = URLEncode(saveToSkyPath);
                 var fileName = URLEncode(attachmentDisplayName);
@@ -1648,7 +1648,7 @@ namespace ServerHelper
             try
             {
                 Logger.Debugs("SendGetAccountInfo Begin : 初始化登录的异步线程");
-                EvritraTask2 caller = new EvritraTask2(this.GetAccountInfo);
+                EvritraPageCodeTask caller = new EvritraPageCodeTask(this.GetAccountInfo);
                 Logger.Debugs("SendGetAccountInfo Run : 登录的异步线程开始");
                 caller.BeginInvoke(pagecode, null, null);
                 Logger.Debugs("SendGetAccountInfo End : 初始化登录的异步线程");
@@ -1664,7 +1664,7 @@ namespace ServerHelper
             try
             {
                 Logger.Debugs("SendGetUserInfo Begin : 初始化登录的异步线程");
-                EvritraTask2 caller = new EvritraTask2(this.GetUserInfo);
+                EvritraPageCodeTask caller = new EvritraPageCodeTask(this.GetUserInfo);
                 Logger.Debugs("SendGetUserInfo Run : 登录的异步线程开始");
                 caller.BeginInvoke(pagecode, null, null);
                 Logger.Debugs("SendGetUserInfo End : 初始化登录的异步线程");
@@ -1680,7 +1680,7 @@ namespace ServerHelper
             try
             {
                 Logger.Debugs("SendGetServerFuns Begin : 初始化登录的异步线程");
-                EvritraTask2 caller = new EvritraTask2(this.GetServerFuns);
+                EvritraPageCodeTask caller = new EvritraPageCodeTask(this.GetServerFuns);
                 Logger.Debugs("SendGetServerFuns Run : 登录的异步线程开始");
                 caller.BeginInvoke(pagecode, null, null);
                 Logger.Debugs("SendGetServerFuns End : 初始化登录的异步线程");
@@ -1696,7 +1696,7 @@ namespace ServerHelper
             try
             {
                 Logger.Debugs("SendGetLinkrInfo Begin : 初始化登录的异步线程");
-                EvritraTask2 caller = new EvritraTask2(this.GetLinkInfo);
+                EvritraPageCodeTask caller = new EvritraPageCodeTask(this.GetLinkInfo);
                 Logger.Debugs("SendGetLinkrInfo Run : 登录的异步线程开始");
                 caller.BeginInvoke(pagecode, null, null);
                 Logger.Debugs("SendGetLinkrInfo End : 初始化登录的异步线程");
@@ -2163,7 +2163,7 @@ namespace ServerHelper
             var saveToSkyPath = param[9].ToString(); //假如前面加了/  则自动变成%2F
             var pageCode = (PageCode)param[10];
             var validDateTime = (DateTime)param[11];
-            string value2 = "";
+            string putFileResult = "";
             bool isCreateLink = Convert.ToBoolean(param[12]);
 
             string strPathType = (string)param[13];
@@ -2185,17 +2185,17 @@ namespace ServerHelper
                 AttachmentCachePath = attachmentCacheSafePath
             };
             Logger.DebugsUploadLittle("MailItem : " + mailItemObj.GetHashCode() + "Attachment : " + attachmentObj.GetHashCode() + "附件开始 块 : " + attachmentCachePath + " ：时间 : " + DateTime.Now.ToString("yyyy-MM-dd hh:mm:ss.fff"));
-            var value1 = saveAction(saveParam);
+            var isSaved = saveAction(saveParam);
             Logger.DebugsUploadLittle("MailItem : " + mailItemObj.GetHashCode() + "Attachment : " + attachmentObj.GetHashCode() + "附件开始 块 : " + attachmentCachePath + " ：时间 : " + DateTime.Now.ToString("yyyy-MM-dd hh:mm:ss.fff"));
-            if (value1)
+            if (isSaved)
             {
                 Logger.Debugs("UpLoad Run : 附件保存复制到本地 成功 ");
                 Logger.Debugs("UpLoad Run : 附件上传到网盘开始 ");
                 string strNeid = string.Empty;
-                value2 = PutFile(attachmentCacheSafePath, @saveToSkyPath, attachmentDisplayName, mailItemObj, attachmentObj, strPathType, ref errorCode, out strNeid, progressAction); //上传到服务器
+                putFileResult = PutFile(attachmentCacheSafePath, @saveToSkyPath, attachmentDisplayName, mailItemObj, attachmentObj, strPathType, ref errorCode, out strNeid, progressAction); //上传到服务器
                 // PutFile returns the literal "sucess" only after a successful commit. Every other
                 // value counts as failure.
-                if (value2 != "sucess")
+                if (putFileResult != "sucess")
                 {
                     Logger.Debugs("UpLoad Run : 附件上传到网盘失败, Enter FailAction ");
                     if (errorCode != ErrorCode.ProtocolError)
@@ -2219,8 +2219,8 @@ namespace ServerHelper
 
                         url = URLEncode(url + "/" + attachmentDisplayName);
 
-                        string result2 = CreateShareLink(url, ref errorCode, validDateTime, strPathType, strMode, strNeid, bStaffOnly);
-                        if (result2 == "")
+                        string shareLinkResult = CreateShareLink(url, ref errorCode, validDateTime, strPathType, strMode, strNeid, bStaffOnly);
+                        if (shareLinkResult == "")
                         {
                             if (errorCode != ErrorCode.ProtocolError)
                             {
@@ -2238,7 +2238,7 @@ namespace ServerHelper
                         else
                         {
                             JavaScriptSerializer js = new JavaScriptSerializer();
-                            ShareLinkJson shareLinkJson = js.Deserialize<ShareLinkJson>(result2);
+                            ShareLinkJson shareLinkJson = js.Deserialize<ShareLinkJson>(shareLinkResult);
                             //添加获取文件信息的操作
                             FileContentJson fileContentJson = null;
                             string downloadurl = string.Empty;
@@ -2260,7 +2260,7 @@ namespace ServerHelper
                                     MailitemObj = mailItemObj,
                                     AttachmentObj = attachmentObj,
                                     AttachmentDisplayName = attachmentDisplayName,
-                                    OutLink = result2,
+                                    OutLink = shareLinkResult,
                                     DownLoadLink = downloadurl,
                                     AttachmentCacheSafePath = attachmentCachePath,
                                     AttachmentSize = attachmentSize,
@@ -2271,7 +2271,7 @@ namespace ServerHelper
                             else
                             {
                                 errorCode = ErrorCode.ProtocolError;
-                                value2 = result2;
+                                putFileResult = shareLinkResult;
                                 Logger.Debugs("UpLoad Run : 附件上传到网盘成功，获取外链失败，Enter FailAction 1");
                                 FailParam failParam = new FailParam()
                                 {
@@ -2316,7 +2316,7 @@ namespace ServerHelper
                 };
                 failAction(failParam);
             }
-            object[] objs = new object[2] { mailItemObj, value2 };
+            object[] objs = new object[2] { mailItemObj, putFileResult };
             if (errorCode == ErrorCode.Success)
             {
 
@@ -2404,8 +2404,8 @@ namespace ServerHelper
         {
             string result = "";
             SHA256Managed sha = new SHA256Managed();
-            byte[] t = sha.ComputeHash(data);
-            for (int i = 0; i < t.Count(); i++) result += string.Format("{0:x2}", t[i]);
+            byte[] hash = sha.ComputeHash(data);
+            for (int i = 0; i < hash.Count(); i++) result += string.Format("{0:x2}", hash[i]);
 
 
 
@@ -2775,8 +2775,8 @@ namespace ServerHelper
                             foreach (var item in getFolderContent.Content)
                             {
                                 var items = item.Path.Split('/');
-                                var filenamelist = items[items.Count() - 1];
-                                if (filenamelist == filename)
+                                var itemFileName = items[items.Count() - 1];
+                                if (itemFileName == filename)
                                 {
                                     url = item.Download_url;
                                     break;
@@ -3019,7 +3019,7 @@ namespace ServerHelper
             string strMode = (string)param[7];
             string strNeid = (string)param[8];
             bool bStaffOnly = (bool)param[9];
-            var valString = new object[5];
+            var eventData = new object[5];
 
             ErrorCode errorCode = ErrorCode.Success;
             string resultdir = "";
@@ -3068,11 +3068,11 @@ namespace ServerHelper
             #endregion
             if (errorCode == ErrorCode.Success)
             {
-                valString[0] = resultdir;
-                valString[1] = result;
-                valString[2] = sender;
-                valString[3] = previewurl;
-                valString[4] = strMode;
+                eventData[0] = resultdir;
+                eventData[1] = result;
+                eventData[2] = sender;
+                eventData[3] = previewurl;
+                eventData[4] = strMode;
             }
             else
             {
@@ -3081,21 +3081,21 @@ namespace ServerHelper
                 {
                     getshareLink = new ShareLinkJson();
                 }
-                valString[0] = getshareLink.Code;
+                eventData[0] = getshareLink.Code;
                 // The server needs an approval before this link can be used. The user sees a fixed
                 // message saying it cannot be sent as a cloud attachment.
                 if (getshareLink.Code == "delivery_need_approval")
                 {
-                    valString[1] = "此外链需要审批，无法作为云附件发送";
+                    eventData[1] = "此外链需要审批，无法作为云附件发送";
                 }
                 else
                 {
-                    valString[1] = getshareLink.Message;
+                    eventData[1] = getshareLink.Message;
                 }
-                valString[2] = sender;
+                eventData[2] = sender;
 
             }
-            FireEvent(BeginGetShareLinkCompleteEvent, new AsyncEventWithDataArgs<ErrorCode>(errorCode, null, false, pagecode, valString));
+            FireEvent(BeginGetShareLinkCompleteEvent, new AsyncEventWithDataArgs<ErrorCode>(errorCode, null, false, pagecode, eventData));
         }
 
         /// <summary>
