@@ -1999,8 +1999,7 @@ namespace ServerHelper
                 }
 
 
-                string url = HOST;
-                string loginUrl = string.Format("{0}index/api_login/{1}", url, m_strCookie);
+                string loginUrl = string.Format("{0}index/api_login/{1}", HOST, m_strCookie);
                 Process.Start(loginUrl);
 
                 Logger.Debugs("LoginWEB End...");
@@ -2376,14 +2375,12 @@ namespace ServerHelper
             {
                 if (isdoc)
                 {
-                    string hostContent = HOST_CONTENT;
-                    result = hostContent + VERSION + "/wopi/delivery/{0}/?mimetype=.{1}&delivery_token=";
+                    result = HOST_CONTENT + VERSION + "/wopi/delivery/{0}/?mimetype=.{1}&delivery_token=";
                     result = string.Format(result, deliveryCode, type);
                 }
                 else
                 {
-                    string host = HOST;
-                    result = host + "thumbs.html?delivery_code=" + deliveryCode + "&fromoutlook=true";
+                    result = HOST + "thumbs.html?delivery_code=" + deliveryCode + "&fromoutlook=true";
                 }
 
             }
@@ -2724,9 +2721,7 @@ namespace ServerHelper
 
             result = resp.response;
             JavaScriptSerializer js = new JavaScriptSerializer();
-            FileContentJson getFileContent = js.Deserialize<FileContentJson>(result);
-
-            return getFileContent;
+            return js.Deserialize<FileContentJson>(result);
         }
 
         /// <summary>
@@ -2940,9 +2935,8 @@ namespace ServerHelper
                 Logger.Debugs(ex);
             }
 
-            string _result = result;
             // Event data: the raw JSON reply (or "") and the caller's token passed in as param[0].
-            object[] _param = new object[2] { _result, param[0] };
+            object[] _param = new object[2] { result, param[0] };
             Logger.Debugs("GetTreeInfo Run : TreeInfo信息成功Event");
             // Shares BeginGetTreeInfoCompleteEvent with GetTreeInfo. Handlers tell the two apart
             // by the token in the event data.
@@ -2997,8 +2991,7 @@ namespace ServerHelper
                 Logger.Debugs(ex);
             }
 
-            string _result = result;
-            object[] _param = new object[2] { _result, param[0] };
+            object[] _param = new object[2] { result, param[0] };
             Logger.Debugs("GetTreeInfo Run : TreeInfo信息成功Event");
             FireEvent(BeginGetTreeInfoCompleteEvent, new AsyncEventWithDataArgs<ErrorCode>(errorCode, null, false, pagecode, _param));
             Logger.Debugs("GetTreeInfo End : 获取TreeInfo信息");
@@ -3472,7 +3465,7 @@ namespace ServerHelper
                     if (data["upload_id"].ToString() != "" && data["needed_block"] != "")
                     {
                         uploadFileJson.Upload_id = data["upload_id"].ToString();
-                        uploadFileJson.Needed_block = (data["needed_block"] as ArrayList)[0].ToString(); ;
+                        uploadFileJson.Needed_block = (data["needed_block"] as ArrayList)[0].ToString();
                         uploadFileJson.CurrentStates = States.NOEXIST;
                     }
                     else

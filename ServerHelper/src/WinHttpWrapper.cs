@@ -216,8 +216,7 @@ namespace ServerHelper
                 )
             {
                 UTF8Encoding encoding = new UTF8Encoding(false);
-                string strResponseContent = encoding.GetString(m_responseData, 3, m_responseData.Length - 3);
-                return strResponseContent;
+                return encoding.GetString(m_responseData, 3, m_responseData.Length - 3);
             }
             else
             {
