@@ -234,7 +234,7 @@ namespace MelbeNex
                 SetAdvancedSettingEnabled(true);
                 StopStoryboard();
 
-                if (e.Data == ((ErrorCode)(ErrorCode.Success)))
+                if (e.Data == ErrorCode.Success)
                 {
                     Logger.Debugs("AccountButton_Click Run : 网盘用户账号登录成功，设置IsLogin = true");
                     ThisAddIn.IsLogin = true;
@@ -276,7 +276,7 @@ namespace MelbeNex
                     {
                         //注销后再次登录，下次启动时自动登录
                         model.IsLastLoginStatus = true;
-                        if (e.Data == ((ErrorCode)(ErrorCode.UserInfoFailed)))
+                        if (e.Data == ErrorCode.UserInfoFailed)
                         {
                             MessageBox.Show("登录失败,请检查网络连接后重试", "提示");
                             model.PassWord = this.PassWordTextBox.Text;
@@ -339,7 +339,7 @@ namespace MelbeNex
                     ThisAddIn.SetRibbonEnabled(false);
                     ThisAddIn.CurrentUserModel = model;
 
-                    if (e.Data == ((ErrorCode)(ErrorCode.LoginFail)))
+                    if (e.Data == ErrorCode.LoginFail)
                     {
                         string source = e.AppData.ToString();
 
@@ -352,11 +352,11 @@ namespace MelbeNex
                         }
 
                     }
-                    else if (e.Data == ((ErrorCode)(ErrorCode.TimeOut)))
+                    else if (e.Data == ErrorCode.TimeOut)
                     {
                         MessageBox.Show("网络超时，请检查网络连接后重试", "提示");
                     }
-                    else if (e.Data == ((ErrorCode)(ErrorCode.XmlFormatError)))
+                    else if (e.Data == ErrorCode.XmlFormatError)
                     {
                         string source = e.AppData.ToString();
 
@@ -368,7 +368,7 @@ namespace MelbeNex
                             MessageBox.Show(errorMessage.Message, "提示");
                         }
                     }
-                    else if (e.Data == ((ErrorCode)(ErrorCode.MalformedURL)))
+                    else if (e.Data == ErrorCode.MalformedURL)
                     {
                         MessageBox.Show("服务器地址错误，请检查服务器地址后重试", "提示");
                     }
@@ -414,7 +414,7 @@ namespace MelbeNex
                     return;
                 }
 
-                if (e.Data == ((ErrorCode)(ErrorCode.Success)))
+                if (e.Data == ErrorCode.Success)
                 {
                     string source = e.AppData as string;
                     System.Web.Script.Serialization.JavaScriptSerializer js = new System.Web.Script.Serialization.JavaScriptSerializer();
@@ -459,7 +459,7 @@ namespace MelbeNex
                     return;
                 }
 
-                if (e.Data == ((ErrorCode)(ErrorCode.Success)))
+                if (e.Data == ErrorCode.Success)
                 {
                     string source = e.AppData as string;
                     System.Web.Script.Serialization.JavaScriptSerializer js = new System.Web.Script.Serialization.JavaScriptSerializer();

@@ -242,7 +242,7 @@ namespace BralaRa.NetControls.Contols
                 if (item.FileName == attachmentindex || item.Tag.ToString() == attachmentindex)
                 {
 
-                    item.ProgressValue = Convert.ToInt32(value.ToString());
+                    item.ProgressValue = value;
                     // If either text is null, only the progress changes and the speed line keeps
                     // its old text.
                     if (resttime == null || speedtime == null)
