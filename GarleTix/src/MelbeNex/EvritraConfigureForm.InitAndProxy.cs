@@ -113,8 +113,8 @@ namespace MelbeNex
                 }
                 // The form was laid out at 536 x 365; the rates below are the current size divided
                 // by that base. For example a 804 x 548 form gives about 1.5 x 1.5.
-                CommonConfigure.DPIXBase = 536.0;
-                CommonConfigure.DPIYBase = 365.0;
+                CommonConfigure.DPIXBase = FormWidth;
+                CommonConfigure.DPIYBase = FormHeight;
                 CommonConfigure.DPIX = base.Size.Width;
                 CommonConfigure.DPIY = base.Size.Height;
                 this.DPIXRate = CommonConfigure.DPIX / CommonConfigure.DPIXBase;

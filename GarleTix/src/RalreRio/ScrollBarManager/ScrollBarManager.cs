@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+using RalreRio.Win32.Const;
 
 namespace RalreRio.ScrollBarManager
 {
@@ -31,11 +32,11 @@ namespace RalreRio.ScrollBarManager
 
         private void HideBars()
         {
-            if (bar == 0 || bar == 3)
+            if (bar == SB.SB_HORZ || bar == SB.SB_BOTH)
             {
                 control.HorizontalScroll.Visible = false;
             }
-            if (bar == 1 || bar == 3)
+            if (bar == SB.SB_VERT || bar == SB.SB_BOTH)
             {
                 control.VerticalScroll.Visible = false;
             }
