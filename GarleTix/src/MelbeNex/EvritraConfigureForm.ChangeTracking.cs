@@ -43,7 +43,7 @@ namespace MelbeNex
         /// <param name = "control"></param>
         /// <param name = "enabled"></param>
         public delegate void SetEnabledDelegate(Control control, bool enabled);
-        private delegate void SetEnabledDelegate2();//设置保存按钮是否可用
+        private delegate void SetAccountButtonEnabledDelegate();//设置登录按钮可用
         private delegate void SetFormDelegate(object form);
         public delegate void SetCheckedDelegate(CheckBox checkbox, bool ischeck);
         private delegate void SetImageMapDelegate(string path);

@@ -1043,7 +1043,7 @@ namespace MelbeNex
             this.SendCB.Size = new System.Drawing.Size(15, 14);
             this.SendCB.TabIndex = 14;
             this.SendCB.UseVisualStyleBackColor = true;
-            this.SendCB.Click += new System.EventHandler(this.checkBox2_Click);
+            this.SendCB.Click += new System.EventHandler(this.SendCB_Click);
             // 
             // AutoTransferCB
             // 

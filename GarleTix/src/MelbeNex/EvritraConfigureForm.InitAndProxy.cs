@@ -86,24 +86,24 @@ namespace MelbeNex
                     // dropped before the update path is appended; an empty HOST makes Remove
                     // throw, which the surrounding catch logs and skips the rest of the XML
                     // update.
-                    string str2 = LDServerApi.HOST.Remove(LDServerApi.HOST.Count<char>() - 1);
+                    string hostWithoutSlash = LDServerApi.HOST.Remove(LDServerApi.HOST.Count<char>() - 1);
                     // The child order of the VersionUrl node is fixed: child 0 holds the server
                     // address, child 1 the relative update path, child 2 the add-in install
                     // folder. Reordering the XML breaks every index used here.
                     CommonConfigure.UpdataREPath = node.ChildNodes[1].InnerText;
-                    CommonConfigure.UpdateDownURL = str2 + CommonConfigure.UpdataREPath;
+                    CommonConfigure.UpdateDownURL = hostWithoutSlash + CommonConfigure.UpdataREPath;
                     // This write is overwritten by the assignment to ChildNodes[0] below, because
                     // FirstChild and ChildNodes[0] are the same node; only the server address from
                     // the advanced settings ends up saved.
-                    node.FirstChild.InnerText = str2;
-                    string str3 = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), @"Evritra\EvritraData");
+                    node.FirstChild.InnerText = hostWithoutSlash;
+                    string dataFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), @"Evritra\EvritraData");
                     // Creating the folder is a no-op when it already exists; it must come before
                     // Save, since Save does not create missing directories. Load above already
                     // needed the file, so a missing file skips this whole block.
-                    new DirectoryInfo(str3).Create();
+                    new DirectoryInfo(dataFolder).Create();
                     node.ChildNodes[0].InnerText = ThisAddIn.CurrentAdvancedSettingsModel.ServerAddress;
                     node.ChildNodes[2].InnerText = AppDomain.CurrentDomain.SetupInformation.ApplicationBase;
-                    string filename = str3 + @"\VersionUrl.xml";
+                    string filename = dataFolder + @"\VersionUrl.xml";
                     document.Save(filename);
                     this.Logger.Debugs("获取更新服务器地址 ：....................... " + CommonConfigure.UpdateDownURL);
                 }
@@ -124,10 +124,10 @@ namespace MelbeNex
                 this.VersionLB.Text = ThisAddIn.EvritraVersion;
                 this.Logger.Debugs("EvritraConfigureForm End...");
             }
-            catch (Exception exception2)
+            catch (Exception exception)
             {
                 this.Logger.Debugs("EvritraConfigureForm Ex...");
-                this.Logger.Debugs(exception2);
+                this.Logger.Debugs(exception);
             }
             // The text-change delegates are attached only after the constructor's try block, so
             // they still run if loading settings failed. They are attached before the initial
@@ -178,13 +178,13 @@ namespace MelbeNex
                     {
                         company = company.Substring(0, 30) + "...";
                     }
-                    SetTextDelegate method = new SetTextDelegate(this.SetLableText);
-                    this.companylb.Invoke(method, new object[] { this.companylb, "所属企业：" + company });
+                    SetTextDelegate setText = new SetTextDelegate(this.SetLableText);
+                    this.companylb.Invoke(setText, new object[] { this.companylb, "所属企业：" + company });
                 }
                 else
                 {
-                    SetTextDelegate delegate3 = new SetTextDelegate(this.SetLableText);
-                    this.companylb.Invoke(delegate3, new object[] { this.companylb, "null" });
+                    SetTextDelegate setText = new SetTextDelegate(this.SetLableText);
+                    this.companylb.Invoke(setText, new object[] { this.companylb, "null" });
                 }
                 this.Logger.Debugs("AsyncInitAccountGroup End...");
             }
@@ -212,22 +212,22 @@ namespace MelbeNex
                 this.Logger.Debugs("AsyncInitUserGroup Begin...");
                 if (userjson != null)
                 {
-                    SetTextDelegate method = new SetTextDelegate(this.SetLableText);
-                    this.userlb.Invoke(method, new object[] { this.userlb, userjson.Email });
-                    this.sizelb.Invoke(method, new object[] { this.sizelb, "已使用 " + CommonConfigure.ToSizeString(userjson.Used) + "/ " + CommonConfigure.ToSizeString(userjson.Quota) });
-                    SetTextDelegate delegate3 = new SetTextDelegate(this.SetProgressValue);
+                    SetTextDelegate setText = new SetTextDelegate(this.SetLableText);
+                    this.userlb.Invoke(setText, new object[] { this.userlb, userjson.Email });
+                    this.sizelb.Invoke(setText, new object[] { this.sizelb, "已使用 " + CommonConfigure.ToSizeString(userjson.Used) + "/ " + CommonConfigure.ToSizeString(userjson.Quota) });
+                    SetTextDelegate setProgress = new SetTextDelegate(this.SetProgressValue);
                     // Usage percentage is truncated toward zero, so 1.5 GB used of 2 GB shows 75.
                     // A zero Quota gives infinity or NaN, and the int cast then yields an
                     // undefined value that the progress bar may reject.
-                    this.useprogressBar.Invoke(delegate3, new object[] { this.useprogressBar, ((int)((((double)userjson.Used) / ((double)userjson.Quota)) * 100.0)).ToString() });
+                    this.useprogressBar.Invoke(setProgress, new object[] { this.useprogressBar, ((int)((((double)userjson.Used) / ((double)userjson.Quota)) * 100.0)).ToString() });
                 }
                 else
                 {
-                    SetTextDelegate delegate4 = new SetTextDelegate(this.SetLableText);
-                    this.userlb.Invoke(delegate4, new object[] { this.userlb, "null" });
-                    this.sizelb.Invoke(delegate4, new object[] { this.sizelb, "null" });
-                    SetTextDelegate delegate6 = new SetTextDelegate(this.SetProgressValue);
-                    this.useprogressBar.Invoke(delegate6, new object[] { this.useprogressBar, "0" });
+                    SetTextDelegate setText = new SetTextDelegate(this.SetLableText);
+                    this.userlb.Invoke(setText, new object[] { this.userlb, "null" });
+                    this.sizelb.Invoke(setText, new object[] { this.sizelb, "null" });
+                    SetTextDelegate setProgress = new SetTextDelegate(this.SetProgressValue);
+                    this.useprogressBar.Invoke(setProgress, new object[] { this.useprogressBar, "0" });
                 }
                 this.Logger.Debugs("AsyncInitUserGroup End...");
             }

@@ -538,7 +538,7 @@ namespace MelbeNex
         {
             isAnimation = false;
             tmr.Stop();
-            SetEnabledDelegate2 del = new SetEnabledDelegate2(SetEnabled);
+            SetAccountButtonEnabledDelegate del = new SetAccountButtonEnabledDelegate(SetEnabled);
             this.Invoke(del);
         }
 

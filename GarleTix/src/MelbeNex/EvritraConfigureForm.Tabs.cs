@@ -314,7 +314,7 @@ namespace MelbeNex
 
         }
 
-        private void checkBox2_Click(object sender, EventArgs e)
+        private void SendCB_Click(object sender, EventArgs e)
         {
             try
             {
