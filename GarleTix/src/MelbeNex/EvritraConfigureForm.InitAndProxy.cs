@@ -366,7 +366,7 @@ namespace MelbeNex
                     this.MinCbox.Enabled = true;
                     // Default minimum size is 5 MB; the text must match a combo item exactly or
                     // the selection stays empty.
-                    this.MinCbox.SelectedItem = 5.0.ToString("0") + " MB";
+                    this.MinCbox.SelectedItem = "5 MB";
                     this.ValidTimeCBox.Enabled = true;
                     this.ValidTimeCBox.SelectedIndex = 1;
                     this.FileTB.Text = "用逗号分开(例如:.doc,.xls)";
