@@ -27,7 +27,7 @@ namespace MelbeNex
         private const int FormHeight = 365;
 
         /// <summary>
-        /// This container holds designer-created components that need disposing; Dispose above
+        /// This container holds designer-created components that need disposing; Dispose below
         /// releases it.
         /// </summary>
         private System.ComponentModel.IContainer components;
