@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using MelbeNex.Model;
 using MelbeNex_2010.NetControls.Contols;
 using ServerHelper;
 using ServerHelper.Def;
@@ -11,7 +10,6 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using MelbeNex_2007;
 using System.IO;
-using MelbeNex.Forms;
 using MelbeNex_2010.JsonModel;
 using MelbeNex_2010.Model;
 using MelbeNex;
