@@ -27,10 +27,8 @@ using System.Timers;
 using System.Runtime.Serialization.Json;
 using Outlook = Microsoft.Office.Interop.Outlook;
 using Microsoft.VisualStudio.Tools.Applications;
-using MelbeNex.Listener;
 using MelbeNex_2010.Model;
 using System.Net;
-using MelbeNex.Model;
 using System.Net.Sockets;
 using MelbeNex_2010.JsonModel;
 using Newtonsoft.Json;
@@ -38,7 +36,6 @@ using GarleTix.Forms;
 using System.Web.Script.Serialization;
 using System.Xml;
 using System.Security.Cryptography;
-using MelbeNex.Forms;
 using System.Reflection;
 
 namespace GarleTix
