@@ -205,9 +205,9 @@ namespace ServerHelper.Tests
             Assert.Contains("from_path=/old&to_path=/new&from_path_type=self&to_path_type=self&", sent);
         }
 
-        /// <summary>AutoTransferMail starts uploading on ValidateOK, SendOK after an upload: LDServerApi reports them as Success.</summary>
+        /// <summary>AutoTransferMail starts uploading on Success: LDServerApi reports an accepted size check as Success.</summary>
         [Theory]
-        [InlineData("HTTP/1.1 200 OK\r\n", ErrorCode.ValidateOK)]
+        [InlineData("HTTP/1.1 200 OK\r\n", ErrorCode.Success)]
         [InlineData("HTTP/1.1 403 Forbidden\r\n", ErrorCode.ProtocolError)]
         public void ValidateFileSizeReportsWhatCallersWaitFor(string status, ErrorCode expected)
         {
@@ -223,7 +223,6 @@ namespace ServerHelper.Tests
             Assert.Equal(expected, done.Task.Result.Data);
             Assert.Equal(PageCode.SendCloudAttachment, done.Task.Result.UserState);
             Assert.Equal("mail", done.Task.Result.AppData);
-            Assert.True(ErrorCode.SendOK == ErrorCode.Success);
         }
     }
 }

@@ -398,16 +398,16 @@ namespace GarleTix
                     return;
                 }
 
-                // Only ValidateOK starts the upload. Any other answer releases the mail so the
+                // Only Success starts the upload. Any other answer releases the mail so the
                 // queue can continue.
-                if (e.Data == ErrorCode.ValidateOK)
+                if (e.Data == ErrorCode.Success)
                 {
                     //文件大小满足
                     BeginUploadAllAttachment(e.AppData);
                 }
                 else
                 {
-                    if (e.Data == ErrorCode.FileTooLarge2)
+                    if (e.Data == ErrorCode.FileTooLarge)
                     {
                         object[] rcvData = e.Param;
                         string pack = rcvData[0].ToString();
@@ -664,7 +664,7 @@ namespace GarleTix
 
                     Outlook._MailItem outlookMailItem = appData[0] as Outlook._MailItem;
                     
-                    if (e.Data != ErrorCode.SendOK)
+                    if (e.Data != ErrorCode.Success)
                     {
                         object[] rcvData = e.Param;
                         string tempFileName = rcvData[0] as string;

@@ -1528,7 +1528,7 @@ namespace GarleTix
                 }
                 else
                 {
-                    if (e.Data == ErrorCode.Net)
+                    if (e.Data == ErrorCode.FAIL)
                     {
                         MessageBox.Show("请检查网络连接后重试", "提示");
                         EvritraAttachments.Instance.ClearEvritraAttachmentItem(mailitem.GetHashCode());
@@ -1565,7 +1565,7 @@ namespace GarleTix
                         }
                         mailitem.Display(this.missing);
                     }
-                    else if (e.Data == ErrorCode.FileOverSize)
+                    else if (e.Data == ErrorCode.ProtocolError)
                     {
                         DialogResult selectresult = MessageBox.Show("帐户空间不足！是否继续发送邮件？\r\n选择“是”，使用Outlook附件功能继续发送邮件；\r\n选择“否”，终止邮件发送，将邮件保存到“草稿箱”。", "提示", MessageBoxButtons.YesNo);
                         EvritraAttachments.Instance.ClearEvritraAttachmentItem(mailitem.GetHashCode());
@@ -1935,7 +1935,7 @@ namespace GarleTix
                     {
                         string message = "";
 
-                        if (e.Data == ErrorCode.FileOverSize)
+                        if (e.Data == ErrorCode.ProtocolError)
                         {
                             string errJson = appData[1].ToString();
 

@@ -716,7 +716,7 @@ namespace MelbeNex
                     return;
                 }
 
-                if (e.Data == ErrorCode.Succes)
+                if (e.Data == ErrorCode.Success)
                 {
                     // 当获取到版本信息时进行一系列操作
                     System.Web.Script.Serialization.JavaScriptSerializer js = new System.Web.Script.Serialization.JavaScriptSerializer();
