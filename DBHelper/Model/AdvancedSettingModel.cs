@@ -12,10 +12,6 @@ namespace DBHelper.Model
             NoUseProxy = 0,
             UseSystemSetting = 1,
             ManualSetting = 2,
-            // ThisAddIn.InitLDServerAPIProxy 使用的名称，与设置界面保存的三项同值
-            NoProxy = NoUseProxy,
-            SystemProxy = UseSystemSetting,
-            VPNProxy = ManualSetting,
         }
 
         public enum ProxyInternetType

@@ -84,19 +84,19 @@ namespace DBHelper.Tests
         {
             AdvancedSettingModel model = SqlHelper.LastAdvancedSetting();
             Assert.False(SqlHelper.IsExistAdvancedSetting(model.ID));
-            Assert.Equal(AdvancedSettingModel.ProxyMethodType.SystemProxy, model.ProxyMethod);
+            Assert.Equal(AdvancedSettingModel.ProxyMethodType.UseSystemSetting, model.ProxyMethod);
             Assert.EndsWith("/", model.ServerAddress);
             Assert.Equal("", model.CertificationAddress);
             Assert.False(model.UseCertification);
             Assert.False(SqlHelper.FindTipModel("FirstTipForm").NextNoTip);
         }
 
-        // The form saves NoUseProxy/UseSystemSetting/ManualSetting; ThisAddIn.InitLDServerAPIProxy applies NoProxy/SystemProxy/VPNProxy.
+        // The form saves the proxy method; ThisAddIn.InitLDServerAPIProxy applies what is read back.
         [Theory]
-        [InlineData(AdvancedSettingModel.ProxyMethodType.NoUseProxy, AdvancedSettingModel.ProxyMethodType.NoProxy)]
-        [InlineData(AdvancedSettingModel.ProxyMethodType.UseSystemSetting, AdvancedSettingModel.ProxyMethodType.SystemProxy)]
-        [InlineData(AdvancedSettingModel.ProxyMethodType.ManualSetting, AdvancedSettingModel.ProxyMethodType.VPNProxy)]
-        public void SettingsSavedByTheFormAreWhatTheAddInApplies(AdvancedSettingModel.ProxyMethodType saved, AdvancedSettingModel.ProxyMethodType applied)
+        [InlineData(AdvancedSettingModel.ProxyMethodType.NoUseProxy)]
+        [InlineData(AdvancedSettingModel.ProxyMethodType.UseSystemSetting)]
+        [InlineData(AdvancedSettingModel.ProxyMethodType.ManualSetting)]
+        public void SettingsSavedByTheFormAreWhatTheAddInApplies(AdvancedSettingModel.ProxyMethodType saved)
         {
             // EvritraConfigureForm.OKButton_Click_DaiLi_Fuwuqi
             AdvancedSettingModel current = SqlHelper.LastAdvancedSetting();
@@ -115,7 +115,7 @@ namespace DBHelper.Tests
             SqlHelper.UpdataAdvancedSetting(advancedsettingmodel);
 
             AdvancedSettingModel read = SqlHelper.LastAdvancedSetting();
-            Assert.Equal(applied, read.ProxyMethod);
+            Assert.Equal(saved, read.ProxyMethod);
             Assert.Equal("http://127.0.0.1/", read.ServerAddress);
             Assert.Equal("3128", read.ProxyPort);
             Assert.True(read.UseCompanyUser);

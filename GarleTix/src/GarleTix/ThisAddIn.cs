@@ -2544,13 +2544,13 @@ namespace GarleTix
         {
             switch (CurrentAdvancedSettingsModel.ProxyMethod)
             {
-                case AdvancedSettingModel.ProxyMethodType.NoProxy:
+                case AdvancedSettingModel.ProxyMethodType.NoUseProxy:
                     ServerHelper.LDServerApi.WEBPROXY = null;
                     break;
-                case AdvancedSettingModel.ProxyMethodType.SystemProxy:
+                case AdvancedSettingModel.ProxyMethodType.UseSystemSetting:
                     ServerHelper.LDServerApi.WEBPROXY = WebProxy.GetDefaultProxy();
                     break;
-                case AdvancedSettingModel.ProxyMethodType.VPNProxy:
+                case AdvancedSettingModel.ProxyMethodType.ManualSetting:
                     {
                         ServerHelper.LDServerApi.WEBPROXY = new WebProxy();
 
