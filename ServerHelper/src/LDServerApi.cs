@@ -907,13 +907,13 @@ namespace ServerHelper
                     // empty state.
                     ClearLinkBlockAttachment(attachmentCacheSafePath);
 
-                    FailParam param1 = new FailParam()
+                    FailParam failParam = new FailParam()
                     {
                         MailitemObj = mailItemObj,
                         AttachmentObj = attachmentObj,
                         AttachmentDisplayName = attachmentDisplayName,
                     };
-                    failAction(param1);
+                    failAction(failParam);
                 }
                 else
                 {
@@ -2201,13 +2201,13 @@ namespace ServerHelper
                     {
                         errorCode = ErrorCode.FAIL;
                     }
-                    ParamBase param1 = new FailParam()
+                    ParamBase failParam = new FailParam()
                     {
                         MailitemObj = mailItemObj,
                         AttachmentObj = attachmentObj,
                         AttachmentDisplayName = attachmentDisplayName,
                     };
-                    failAction(param1);
+                    failAction(failParam);
                 }
                 else
                 {
@@ -3039,8 +3039,8 @@ namespace ServerHelper
             else
             {
                 resultdir = CreateShareLink(Filedir, ref errorCode, validDateTime, strPathType, strMode, strNeid, bStaffOnly);
-                JavaScriptSerializer js1 = new JavaScriptSerializer();
-                getshareLink = js1.Deserialize<ShareLinkJson>(resultdir);
+                JavaScriptSerializer js = new JavaScriptSerializer();
+                getshareLink = js.Deserialize<ShareLinkJson>(resultdir);
                 if (errorCode == ErrorCode.Success)
                 {
                     var value = Filedir.Split('/');
@@ -3194,8 +3194,8 @@ namespace ServerHelper
             }
             else
             {
-                object[] param1 = new object[1] { result };
-                FireEvent(BeginGetValidateFileSizeCompleteEvent, new AsyncEventWithDataArgs<ErrorCode>(errorCode, null, false, pagecode, obj,param1));
+                object[] resultData = new object[1] { result };
+                FireEvent(BeginGetValidateFileSizeCompleteEvent, new AsyncEventWithDataArgs<ErrorCode>(errorCode, null, false, pagecode, obj,resultData));
             }
         }
         /// <summary>
@@ -3238,13 +3238,13 @@ namespace ServerHelper
                 }
                 if (errorCode == ErrorCode.Success)
                 {
-                    object[] param1 = new object[1] { result };
-                    FireEvent(BeginGetCreateFolderCompleteEvent, new AsyncEventWithDataArgs<ErrorCode>(errorCode, null, false, pagecode, null, param1));
+                    object[] resultData = new object[1] { result };
+                    FireEvent(BeginGetCreateFolderCompleteEvent, new AsyncEventWithDataArgs<ErrorCode>(errorCode, null, false, pagecode, null, resultData));
                 }
                 else
                 {
-                    object[] param1 = new object[1] { result };
-                    FireEvent(BeginGetCreateFolderCompleteEvent, new AsyncEventWithDataArgs<ErrorCode>(errorCode, null, false, pagecode, null, param1));
+                    object[] resultData = new object[1] { result };
+                    FireEvent(BeginGetCreateFolderCompleteEvent, new AsyncEventWithDataArgs<ErrorCode>(errorCode, null, false, pagecode, null, resultData));
 
                 }
 
@@ -3303,8 +3303,8 @@ namespace ServerHelper
                 }
                 else
                 {
-                    object[] param1 = new object[1] { result };
-                    FireEvent(BeginGetRenameFloderCompleteEvent, new AsyncEventWithDataArgs<ErrorCode>(errorCode, null, false, pagecode, null, param1));
+                    object[] resultData = new object[1] { result };
+                    FireEvent(BeginGetRenameFloderCompleteEvent, new AsyncEventWithDataArgs<ErrorCode>(errorCode, null, false, pagecode, null, resultData));
 
                 }
 
@@ -3363,8 +3363,8 @@ namespace ServerHelper
                 }
                 else
                 {
-                    object[] param1 = new object[1] { result };
-                    FireEvent(BeginGetDeleteFolderCompleteEvent, new AsyncEventWithDataArgs<ErrorCode>(errorCode, null, false, pagecode, null, param1));
+                    object[] resultData = new object[1] { result };
+                    FireEvent(BeginGetDeleteFolderCompleteEvent, new AsyncEventWithDataArgs<ErrorCode>(errorCode, null, false, pagecode, null, resultData));
 
                 }
 

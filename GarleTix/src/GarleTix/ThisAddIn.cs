@@ -571,8 +571,8 @@ namespace GarleTix
                         childNode.ChildNodes[0].InnerText = CurrentAdvancedSettingsModel.ServerAddress;
 
                         childNode.ChildNodes[2].InnerText = AppDomain.CurrentDomain.SetupInformation.ApplicationBase;
-                        string path1 = path + @"\VersionUrl.xml";
-                        doc.Save(path1);
+                        string versionUrlFile = path + @"\VersionUrl.xml";
+                        doc.Save(versionUrlFile);
                         Logger.Debugs("获取更新服务器地址 ：....................... " + CommonConfigure.UpdateDownURL);
                         ServerApi.SendGetVersion(CommonConfigure.UpdateDownURL, PageCode.ThisAddIn);
 
@@ -2178,10 +2178,10 @@ namespace GarleTix
                             long totallength = 0;
                             long pastuplength = 0;
 
-                            foreach (EvritraAttachmentItem item1 in EvritraAttachments.Instance.EvritraAttachmentItemList)
+                            foreach (EvritraAttachmentItem attachmentItem in EvritraAttachments.Instance.EvritraAttachmentItemList)
                             {
-                                totallength += item1.AttachmentLength;
-                                pastuplength += item1.PastUploadAttachmentLength;
+                                totallength += attachmentItem.AttachmentLength;
+                                pastuplength += attachmentItem.PastUploadAttachmentLength;
                             }
 
                             EvritraAttachments.Instance.AllMailAllAttachmentAllLength = totallength;
@@ -2619,8 +2619,8 @@ namespace GarleTix
 
 
                     childNode.ChildNodes[2].InnerText = AppDomain.CurrentDomain.SetupInformation.ApplicationBase;
-                    string path1 = path + @"\VersionUrl.xml";
-                    doc.Save(path1);
+                    string versionUrlFile = path + @"\VersionUrl.xml";
+                    doc.Save(versionUrlFile);
 
                 }
                 catch (Exception)
